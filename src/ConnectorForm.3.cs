@@ -1,0 +1,132 @@
+using System;
+using System.ComponentModel.Design;
+using System.Text;
+using System.Windows.Forms;
+using System.Collections.Generic;
+using Bootstrap;
+
+namespace belveVia {
+	internal partial class ConnectorForm : Form {
+        
+        /// <summary>
+        /// Kept out of inlining, so this method stays a separate frame and is never merged into its
+        /// callers.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void CollectErrors(string tag) {
+            // Rebuilds Messages from scratch on every call, so lines from an earlier confirm never
+            // carry over.
+            this.Messages = new List<string>();
+            this.Messages.Add(NativeLoader.ResolveString(17660));
+            // Each of the four selectors adds exactly one line, either its placeholder text or a
+            // label plus the chosen value.
+            if (this.ProfileState.Text == NativeLoader.ResolveString(17712)) {
+                this.Messages.Add(NativeLoader.ResolveString(17718));
+            } else {
+                this.Messages.Add(NativeLoader.ResolveString(17748) + this.ProjectId);
+            }
+            if (this.ConnectionState.Text == NativeLoader.ResolveString(17776)) {
+                this.Messages.Add(NativeLoader.ResolveString(17782));
+            } else {
+                this.Messages.Add(NativeLoader.ResolveString(17824) + this.AccountName);
+            }
+            if (this.AccountList.Text == NativeLoader.ResolveString(17864)) {
+                this.Messages.Add(NativeLoader.ResolveString(17870));
+            } else {
+                this.Messages.Add(NativeLoader.ResolveString(17914) + this.PropertyName);
+            }
+            if (this.ProfileList.Text == NativeLoader.ResolveString(17956)) {
+                this.Messages.Add(NativeLoader.ResolveString(17962));
+            } else {
+                this.Messages.Add(NativeLoader.ResolveString(17998) + this.ViewId);
+            }
+
+            StringBuilder stringBuilder = new StringBuilder();
+            StringBuilder stringBuilder2 = new StringBuilder();
+            // The first item that is not a KeyValuePair<string, string> ends the whole method, so
+            // no later lines are added and DialogResult is left unchanged.
+            foreach (object item in this.EntrySource.Items) {
+                if (item.GetType() != typeof(KeyValuePair<string, string>)) {
+                    return;
+                }
+                KeyValuePair<string, string> pair = (KeyValuePair<string, string>) item;
+                HitParameters[] parameters = this.EntryItems;
+                for (int i = 0; i < parameters.Length; i++) {
+                    HitParameters parameter = parameters[i];
+                    // A key is joined once for every parameter with the same name and kind, so two
+                    // matching parameters put that key in the list twice.
+                    if (string.Equals(parameter.Name, pair.Key) && parameter.Kind == NativeLoader.ResolveString(18032)) {
+                        if (stringBuilder2.Length > 0) {
+                            stringBuilder2.Append(NativeLoader.ResolveString(18038));
+                        }
+                        stringBuilder2.Append(pair.Key);
+                    }
+                }
+            }
+            // The source line is added only when at least one key matched; an empty result adds no
+            // line.
+            if (stringBuilder2.Length > 0) {
+                this.Messages.Add(NativeLoader.ResolveString(18044) + stringBuilder2.ToString());
+            }
+
+            foreach (object item in this.EntryCollection.Items) {
+                if (item.GetType() != typeof(KeyValuePair<string, string>)) {
+                    return;
+                }
+                KeyValuePair<string, string> pair2 = (KeyValuePair<string, string>) item;
+                HitParameters[] parameters = this.EntryItems;
+                for (int i = 0; i < parameters.Length; i++) {
+                    HitParameters parameter = parameters[i];
+                    if (string.Equals(parameter.Name, pair2.Key) && parameter.Kind == NativeLoader.ResolveString(18078)) {
+                        if (stringBuilder.Length > 0) {
+                            stringBuilder.Append(NativeLoader.ResolveString(18084));
+                        }
+                        stringBuilder.Append(pair2.Key);
+                    }
+                }
+            }
+            // Unlike the source line, this line is always added, even when stringBuilder is empty
+            // and it holds only its label.
+            this.Messages.Add(NativeLoader.ResolveString(18090) + stringBuilder.ToString());
+
+            if (this.ReportEnabledFlag.Checked) {
+                this.Messages.Add(NativeLoader.ResolveString(18118) + this.TrackingCode.Text);
+            }
+            // Inside each group the checks are an else-if chain, so at most one parameter is added
+            // per group even when several boxes are checked.
+            if (this.ReportEnabled.Checked) {
+                if (this.FilterEnabled.Checked) {
+                    this.AddDatePickerParameter(NativeLoader.ResolveString(18144), this.StartDatePicker);
+                } else if (this.GoalEnabled.Checked) {
+                    this.AddComboBoxParameter(NativeLoader.ResolveString(18166), this.MetricList);
+                } else if (this.SegmentEnabled.Checked) {
+                    this.AddTextBoxParameter(NativeLoader.ResolveString(18184), this.DimensionText);
+                }
+            }
+            // This group has no chain: both parameters are added together whenever the box is
+            // checked.
+            if (this.EndDateEnabled.Checked) {
+                this.AddTextBoxParameter(NativeLoader.ResolveString(18198), this.SegmentText);
+                this.AddComboBoxParameter(NativeLoader.ResolveString(18230), this.ViewList);
+            }
+            if (this.StartDateEnabled.Checked) {
+                if (this.FilterSelected.Checked) {
+                    this.AddDatePickerParameter(NativeLoader.ResolveString(18262), this.EndDatePicker);
+                } else if (this.SortSelected.Checked) {
+                    this.AddComboBoxParameter(NativeLoader.ResolveString(18280), this.SortList);
+                } else if (this.DimensionSelected.Checked) {
+                    this.AddTextBoxParameter(NativeLoader.ResolveString(18294), this.FilterText);
+                }
+            }
+            this.AddSelectedListItems(NativeLoader.ResolveString(18304), this.ErrorListBox);
+            this.AddSelectedListItems(NativeLoader.ResolveString(18320), this.WarningListBox);
+            if (this.TrackingState.Text != NativeLoader.ResolveString(18336)) {
+                this.Messages.Add(NativeLoader.ResolveString(18342) + this.TrackingState.Text);
+            }
+            this.Messages.Add(NativeLoader.ResolveString(18376));
+            // Set last, after every line has been added, so the dialog closes with OK only once
+            // the full list is built.
+            this.DialogResult = DialogResult.OK;
+        }
+    }
+}

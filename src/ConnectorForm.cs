@@ -1,0 +1,383 @@
+using System;
+using System.Windows.Forms;
+using System.Collections.Generic;
+using Bootstrap;
+
+namespace belveVia
+{
+	internal partial class ConnectorForm : Form
+	{
+		object connector;
+		List<string> Messages;
+		SortedList<string,string> pathParams = new SortedList<string,string>();
+		SortedList<string,string> queryParams = new SortedList<string,string>();
+		SortedList<string,string> headerParams = new SortedList<string,string>();
+		List<string> dimensionNames = new List<string>();
+		List<string> metricNames = new List<string>();
+		List<string> filterNames = new List<string>();
+		List<string> seenKeys = new List<string>();
+		SortedList<string,string> customParams = new SortedList<string,string>();
+		SortedList<string,string> eventParams = new SortedList<string,string>();
+		bool isBusy;
+		object ProjectId;
+		object AccountName;
+		object PropertyName;
+		object ViewId;
+		object selectedPath;
+		bool isEnabled;
+		object EntryItems;
+		bool isChecked;
+		object applyButton;
+		object stateCode;
+		object modeAState;
+		object cacheKey;
+		object cacheValue;
+		object cacheFlag;
+		object EntrySource;
+		object entries;
+		object modeBState;
+		object modeCState;
+		object rowCount;
+		object columnCount;
+		object proModeControl;
+		object reportBox;
+		object startDate;
+		object endDate;
+		object accountBox;
+		object viewControl;
+		object TrackingCode;
+		object StartDateEnabled;
+		object EndDateEnabled;
+		object ReportEnabled;
+		object filterBox;
+		object SegmentEnabled;
+		object GoalEnabled;
+		object FilterEnabled;
+		object MetricList;
+		object DimensionText;
+		object StartDatePicker;
+		object advancedPanel;
+		object DimensionSelected;
+		object SortSelected;
+		object FilterSelected;
+		object SortList;
+		object FilterText;
+		object EndDatePicker;
+		object ViewList;
+		object SegmentText;
+		object ReportEnabledFlag;
+		object pageToken;
+		object headerBox;
+		object dataBox;
+		object includeTotals;
+		object includeEmpty;
+		object ignoreCase;
+		object useCache;
+		object ErrorListBox;
+		object modeDState;
+		object retryCount;
+		object timeoutSeconds;
+		object ProfileList;
+		object siteLabel;
+		object AccountList;
+		object propertyLabel;
+		object ConnectionState;
+		object modeEState;
+		object exportLabel;
+		object ProfileState;
+		object activeTab;
+		object conditionBox;
+		object actionBox;
+		object headers;
+		object notesBox;
+		object commentBox;
+		object aliasBox;
+		object enabledFlag;
+		object EntryCollection;
+		object leftOperand;
+		object rightOperand;
+		object prefixBox;
+		object suffixBox;
+		object dataCheckBox;
+		object hostBox;
+		object portBox;
+		object userBox;
+		object passBox;
+		object certBox;
+		object WarningListBox;
+		object log;
+		object tokenBox;
+		object TrackingState;
+		object saltBox;
+		object stampBox;
+		object digestBox;
+		object signatureBox;
+
+		internal ConnectorForm (belveVia ae, List<string> items)
+		{
+			ProjectId = NativeLoader.ResolveString (16782);
+			AccountName = NativeLoader.ResolveString (16788);
+			PropertyName = NativeLoader.ResolveString (16794);
+			ViewId = NativeLoader.ResolveString (16800);
+			selectedPath = NativeLoader.ResolveString (16806);
+			connector = ae;
+
+			InitializeComponent ();
+
+			// A null items argument leaves Messages null; the Add*Parameter helpers write into
+			// Messages and would then throw.
+			if (items != null) {
+				Messages = items;
+			}
+		}
+
+		void HandleFormLoad2 (object sender, EventArgs e)
+		{
+			List<string> storedKeys = ((belveVia) connector).ListStoredKeys ();
+
+			// With no stored keys the user is told so and the dialog stops loading, skipping
+			// settings and configuration.
+			if (storedKeys.Count == 0) {
+				MessageBox.Show (NativeLoader.ResolveString (16820), NativeLoader.ResolveString (16956));
+				RefreshControlStates ();
+				return;
+			}
+
+			List<string> pages = new List<string> ();
+
+			// Keys with any of the three suffixes are left out of the page list; every other
+			// stored key becomes a page.
+			foreach (string key in storedKeys) {
+				if (key.EndsWith (NativeLoader.ResolveString (17000))
+					|| key.EndsWith (NativeLoader.ResolveString (17020))
+					|| key.EndsWith (NativeLoader.ResolveString (17050))) {
+					continue;
+				}
+
+				pages.Add (key);
+			}
+
+			PopulatePageCombo (pages);
+
+			// Forces a selection so later reads of ProfileState see an item; this assumes
+			// PopulatePageCombo added at least one entry, otherwise setting index 0 throws.
+			if (((ListControl) ProfileState).SelectedIndex == -1) {
+				((ListControl) ProfileState).SelectedIndex = 0;
+			}
+
+			LoadSettings ();
+
+			// Messages stays null when the constructor got no list, so ApplyConfiguration runs
+			// only for a caller-supplied list.
+			if (Messages == null) {
+				return;
+			}
+
+			ApplyConfiguration ();
+		}
+
+		/// <summary>
+		/// This constructor leaves connector null, so handlers that cast connector are not usable
+		/// from a form built this way.
+		/// </summary>
+		internal ConnectorForm ()
+		{
+			ProjectId = NativeLoader.ResolveString (17084);
+			AccountName = NativeLoader.ResolveString (17090);
+			PropertyName = NativeLoader.ResolveString (17096);
+			ViewId = NativeLoader.ResolveString (17102);
+			selectedPath = NativeLoader.ResolveString (17108);
+
+			InitializeComponent ();
+			RefreshControlStates ();
+		}
+
+		internal List<string> GetFunction ()
+		{
+			return Messages;
+		}
+
+		internal void SetProMode (bool enabled)
+		{
+		}
+
+		void ReorderTabPage (TabControl tc, TabPage tp)
+		{
+			// Removes from the end so that each RemoveAt index stays valid as the collection
+			// shrinks; afterwards tp is the only page left in tc.
+			for (int i = tc.TabPages.Count - 1; i >= 0; i--) {
+				tc.TabPages.RemoveAt (i);
+			}
+
+			tc.TabPages.Add (tp);
+			tp.Name = NativeLoader.ResolveString (17122);
+		}
+
+		void HandleFieldChanged (object sender, EventArgs e)
+		{
+			// Every control wired to this handler needs a non-null Tag, which decides the action
+			// taken.
+			string tag = ((Control) sender).Tag.ToString ();
+			string target;
+			BrowserForm browser;
+
+			if (tag == NativeLoader.ResolveString (17146)) {
+				RefreshControlStates ();
+				return;
+			}
+
+			if (tag == NativeLoader.ResolveString (17162)) {
+				object selected = ((TabControl) stateCode).SelectedTab;
+
+				if (selected == modeDState) {
+					target = NativeLoader.ResolveString (17174);
+				} else if (selected == modeAState) {
+					target = NativeLoader.ResolveString (17208);
+				} else if (selected == modeBState) {
+					target = NativeLoader.ResolveString (17238);
+				} else if (selected == modeCState) {
+					target = NativeLoader.ResolveString (17270);
+				} else if (selected == modeEState) {
+					target = NativeLoader.ResolveString (17298);
+				} else {
+					target = NativeLoader.ResolveString (17324);
+				}
+
+				browser = new BrowserForm (target, (string) ((belveVia) connector).ConfigTextAe);
+				browser.ShowDialog ();
+				return;
+			}
+
+			if (tag.StartsWith (NativeLoader.ResolveString (17342))) {
+				// With nothing selected in EntryCollection the dialog sends the user back to the
+				// modeAState tab instead of judging the checkboxes.
+				if (((ListBox) EntryCollection).SelectedItems.Count == 0) {
+					((TabControl) stateCode).SelectedTab = (TabPage) modeAState;
+					return;
+				}
+
+				bool startChecked = ((CheckBox) StartDateEnabled).Checked;
+				bool endChecked = ((CheckBox) EndDateEnabled).Checked;
+				bool reportChecked = ((CheckBox) ReportEnabled).Checked;
+
+				// Report mode is taken when the report flag is set or any two of the three
+				// date/report checkboxes are checked; a single checked box is not enough. This
+				// test is repeated in RefreshControlStates, so the tab chosen here and the visible
+				// control there only agree while both copies match.
+				if (((CheckBox) ReportEnabledFlag).Checked
+					|| (startChecked && endChecked)
+					|| (startChecked && reportChecked)
+					|| (endChecked && reportChecked)) {
+					return;
+				}
+
+				((TabControl) stateCode).SelectedTab = (TabPage) modeCState;
+				return;
+			}
+
+			if (tag.StartsWith (NativeLoader.ResolveString (17354))) {
+				CollectErrors (tag);
+			}
+		}
+
+		void RefreshControlStates ()
+		{
+			bool advanced = false;
+
+			if (((ListBox) EntryCollection).SelectedItems.Count != 0) {
+				bool startChecked = ((CheckBox) StartDateEnabled).Checked;
+				bool endChecked = ((CheckBox) EndDateEnabled).Checked;
+				bool reportChecked = ((CheckBox) ReportEnabled).Checked;
+
+				// Stays false whenever EntryCollection has no selection, so the view control is
+				// shown even if checkboxes are ticked.
+				advanced = ((CheckBox) ReportEnabledFlag).Checked
+					|| (startChecked && endChecked)
+					|| (startChecked && reportChecked)
+					|| (endChecked && reportChecked);
+			}
+
+			if (advanced) {
+				((Control) viewControl).Visible = false;
+				((Control) proModeControl).Visible = true;
+				// ActiveControl must name a visible control, which is why each branch sets
+				// visibility before assigning focus.
+				ActiveControl = (Control) proModeControl;
+				return;
+			}
+
+			((Control) viewControl).Visible = true;
+			((Control) proModeControl).Visible = false;
+			ActiveControl = (Control) viewControl;
+		}
+
+		string ResolveVariable (string name)
+		{
+			// An unknown name yields an empty string rather than an exception.
+			if (!((belveVia) connector)._variables.ContainsKey (name)) {
+				return "";
+			}
+
+			object value = ((belveVia) connector)._variables [name];
+
+			if (value.GetType () == typeof(string)) {
+				return (string) value;
+			}
+
+			// For a string list only the first element is used; an empty list throws.
+			if (value.GetType () == typeof(List<string>)) {
+				return ((List<string>) value) [0];
+			}
+
+			return value.ToString ();
+		}
+
+		string WrapInBraces (string p)
+		{
+			// Only the first and last characters are replaced, so "(x)" style input of length 2
+			// gives "{}" and a one-character input matching both ends gives a negative length and
+			// throws.
+			if (p.StartsWith (NativeLoader.ResolveString (17370)) && p.EndsWith (NativeLoader.ResolveString (17376))) {
+				return "{" + p.Substring (1, p.Length - 2) + "}";
+			}
+
+			return p;
+		}
+
+		string WrapInBrackets (string p)
+		{
+			if (p.StartsWith (NativeLoader.ResolveString (17382)) && p.EndsWith (NativeLoader.ResolveString (17388))) {
+				return "[" + p.Substring (1, p.Length - 2) + "]";
+			}
+
+			return p;
+		}
+
+		void AddComboBoxParameter (string p, ComboBox cb)
+		{
+			Messages.Add (NativeLoader.ResolveString (17394) + p + NativeLoader.ResolveString (17406) + cb.Text);
+		}
+
+		void AddDatePickerParameter (string p, DateTimePicker tb)
+		{
+			Messages.Add (NativeLoader.ResolveString (17412) + p + NativeLoader.ResolveString (17424) + tb.Text);
+		}
+
+		void AddListBoxParameters (string p, ListBox lb)
+		{
+			// Writes every item, selected or not; AddSelectedListItems below writes only the
+			// selection. Each item yields one entry, so three items add three entries with the
+			// same p.
+			for (int i = 0; i < lb.Items.Count; i++) {
+				Messages.Add (NativeLoader.ResolveString (17430) + p + NativeLoader.ResolveString (17442) + lb.Items [i].ToString ());
+			}
+		}
+
+		void AddSelectedListItems (string p, ListBox lb)
+		{
+			for (int i = 0; i < lb.SelectedItems.Count; i++) {
+				Messages.Add (NativeLoader.ResolveString (17448) + p + NativeLoader.ResolveString (17460) + lb.SelectedItems [i].ToString ());
+			}
+		}
+	}
+}
