@@ -10,3 +10,4 @@ using System.Reflection;
 [assembly: AssemblyCopyright("Copyright © Northwind Works 2012")]
 [assembly: AssemblyConfiguration("15.0.0")]
 [assembly: AssemblyInformationalVersion("1.2.1.0")]
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("belveVia.Tests")]
