@@ -2366,5 +2366,14 @@ namespace belveVia
 		{
 			return !o.HasValue ? string.Empty : o.ToString();
 		}
+
+		private static void InitializeInstance(ColumnTable table)
+		{
+		}
+
+		private static object GetCellValue(object[,] grid, int row, int column)
+		{
+			return grid[row, column];
+		}
 	}
 }

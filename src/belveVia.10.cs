@@ -40,70 +40,70 @@ namespace belveVia
                 {
                     for (int j = 1; j < count; j++)
                     {
-                        SetSecondaryValue(list3[j - 1], list4[j]);
+                        SetPageHitUrl(list3[j - 1], list4[j]);
                     }
                 }
                 else if (TextEquals(key, Bootstrap.NativeLoader.ResolveString(10174)))
                 {
                     for (int j = 1; j < count; j++)
                     {
-                        SetThirdValue(list3[j - 1], list4[j]);
+                        SetPageHitReferrer(list3[j - 1], list4[j]);
                     }
                 }
                 else if (TextEquals(key, Bootstrap.NativeLoader.ResolveString(10186)))
                 {
                     for (int j = 1; j < count; j++)
                     {
-                        SetFourthValue(list3[j - 1], list4[j]);
+                        SetPageHitHostName(list3[j - 1], list4[j]);
                     }
                 }
                 else if (TextEquals(key, Bootstrap.NativeLoader.ResolveString(10206)))
                 {
                     for (int j = 1; j < count; j++)
                     {
-                        SetFifthValue(list3[j - 1], list4[j]);
+                        SetPageHitPath(list3[j - 1], list4[j]);
                     }
                 }
                 else if (TextEquals(key, Bootstrap.NativeLoader.ResolveString(10220)))
                 {
                     for (int j = 1; j < count; j++)
                     {
-                        SetSixthValue(list3[j - 1], list4[j]);
+                        SetPageHitQuery(list3[j - 1], list4[j]);
                     }
                 }
                 else if (TextEquals(key, Bootstrap.NativeLoader.ResolveString(10236)))
                 {
                     for (int j = 1; j < count; j++)
                     {
-                        SetPrimaryValue(list3[j - 1], list4[j]);
+                        SetPageHitTitle(list3[j - 1], list4[j]);
                     }
                 }
                 else if (TextEquals(key, Bootstrap.NativeLoader.ResolveString(10252)))
                 {
                     for (int j = 1; j < count; j++)
                     {
-                        SetSeventhValue(list3[j - 1], list4[j]);
+                        SetPageHitAgent(list3[j - 1], list4[j]);
                     }
                 }
                 else if (TextEquals(key, Bootstrap.NativeLoader.ResolveString(10278)))
                 {
                     for (int j = 1; j < count; j++)
                     {
-                        SetEighthValue(list3[j - 1], list4[j]);
+                        SetPageHitKey(list3[j - 1], list4[j]);
                     }
                 }
                 else if (TextEquals(key, Bootstrap.NativeLoader.ResolveString(10316)))
                 {
                     for (int j = 1; j < count; j++)
                     {
-                        SetNinthValue(list3[j - 1], list4[j]);
+                        SetPageHitValue(list3[j - 1], list4[j]);
                     }
                 }
                 else if (TextEquals(key, Bootstrap.NativeLoader.ResolveString(10352)))
                 {
                     for (int j = 1; j < count; j++)
                     {
-                        SetTenthValue(list3[j - 1], list4[j]);
+                        SetPageHitNote(list3[j - 1], list4[j]);
                     }
                 }
             }
@@ -115,13 +115,13 @@ namespace belveVia
                 // compared and recorded.
                 if (TextValueEquals(GetSixthValue(item), Bootstrap.NativeLoader.ResolveString(10402)))
                 {
-                    SetPrimaryValue(item, ConcatTwo(GetPrimaryValue(item), Bootstrap.NativeLoader.ResolveString(10426)));
+                    SetPageHitTitle(item, ConcatTwo(GetPrimaryValue(item), Bootstrap.NativeLoader.ResolveString(10426)));
                 }
                 // A value seen earlier gets a suffix once, and the suffixed form is what goes into
                 // the seen list.
                 if (seen.Contains((string)GetPrimaryValue(item)))
                 {
-                    SetPrimaryValue(item, ConcatTwo(GetPrimaryValue(item), Bootstrap.NativeLoader.ResolveString(10454)));
+                    SetPageHitTitle(item, ConcatTwo(GetPrimaryValue(item), Bootstrap.NativeLoader.ResolveString(10454)));
                 }
                 seen.Add((string)GetPrimaryValue(item));
             }
@@ -131,7 +131,7 @@ namespace belveVia
             for (int index = count - 1; index >= 1; index--)
             {
                 HitParameters template = list3[index - 1];
-                string repeatText = (string)GetRepeatText(template);
+                string repeatText = (string)GetPageHitValue(template);
                 if (IsEmptyText(repeatText))
                 {
                     continue;
@@ -153,28 +153,28 @@ namespace belveVia
                         number = (string)ConcatTwo(Bootstrap.NativeLoader.ResolveString(10460), number);
                     }
                     HitParameters copy = new HitParameters();
-                    SetSecondaryValue(copy, ReplaceText(GetSecondaryValue(template), Bootstrap.NativeLoader.ResolveString(10466), number));
-                    SetThirdValue(copy, GetThirdValue(template));
-                    SetFourthValue(copy, GetFourthValue(template));
-                    SetFifthValue(copy, GetFifthValue(template));
-                    SetSixthValue(copy, GetSixthValue(template));
+                    SetPageHitUrl(copy, ReplaceText(GetPageHitUrl(template), Bootstrap.NativeLoader.ResolveString(10466), number));
+                    SetPageHitReferrer(copy, GetPageHitReferrer(template));
+                    SetPageHitHostName(copy, GetPageHitHostName(template));
+                    SetPageHitPath(copy, GetPageHitPath(template));
+                    SetPageHitQuery(copy, GetSixthValue(template));
                     // Only the first placeholder found is replaced. If neither is present, a
                     // separator and the number are appended, so each copy still gets a distinct
                     // primary value.
                     if (TextContains(GetPrimaryValue(template), Bootstrap.NativeLoader.ResolveString(10474)))
                     {
-                        SetPrimaryValue(copy, ReplaceText(GetPrimaryValue(template), Bootstrap.NativeLoader.ResolveString(10482), number));
+                        SetPageHitTitle(copy, ReplaceText(GetPrimaryValue(template), Bootstrap.NativeLoader.ResolveString(10482), number));
                     }
                     else if (TextContains(GetPrimaryValue(template), Bootstrap.NativeLoader.ResolveString(10490)))
                     {
-                        SetPrimaryValue(copy, ReplaceText(GetPrimaryValue(template), Bootstrap.NativeLoader.ResolveString(10496), number));
+                        SetPageHitTitle(copy, ReplaceText(GetPrimaryValue(template), Bootstrap.NativeLoader.ResolveString(10496), number));
                     }
                     else
                     {
-                        SetPrimaryValue(copy, ConcatThree(GetPrimaryValue(template), Bootstrap.NativeLoader.ResolveString(10502), number));
+                        SetPageHitTitle(copy, ConcatThree(GetPrimaryValue(template), Bootstrap.NativeLoader.ResolveString(10502), number));
                     }
-                    SetSeventhValue(copy, ReplaceText(GetSeventhValue(template), Bootstrap.NativeLoader.ResolveString(10508), number));
-                    SetEighthValue(copy, GetEighthValue(template));
+                    SetPageHitAgent(copy, ReplaceText(GetPageHitAgent(template), Bootstrap.NativeLoader.ResolveString(10508), number));
+                    SetPageHitKey(copy, GetPageHitKey(template));
                     list3.Add(copy);
                 }
                 // The template is dropped and its copies sit at the end, so expanded records lose

@@ -16,7 +16,7 @@ namespace belveVia
             startTime = GetNow();  // Save current time
             apiService = new DataClient();
             filePath = (String)ConcatTwo(GetBaseDirectory(GetAppDomain()), NativeLoader.ResolveString(2700));  // get Full Path
-            apiKey = NativeLoader.ResolveString(2772);
+            trackingkey = NativeLoader.ResolveString(2772);
             cryptoIv = NativeLoader.ResolveString(2864);
             // Registration comes last, so whatever receives this instance finds every field above
             // already assigned.
@@ -64,7 +64,7 @@ namespace belveVia
             try
             {
                 PruneVariables();
-                CoreReportsWizard wizard = new CoreReportsWizard( this, parameters);
+                ConnectorForm wizard = new ConnectorForm( this, parameters);
                 wizard.SetProMode(proMode);
                 DialogResult res = wizard.ShowDialog();
                 if (res == DialogResult.OK)

@@ -15,7 +15,7 @@ namespace belveVia {
     public object RunFunctionCoreReports(string function) {
       // The lookup pairs from ParseItems map user-facing field names to query names. Sorting maps
       // them forward and column headers map them back.
-      HitParameters[] hitParameters = ParseItems();
+      HitParameters[] hitParameters = BuildItems();
 
       // Stored account
       CookieName = GetVariableValue(Bootstrap.NativeLoader.ResolveString(3184));
@@ -155,7 +155,7 @@ namespace belveVia {
           // An unmatched sort name contributes nothing but its separator or marker.
           foreach (HitParameters parameter in hitParameters) {
             if (TextValueEquals(sortName, GetPrimaryValue(parameter))) {
-              AppendText(sortText, GetSecondaryValue(parameter));
+              AppendText(sortText, (string)GetPageHitUrl(parameter));
               break;
             }
           }
@@ -262,7 +262,7 @@ namespace belveVia {
                 double sampleSize = (double)GetHashValue(data, Bootstrap.NativeLoader.ResolveString(5300));
                 double sampleSpace = (double)GetHashValue(data, Bootstrap.NativeLoader.ResolveString(5324));
                 // Shows the sampled share as a percentage. For example, 50000 / 200000 * 100 = 25.
-                ShowMessage(ConcatObjects(Bootstrap.NativeLoader.ResolveString(5350), sampleSize / sampleSpace * 100d, Bootstrap.NativeLoader.ResolveString(5440)), Bootstrap.NativeLoader.ResolveString(5466));
+                ShowMessage(ConcatObjects(new object[] { Bootstrap.NativeLoader.ResolveString(5350), sampleSize / sampleSpace * 100d, Bootstrap.NativeLoader.ResolveString(5440) }), Bootstrap.NativeLoader.ResolveString(5466));
               }
 
               ArrayList dataRows = (ArrayList)GetHashValue(data, Bootstrap.NativeLoader.ResolveString(5498));
@@ -281,7 +281,7 @@ namespace belveVia {
                 foreach (HitParameters parameter in hitParameters) {
                   // Header names are mapped back to the user-facing names when a pair matches;
                   // otherwise the header name stays.
-                  if (TextValueEquals(GetSecondaryValue(parameter), columnName)) {
+                  if (TextValueEquals(GetPageHitUrl(parameter), columnName)) {
                     columnName = (string)GetPrimaryValue(parameter);
                     break;
                   }
@@ -322,7 +322,7 @@ namespace belveVia {
                 }
                 // Pending UI events are processed first so a Cancel click is seen by the check
                 // below.
-                ProcessEvents();
+                ProcessPendingMessages();
                 if (GetDialogResult(progress) == DialogResult.Cancel) {
                   CloseForm(progress);
                   return BuildErrorResult(Bootstrap.NativeLoader.ResolveString(5696));
@@ -333,17 +333,17 @@ namespace belveVia {
           }
 
           // The first page becomes the result. Later pages are merged onto it.
-          if (GetColumnCount(result) == 0) {
+          if (GetNodeCount(result) == 0) {
             result = page;
           } else {
-            result = (ColumnTable)MergeTables(result, page);
+            result = (ColumnTable)MergeNodes(result, page);
           }
         }
       } catch (Exception ex) {
         // Any exception during download closes the progress form and returns the exception's
         // description as the error.
         CloseForm(progress);
-        return BuildErrorResult((string)ConcatTwo(Bootstrap.NativeLoader.ResolveString(5720), DescribeException(ex)));
+        return BuildErrorResult((string)ConcatTwo(Bootstrap.NativeLoader.ResolveString(5720), GetExceptionMessage(ex)));
       }
 
       CloseForm(progress);

@@ -161,7 +161,7 @@ namespace belveVia
                     {
                         if (TextValueEquals(name, GetPrimaryValue(item)))
                         {
-                            AppendText(sort, GetSecondaryValue(item));
+                            AppendText(sort, (string)GetPageHitUrl(item));
                             break;
                         }
                     }
@@ -336,7 +336,7 @@ namespace belveVia
 
                                 foreach (HitParameters item in items)
                                 {
-                                    if (TextValueEquals(GetSecondaryValue(item), columnName))
+                                    if (TextValueEquals(GetPageHitUrl(item), columnName))
                                     {
                                         columnName = (string)GetPrimaryValue(item);
                                         break;
@@ -392,7 +392,7 @@ namespace belveVia
                                         page++;
                                         AddEntry(progress, ConcatFour(NativeLoader.ResolveString(8078), page.ToString(), NativeLoader.ResolveString(8094), pageCount.ToString()));
                                         RemoveEntry(progress, ConcatTwo(loadedRows.ToString(), NativeLoader.ResolveString(8106)));
-                                        if (!progress.IsOpen)
+                                        if (!progress.IsShown)
                                         {
                                             ShowControl(progress);
                                         }
@@ -400,7 +400,7 @@ namespace belveVia
                                         // Pending window messages are processed so that a click on
                                         // the progress window's cancel button is seen before the
                                         // next request.
-                                        ProcessPendingEvents();
+                                        ProcessPendingMessages();
                                         if (GetDialogResult(progress) == DialogResult.Cancel)
                                         {
                                             CloseForm(progress);
@@ -417,13 +417,13 @@ namespace belveVia
 
                     // The first page becomes the result and later pages are merged into it, so the
                     // columns must come back in the same order on every page.
-                    if (GetTableCount(result) == 0)
+                    if (GetNodeCount(result) == 0)
                     {
                         result = pageTable;
                     }
                     else
                     {
-                        result = (ColumnTable)MergeTables(result, pageTable);
+                        result = (ColumnTable)MergeNodes(result, pageTable);
                     }
                 }
             }

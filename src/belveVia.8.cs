@@ -26,11 +26,11 @@ namespace belveVia {
 					{
 						//Need to refresh the token
 						string response=RefreshAccessToken(ClientId);
-						string token=ExtractValue(Bootstrap.NativeLoader.ResolveString(8232),response);
+						string token=(string)SerializePair(Bootstrap.NativeLoader.ResolveString(8232),response);
 						int expiresIn=0;
 						// If the lifetime is missing or not a number, expiresIn stays 0, so the
 						// stored expiry is the current time and the next call refreshes again.
-						Int32.TryParse(ExtractValue(Bootstrap.NativeLoader.ResolveString(8260),response),out expiresIn);
+						Int32.TryParse((string)SerializePair(Bootstrap.NativeLoader.ResolveString(8260),response),out expiresIn);
 						// Lifetimes of 300 seconds or less are kept whole rather than cut to zero
 						// or below; for example, 3600 becomes 3300, while 200 stays 200.
 						if(expiresIn > 300) {
@@ -223,15 +223,15 @@ namespace belveVia {
 				string header = (table[0, column] ?? string.Empty).ToString();
 				if(header == Bootstrap.NativeLoader.ResolveString(9104)) {
 					for(int row = 1; row < rowCount; row++) {
-						result[row - 1].AddPrimaryValue((table[row, column] ?? string.Empty).ToString());
+						SetRecordTitle(result[row - 1], (table[row, column] ?? string.Empty).ToString());
 					}
 				} else if(header == Bootstrap.NativeLoader.ResolveString(9112)) {
 					for(int row = 1; row < rowCount; row++) {
-						result[row - 1].AddSecondaryValue((table[row, column] ?? string.Empty).ToString());
+						SetRecordCategory(result[row - 1], (table[row, column] ?? string.Empty).ToString());
 					}
 				} else if(header == Bootstrap.NativeLoader.ResolveString(9124)) {
 					for(int row = 1; row < rowCount; row++) {
-						result[row - 1].AddTertiaryValue((table[row, column] ?? string.Empty).ToString());
+						SetRecordLabel(result[row - 1], (table[row, column] ?? string.Empty).ToString());
 					}
 				}
 			}

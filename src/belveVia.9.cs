@@ -20,7 +20,7 @@ namespace belveVia
 			NameValueCollection parameters = new NameValueCollection();
 			AddNameValue(headers, Bootstrap.NativeLoader.ResolveString(9852), ConcatTwo(Bootstrap.NativeLoader.ResolveString(9882), TrackingId));
 			string url = (string)ConcatTwo(BasePath, Bootstrap.NativeLoader.ResolveString(9900));
-			string response = (string)SendRequest(Bootstrap.NativeLoader.ResolveString(9944), url, headers, parameters);
+			string response = (string)SerializeQuad(Bootstrap.NativeLoader.ResolveString(9944), url, headers, parameters);
 			DoNothing(Bootstrap.NativeLoader.ResolveString(9954), 0, 0, response);
 			// A response starting with this prefix is passed back as the error message, and no
 			// file is written.
@@ -28,7 +28,7 @@ namespace belveVia
 			{
 				return response;
 			}
-			object[,] table = (object[,])ParseResponse(apiService, response, Bootstrap.NativeLoader.ResolveString(9998), "");
+			object[,] table = (object[,])DecodeJson(apiService, response, Bootstrap.NativeLoader.ResolveString(9998), "");
 			string separator = Bootstrap.NativeLoader.ResolveString(10012);
 			string quote = Bootstrap.NativeLoader.ResolveString(10018);
 			int rowCount = GetArrayLength(table, 0);
@@ -65,7 +65,7 @@ namespace belveVia
 							WriteText(writer, ConcatThree(quote, ReplaceText(headerText, quote, ConcatTwo(quote, quote)), quote));
 						}
 					}
-					WriteLine(writer);
+					WriteNewLine(writer);
 					// Row 0 of the table holds the headers written above, so data rows start at 1.
 					for (int row = 1; row < rowCount; row++)
 					{
@@ -95,7 +95,7 @@ namespace belveVia
 								WriteText(writer, ConcatThree(quote, ReplaceText(cellText, quote, ConcatTwo(quote, quote)), quote));
 							}
 						}
-						WriteLine(writer);
+						WriteNewLine(writer);
 					}
 				}
 				// ReplaceFile needs an existing target and MoveFile needs a missing one, which is

@@ -30,10 +30,10 @@ namespace belveVia
         public static string ribbonXml;
         public static string ribbonXmlSetup;
         private string filePath;
-        private string apiKey;
+        internal string trackingkey;
         private string cryptoIv;
         private Dictionary<string, object> variableStore;
-        private string clientIdValue;
+        internal string ClientId;
         private string hitTypeValue;
         private string columnName;
         private string dateFormat;
