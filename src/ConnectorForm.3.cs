@@ -55,7 +55,7 @@ namespace belveVia {
                     HitParameters parameter = parameters[i];
                     // A key is joined once for every parameter with the same name and kind, so two
                     // matching parameters put that key in the list twice.
-                    if (string.Equals(parameter.Name, pair.Key) && parameter.Kind == NativeLoader.ResolveString(18032)) {
+                    if (string.Equals(parameter.SecondaryText, pair.Key) && parameter.TertiaryText == NativeLoader.ResolveString(18032)) {
                         if (stringBuilder2.Length > 0) {
                             stringBuilder2.Append(NativeLoader.ResolveString(18038));
                         }
@@ -77,7 +77,7 @@ namespace belveVia {
                 HitParameters[] parameters = this.EntryItems;
                 for (int i = 0; i < parameters.Length; i++) {
                     HitParameters parameter = parameters[i];
-                    if (string.Equals(parameter.Name, pair2.Key) && parameter.Kind == NativeLoader.ResolveString(18078)) {
+                    if (string.Equals(parameter.SecondaryText, pair2.Key) && parameter.TertiaryText == NativeLoader.ResolveString(18078)) {
                         if (stringBuilder.Length > 0) {
                             stringBuilder.Append(NativeLoader.ResolveString(18084));
                         }
@@ -100,13 +100,13 @@ namespace belveVia {
                 } else if (this.GoalEnabled.Checked) {
                     this.AddComboBoxParameter(NativeLoader.ResolveString(18166), this.MetricList);
                 } else if (this.SegmentEnabled.Checked) {
-                    this.AddTextBoxParameter(NativeLoader.ResolveString(18184), this.DimensionText);
+                    this.AddTextParam(NativeLoader.ResolveString(18184), this.DimensionText);
                 }
             }
             // This group has no chain: both parameters are added together whenever the box is
             // checked.
             if (this.EndDateEnabled.Checked) {
-                this.AddTextBoxParameter(NativeLoader.ResolveString(18198), this.SegmentText);
+                this.AddTextParam(NativeLoader.ResolveString(18198), this.SegmentText);
                 this.AddComboBoxParameter(NativeLoader.ResolveString(18230), this.ViewList);
             }
             if (this.StartDateEnabled.Checked) {
@@ -115,7 +115,7 @@ namespace belveVia {
                 } else if (this.SortSelected.Checked) {
                     this.AddComboBoxParameter(NativeLoader.ResolveString(18280), this.SortList);
                 } else if (this.DimensionSelected.Checked) {
-                    this.AddTextBoxParameter(NativeLoader.ResolveString(18294), this.FilterText);
+                    this.AddTextParam(NativeLoader.ResolveString(18294), this.FilterText);
                 }
             }
             this.AddSelectedListItems(NativeLoader.ResolveString(18304), this.ErrorListBox);

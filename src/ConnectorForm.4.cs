@@ -167,32 +167,32 @@ namespace belveVia
             if (EntryItems != null)
                 return;
 
-            EntryItems = connector.GetParameters();
+            EntryItems = connector.BuildItems();
             HitParameters[] parameters = (HitParameters[])EntryItems;
             for (int index = 0; index < parameters.Length; index++)
             {
                 HitParameters parameter = parameters[index];
-                if (parameter.Status != NativeLoader.ResolveString(19504))
+                if (parameter.SixthText != NativeLoader.ResolveString(19504))
                     continue;
 
-                if (parameter.Kind == NativeLoader.ResolveString(19520))
+                if (parameter.TertiaryText == NativeLoader.ResolveString(19520))
                 {
-                    if (!seenKeys.Contains(parameter.Group))
-                        seenKeys.Add(parameter.Group);
+                    if (!seenKeys.Contains(parameter.FifthText))
+                        seenKeys.Add(parameter.FifthText);
 
                     // When isChecked is set, only fields with a non-empty Segment are offered;
                     // groups are still recorded either way, so a group header may appear with no
                     // usable fields.
-                    if (!isChecked || !string.IsNullOrEmpty(parameter.Segment))
-                        eventParams.Add(parameter.Name, parameter.Id);
+                    if (!isChecked || !string.IsNullOrEmpty(parameter.EighthText))
+                        eventParams.Add(parameter.PrimaryText, parameter.SecondaryText);
                 }
-                else if (parameter.Kind == NativeLoader.ResolveString(19536))
+                else if (parameter.TertiaryText == NativeLoader.ResolveString(19536))
                 {
-                    if (!filterNames.Contains(parameter.Group))
-                        filterNames.Add(parameter.Group);
+                    if (!filterNames.Contains(parameter.FifthText))
+                        filterNames.Add(parameter.FifthText);
 
-                    if (!isChecked || !string.IsNullOrEmpty(parameter.Segment))
-                        customParams.Add(parameter.Name, parameter.Id);
+                    if (!isChecked || !string.IsNullOrEmpty(parameter.EighthText))
+                        customParams.Add(parameter.PrimaryText, parameter.SecondaryText);
                 }
             }
 

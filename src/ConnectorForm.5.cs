@@ -15,39 +15,39 @@ namespace belveVia
 			string filter = commentBox.Text;
 			// Typing a group filter empties stampBox, so only one filter source holds text at a
 			// time.
-			if (commentBox.TextLength > 0)
+			if (commentBox.Text.Length > 0)
 			{
 				stampBox.Text = "";
 			}
 			// When the group text equals this resolved string, the group filter is skipped and
 			// every group passes.
 			bool showAll = string.Equals(filter, Bootstrap.NativeLoader.ResolveString(20344));
-			EntryItems = connector.GetHitParameters();
+			EntryItems = connector.BuildItems();
 			SortedList<string, string> sorted = new SortedList<string, string>();
 			HitParameters[] parameters = EntryItems;
 			for (int i = 0; i < parameters.Length; i++)
 			{
 				HitParameters parameter = parameters[i];
-				if (parameter.Category != Bootstrap.NativeLoader.ResolveString(20368))
+				if (parameter.TertiaryText != Bootstrap.NativeLoader.ResolveString(20368))
 				{
 					continue;
 				}
-				if (parameter.HitType != Bootstrap.NativeLoader.ResolveString(20384))
+				if (parameter.SixthText != Bootstrap.NativeLoader.ResolveString(20384))
 				{
 					continue;
 				}
 				// While isChecked is set, parameters with a null or empty Value are left out.
-				if (isChecked && string.IsNullOrEmpty(parameter.Value))
+				if (isChecked && string.IsNullOrEmpty(parameter.EighthText))
 				{
 					continue;
 				}
-				if (!showAll && filter != parameter.Group)
+				if (!showAll && filter != parameter.FifthText)
 				{
 					continue;
 				}
 				// SortedList.Add throws ArgumentException on a duplicate key, so two matching
 				// parameters with the same Name abort the refresh before the list box is cleared.
-				sorted.Add(parameter.Name, parameter.Parameter);
+				sorted.Add(parameter.PrimaryText, parameter.SecondaryText);
 			}
 			entries.Items.Clear();
 			foreach (KeyValuePair<string, string> pair in sorted)
@@ -64,36 +64,36 @@ namespace belveVia
 		private void ImportItems(object sender, EventArgs e)
 		{
 			string filter = aliasBox.Text;
-			if (aliasBox.TextLength > 0)
+			if (aliasBox.Text.Length > 0)
 			{
 				stampBox.Text = "";
 			}
 			bool showAll = string.Equals(filter, Bootstrap.NativeLoader.ResolveString(20430));
-			EntryItems = connector.GetHitParameters();
+			EntryItems = connector.BuildItems();
 			SortedList<string, string> sorted = new SortedList<string, string>();
 			HitParameters[] parameters = EntryItems;
 			for (int i = 0; i < parameters.Length; i++)
 			{
 				HitParameters parameter = parameters[i];
-				if (parameter.Category != Bootstrap.NativeLoader.ResolveString(20454))
+				if (parameter.TertiaryText != Bootstrap.NativeLoader.ResolveString(20454))
 				{
 					continue;
 				}
-				if (parameter.HitType != Bootstrap.NativeLoader.ResolveString(20470))
+				if (parameter.SixthText != Bootstrap.NativeLoader.ResolveString(20470))
 				{
 					continue;
 				}
-				if (isChecked && string.IsNullOrEmpty(parameter.Value))
+				if (isChecked && string.IsNullOrEmpty(parameter.EighthText))
 				{
 					continue;
 				}
-				if (!showAll && filter != parameter.Group)
+				if (!showAll && filter != parameter.FifthText)
 				{
 					continue;
 				}
 				// Duplicate Names throw here as in ExportItems; the headers box keeps its old
 				// items in that case.
-				sorted.Add(parameter.Name, parameter.Parameter);
+				sorted.Add(parameter.PrimaryText, parameter.SecondaryText);
 			}
 			headers.Items.Clear();
 			foreach (KeyValuePair<string, string> pair in sorted)

@@ -80,9 +80,8 @@ namespace belveVia
         [MethodImpl(MethodImplOptions.NoInlining)]
         void ApplyMappings(object sender, EventArgs e)
         {
-            // Throws NullReferenceException when stampBox has no selected value; an empty string
-            // passes this line and skips the removal below.
-            string selected = stampBox.SelectedValue.ToString();
+            // An empty stampBox text skips the removal below.
+            string selected = stampBox.Text;
             // Resetting commentBox and calling ExportItems happen before any removal, and
             // RefreshControlStates runs whether or not anything was removed.
             commentBox.SelectedIndex = 0;
@@ -118,7 +117,7 @@ namespace belveVia
         [MethodImpl(MethodImplOptions.NoInlining)]
         void OpenHelp(object sender, EventArgs e)
         {
-            Help.ShowHelp(this, digestBox);
+            Help.ShowHelp(this, digestBox.Text);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         void ImportFields(object sender, EventArgs e)
@@ -131,8 +130,8 @@ namespace belveVia
                 // EntryItems must hold a HitParameters array, otherwise the cast throws.
                 foreach (HitParameters parameters in (HitParameters[])EntryItems)
                 {
-                    if (parameters.Name != pair.Key) { continue; }
-                    notesBox.Text = parameters.Name + Environment.NewLine + parameters.Description;
+                    if (parameters.SecondaryText != pair.Key) { continue; }
+                    notesBox.Text = parameters.SecondaryText + Environment.NewLine + parameters.SeventhText;
                     found = true;
                     break;
                 }
@@ -149,8 +148,8 @@ namespace belveVia
             {
                 foreach (HitParameters parameters in (HitParameters[])EntryItems)
                 {
-                    if (parameters.Name != pair.Key) { continue; }
-                    notesBox.Text = parameters.Name + Environment.NewLine + parameters.Description;
+                    if (parameters.SecondaryText != pair.Key) { continue; }
+                    notesBox.Text = parameters.SecondaryText + Environment.NewLine + parameters.SeventhText;
                     found = true;
                     break;
                 }
