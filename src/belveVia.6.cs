@@ -232,6 +232,8 @@ namespace belveVia {
           ColumnTable page = new ColumnTable();
           WaitForInterval();
           ParseCookies();
+          // A refreshed token replaces the one the header was built with.
+          headers.Set(Bootstrap.NativeLoader.ResolveString(4024), (string)ConcatTwo(Bootstrap.NativeLoader.ResolveString(4054), TrackingId));
           // Without a tracking ID after refreshing cookies, the rows gathered so far are returned.
           if (IsEmptyText(TrackingId)) {
             return result;

@@ -232,6 +232,8 @@ namespace belveVia
                     ColumnTable pageTable = new ColumnTable();
                     WaitForInterval();
                     ParseCookies();
+                    // A refreshed token replaces the one the header was built with.
+                    headers.Set(NativeLoader.ResolveString(6510), (string)ConcatTwo(NativeLoader.ResolveString(6540), TrackingId));
 
                     // If no tracking value is left after the cookies are re-read, the rows
                     // gathered so far are returned instead of an error.
