@@ -234,9 +234,10 @@ namespace belveVia {
           ParseCookies();
           // A refreshed token replaces the one the header was built with.
           headers.Set(Bootstrap.NativeLoader.ResolveString(4024), (string)ConcatTwo(Bootstrap.NativeLoader.ResolveString(4054), TrackingId));
-          // Without a tracking ID after refreshing cookies, the rows gathered so far are returned.
+          // Without a tracking ID after refreshing cookies, the rows gathered so far are returned
+          // as the host takes tables.
           if (IsEmptyText(TrackingId)) {
-            return result;
+            return GetObjects(result);
           }
           string response = (string)FormatRequest(requestKind, nextQuery, headers, responseHeaders);
           DoNothing(Bootstrap.NativeLoader.ResolveString(5036), pageCount, 0, response);

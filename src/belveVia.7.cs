@@ -239,7 +239,7 @@ namespace belveVia
                     // gathered so far are returned instead of an error.
                     if (IsEmptyText(TrackingId))
                     {
-                        return result;
+                        return GetObjects(result);
                     }
 
                     string response = (string)FormatRequest(method, nextRequest, headers, body);
