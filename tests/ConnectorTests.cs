@@ -32,7 +32,7 @@ namespace belveVia.Tests
 
         internal static object Call(object target, string name, params object[] args)
         {
-            MethodInfo method = typeof(belveVia).GetMethod(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic);
+            MethodInfo method = target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic);
             return method.Invoke(target, args);
         }
 

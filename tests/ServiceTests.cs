@@ -21,7 +21,11 @@ namespace belveVia.Tests
 
         public StubServer()
         {
-            DirectoryInfo output = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            // The test host's base directory lacks the trailing separator that the connector's
+            // file names are appended to, so the metadata file goes where it then looks.
+            string folder = AppDomain.CurrentDomain.BaseDirectory;
+            File.Copy(Path.Combine(folder, "[10044]"), folder.TrimEnd('/') + "[10044]", true);
+            DirectoryInfo output = new DirectoryInfo(folder);
             string exe = Path.Combine(output.FullName, "../../../../stubs/AnalyticsServer/bin", output.Parent.Name, "net48/AnalyticsServer.exe");
             Process = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + Port + " --page-limit 5") { UseShellExecute = false, RedirectStandardOutput = true });
             Process.BeginOutputReadLine();
@@ -56,10 +60,6 @@ namespace belveVia.Tests
         public ServiceTests(StubServer server)
         {
             File.Delete(ConnectorTests.SettingsFile);
-            // The test host's base directory lacks the trailing separator that the connector's
-            // file names are appended to, so the metadata file goes where it then looks.
-            string folder = AppDomain.CurrentDomain.BaseDirectory;
-            File.Copy(Path.Combine(folder, "[10044]"), folder.TrimEnd('/') + "[10044]", true);
             ae = new belveVia();
             string home = "http://127.0.0.1:" + StubServer.Port + "/";
             belveVia.BasePath = home;
@@ -84,11 +84,6 @@ namespace belveVia.Tests
             ae.RemoveSetting("shop");
         }
 
-        private static object Call(object target, string name, params object[] args)
-        {
-            return target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, args);
-        }
-
         private static T Field<T>(object target, string name)
         {
             return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
@@ -108,7 +103,7 @@ namespace belveVia.Tests
             logins.SelectedIndex = logins.Items.IndexOf("shop");
             ae.RemoveSetting("");
 
-            Call(form, "button_Click", new Button { Tag = "[42444]" }, EventArgs.Empty);
+            ConnectorTests.Call(form, "button_Click", new Button { Tag = "[42444]" }, EventArgs.Empty);
 
             Assert.Equal(DialogResult.OK, form.DialogResult);
             Assert.Equal(new[] { "[42628]shop", "[42674]", "[42714]shop", "[42742]30001[42498]UA-30001-1[42504]80001", "[42770]" }, form.GetFunction());
@@ -124,9 +119,9 @@ namespace belveVia.Tests
             form.Show();
             ListBox fields = Field<ListBox>(form, "entries");
             fields.SelectedIndex = 0;
-            Call(form, "OnExportClicked", fields, EventArgs.Empty);
+            ConnectorTests.Call(form, "OnExportClicked", fields, EventArgs.Empty);
 
-            Call(form, "CollectErrors", "");
+            ConnectorTests.Call(form, "CollectErrors", "");
 
             Assert.Equal(fields.Items[0], Field<ListBox>(form, "EntrySource").Items[0]);
             Assert.Equal(DialogResult.OK, form.DialogResult);
