@@ -14,9 +14,10 @@ namespace belveVia
         internal HitParameters[] BuildItems()
         {
             string text = (string)ConcatTwo(GetBaseDirectory(GetAppDomain()), Bootstrap.NativeLoader.ResolveString(10044));
+            // Without the metadata file there are no fields to offer or map.
             if (!FileExists(text))
             {
-                this.GetNullText();
+                return new HitParameters[0];
             }
             // The two resolved strings are passed as the reader's separator arguments. The file is
             // read whole into rows of cells.
@@ -25,7 +26,7 @@ namespace belveVia
             int count = list2.Count;
             List<HitParameters> list3 = new List<HitParameters>();
             // Column 0 holds the row keys, so there is one record per remaining header column.
-            // Every row must have at least as many cells as the header, or list4[j] throws.
+            // The reader pads a short line with nulls, so every row has as many cells as the header.
             for (int i = 1; i < count; i++)
             {
                 list3.Add(new HitParameters());
