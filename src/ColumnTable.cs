@@ -916,10 +916,8 @@ namespace belveVia
 						{
 							// types differ, continue as text
 							kind = 1;
-							// Text of the original length is written into a table sized for the
-							// new row count, so the length check in SetStringColumn rejects it and
-							// the column keeps its old kind.
-							table.SetStringColumn(column, GetColumnAsStrings(column), name);
+							// The widened copy is rewritten as text, so it fits the new row count.
+							table.SetStringColumn(column, table.GetColumnAsStrings(column), name);
 						}
 						else if (kind == 1)
 						{
@@ -1077,10 +1075,7 @@ namespace belveVia
 						{
 							// types differ, continue as text
 							kind = 1;
-							table.SetStringColumn(column, GetColumnAsStrings(column), name);
-							// This converts the other table in place, so a merge can change the
-							// caller's source table.
-							other.SetStringColumn(otherColumn, other.GetColumnAsStrings(otherColumn), name);
+							table.SetStringColumn(column, table.GetColumnAsStrings(column), name);
 						}
 						else if (kind == 1)
 						{
@@ -1142,9 +1137,11 @@ namespace belveVia
 					if (kind == 1)
 					{
 						string[] values = table.StringColumns[target];
+						// The other table's column is read as text without changing that table.
+						string[] source = other.GetColumnAsStrings(otherColumn);
 						for (int row = 0; row < addedRows; row++)
 						{
-							values[row + rowCount] = other.StringColumns[otherColumn][row];
+							values[row + rowCount] = source[row];
 						}
 					}
 					else if (kind == 2)
@@ -1272,11 +1269,11 @@ namespace belveVia
 				for (int row = 0; row <= texts.Length - 1; row++)
 				{
 					string text = texts[row];
-					if (text != null)
+					DateTime parsed;
+					// A cell that is no date stays null; the rest of the column is still read.
+					if (text != null && DateTime.TryParse(text, out parsed))
 					{
-						// Parse rather than TryParse: one unparsable text cell throws for the
-						// whole column.
-						values[row] = new DateTime?(DateTime.Parse(text));
+						values[row] = new DateTime?(parsed);
 					}
 				}
 				return values;
@@ -1388,11 +1385,12 @@ namespace belveVia
 					}
 					else
 					{
-						// retry with the digits only
+						// retry with the digits, the sign and the decimal separator only
 						StringBuilder digits = new StringBuilder(text.Length);
+						NumberFormatInfo numberFormat = NumberFormatInfo.CurrentInfo;
 						for (int position = 0; position < text.Length; position++)
 						{
-							if (char.IsDigit(text, position))
+							if (char.IsDigit(text, position) || numberFormat.NegativeSign.IndexOf(text[position]) >= 0 || numberFormat.NumberDecimalSeparator.IndexOf(text[position]) >= 0)
 							{
 								digits.Append(text[position]);
 							}
@@ -1454,11 +1452,12 @@ namespace belveVia
 					}
 					else
 					{
-						// retry with the digits only
+						// retry with the digits, the sign and the decimal separator only
 						StringBuilder digits = new StringBuilder(text.Length);
+						NumberFormatInfo numberFormat = NumberFormatInfo.CurrentInfo;
 						for (int position = 0; position < text.Length; position++)
 						{
-							if (char.IsDigit(text, position))
+							if (char.IsDigit(text, position) || numberFormat.NegativeSign.IndexOf(text[position]) >= 0 || numberFormat.NumberDecimalSeparator.IndexOf(text[position]) >= 0)
 							{
 								digits.Append(text[position]);
 							}
@@ -1477,10 +1476,10 @@ namespace belveVia
 				{
 					return new double?[rowCount];
 				}
+				// A copy is divided, so the stored column keeps its values.
+				values = (double?[])values.Clone();
 				for (int row = 0; row < values.Length; row++)
 				{
-					// This divides the stored array in place, so each call scales the column by
-					// another factor of 100.
 					values[row] = values[row] / 100;
 				}
 				return values;
@@ -1766,6 +1765,7 @@ namespace belveVia
 			{
 				int columnTotal = 0;
 				int lineIndex = 0;
+				int recordIndex = 0;
 				bool pastFirstLine = false;
 				if (lineIndex >= csv.Count)
 				{
@@ -1791,10 +1791,8 @@ namespace belveVia
 
 						int matched = 0;
 						// A separator only counts outside quotes. Separators longer than one
-						// character are compared character by character, and a partial match at
-						// the line end reads past the array. That throws, the catch swallows it,
-						// and the columns gathered so far are returned.
-						while (outsideQuotes && matched < separatorLength && chars[position + matched] == separator[matched])
+						// character are compared character by character, up to the line end.
+						while (outsideQuotes && matched < separatorLength && position + matched < length && chars[position + matched] == separator[matched])
 						{
 							matched++;
 							if (matched == separatorLength)
@@ -1805,11 +1803,10 @@ namespace belveVia
 									columnTotal++;
 									if (pastFirstLine)
 									{
-										// A column first seen on a later line is padded with one
-										// null for each earlier line, so its values stay aligned
-										// by row. The pad stops at lineIndex - 1 because the
-										// current line's value is added next.
-										for (int pad = 0; pad < lineIndex - 1; pad++)
+										// A column first seen on a later record is padded with one
+										// null for each earlier record, so its values stay aligned
+										// by row; the current record's value is added next.
+										for (int pad = 0; pad < recordIndex; pad++)
 										{
 											columns[column].Add(null);
 										}
@@ -1853,7 +1850,7 @@ namespace belveVia
 								columnTotal++;
 								if (pastFirstLine)
 								{
-									for (int pad = 0; pad < lineIndex - 1; pad++)
+									for (int pad = 0; pad < recordIndex; pad++)
 									{
 										columns[column].Add(null);
 									}
@@ -1884,11 +1881,11 @@ namespace belveVia
 							else if (lineIndex + 1 < csv.Count)
 							{
 								// continue on next row till pair closed
-								string next = csv[lineIndex + 1];
+								string next = csv[++lineIndex];
 								if (next == null) next = "";
 								// The next source line is appended with a newline so a quoted
-								// value can span lines. lineIndex is not advanced here, so the
-								// joined line is read again as the following record.
+								// value can span lines. lineIndex moves on to it, so it is not
+								// read again as a record of its own.
 								line = line + System.Environment.NewLine + next;
 								chars = line.ToCharArray();
 								length = chars.Length;
@@ -1896,6 +1893,13 @@ namespace belveVia
 						}
 					}
 
+					// A column this record did not reach gets a null, so every column keeps one
+					// value a record.
+					foreach (List<string> values in columns)
+					{
+						if (values.Count <= recordIndex) values.Add(null);
+					}
+					recordIndex++;
 					// Starts the next record: the field start and column reset, and later new
 					// columns are padded.
 					lineIndex++;
@@ -2192,7 +2196,7 @@ namespace belveVia
 							if (chars[position] == quote) outsideQuotes = !outsideQuotes;
 
 							int matched = 0;
-							while (outsideQuotes && matched < separatorLength && chars[position + matched] == separator[matched])
+							while (outsideQuotes && matched < separatorLength && position + matched < length && chars[position + matched] == separator[matched])
 							{
 								matched++;
 								if (matched == separatorLength)
@@ -2203,10 +2207,10 @@ namespace belveVia
 										columnTotal++;
 										if (pastFirstRecord)
 										{
-											// Pads a column first seen in record n with n - 1
-											// nulls before its value is added. Records are counted
-											// by reads, not by source lines.
-											for (int pad = 0; pad < recordIndex - 1; pad++)
+											// Pads a column first seen in record n (counted from
+											// 0) with n nulls before its value is added. Records
+											// are counted by reads, not by source lines.
+											for (int pad = 0; pad < recordIndex; pad++)
 											{
 												columns[column].Add(null);
 											}
@@ -2247,7 +2251,7 @@ namespace belveVia
 									columnTotal++;
 									if (pastFirstRecord)
 									{
-										for (int pad = 0; pad < recordIndex - 1; pad++)
+										for (int pad = 0; pad < recordIndex; pad++)
 										{
 											columns[column].Add(null);
 										}
@@ -2275,12 +2279,23 @@ namespace belveVia
 								{
 									// continue on next row till pair closed
 									string next = reader.ReadLine();
-									if (next == null) next = "";
+									// At the end of the file a field left open ends as it stands.
+									if (next == null)
+									{
+										columns[column].Add(new string(chars, fieldStart + 1, length - fieldStart - 1));
+										break;
+									}
 									line = line + System.Environment.NewLine + next;
 									chars = line.ToCharArray();
 									length = chars.Length;
 								}
 							}
+						}
+						// A column this record did not reach gets a null, so every column keeps
+						// one value a record.
+						foreach (List<string> values in columns)
+						{
+							if (values.Count <= recordIndex) values.Add(null);
 						}
 						// Peek below zero means the stream is exhausted, which ends the outer
 						// loop.
