@@ -48,6 +48,9 @@ namespace belveVia
                 int.TryParse(startDate.Substring(yearIndex, 4), out year);
                 int.TryParse(startDate.Substring(monthIndex, 2), out month);
                 int.TryParse(startDate.Substring(dayIndex, 2), out day);
+                // A field that is no number, or no day of the calendar, leaves the dates unchanged.
+                if (year < 1 || month < 1 || month > 12 || day < 1 || day > DateTime.DaysInMonth(year, month))
+                    return;
                 start = new DateTime(year, month, day);
                 // The range counts the start day itself. For example, 3 days from the 10th ends on
                 // the 12th, 2 weeks from the 1st ends on the 14th (1 + 13), and 1 month from 15
@@ -68,6 +71,8 @@ namespace belveVia
             int.TryParse(endDate.Substring(yearIndex, 4), out year);
             int.TryParse(endDate.Substring(monthIndex, 2), out month);
             int.TryParse(endDate.Substring(dayIndex, 2), out day);
+            if (year < 1 || month < 1 || month > 12 || day < 1 || day > DateTime.DaysInMonth(year, month))
+                return;
             end = new DateTime(year, month, day);
             // This mirrors the start-date case, so the end day is included. For example, 3 days
             // ending on the 12th start on the 10th, and 1 month ending on 14 February starts on 15

@@ -296,7 +296,8 @@ namespace belveVia
 
             if (string.Equals(relative, Bootstrap.NativeLoader.ResolveString(1018), StringComparison.Ordinal))
             {
-                e = (int)date.DayOfWeek;
+                // The Saturday before this week's Sunday: for a Wednesday, e is -4.
+                e = -1 - ((int)date.DayOfWeek);
                 if (e > 0)
                     e -= 7;
                 return date.AddDays(e).ToString(pattern);
@@ -304,8 +305,9 @@ namespace belveVia
 
             if (string.Equals(relative, Bootstrap.NativeLoader.ResolveString(1040), StringComparison.Ordinal))
             {
+                // The Sunday before this week's Monday, so a Sunday steps back a whole week.
                 e = 0 - ((int)date.DayOfWeek);
-                if (e > 0)
+                if (e >= 0)
                     e -= 7;
                 return date.AddDays(e).ToString(pattern);
             }
