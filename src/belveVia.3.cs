@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.Globalization;
 using System.Text;
+using System.Web;
 
 namespace belveVia {
 public partial class belveVia {
@@ -130,8 +132,8 @@ public partial class belveVia {
     }
 
     /// <summary>
-    /// Only the first list element is added. NameValueCollection.Add keeps any earlier value for
-    /// the same key and joins them with commas.
+    /// Only the first list element is added, and an empty list adds nothing. NameValueCollection.Add
+    /// keeps any earlier value for the same key and joins them with commas.
     /// </summary>
     private NameValueCollection FillNameValueCollection(NameValueCollection nvc, string key) {
     if (_variables.ContainsKey(key)) {
@@ -139,7 +141,7 @@ public partial class belveVia {
     string value = (string)_variables[key];
     nvc.Add(key, value);
     }
-    else if(_variables[key].GetType() == typeof(List<string>)) {
+    else if(_variables[key].GetType() == typeof(List<string>) && ((List<string>)_variables[key]).Count > 0) {
     string value = ((List<string>)_variables[key])[0];
     nvc.Add(key, value);
     }
@@ -149,8 +151,7 @@ public partial class belveVia {
 
     /// <summary>
     /// Writes "key":true into JSON-member builders. Only the exact texts "true" or "True" count;
-    /// anything else is skipped and emits nothing. The value is written as given, so "True" stays
-    /// capitalised.
+    /// anything else is skipped and emits nothing. Either is written as the JSON literal true.
     /// </summary>
     private List<StringBuilder> AppendFlagParameters(List<StringBuilder> builders, string key) {
     if (_variables.ContainsKey(key)) {
@@ -166,10 +167,10 @@ public partial class belveVia {
     if (builders[index].Length > 0) {
     builders[index].Append(",");
     }
-    builders[index].Append("\"").Append(key).Append("\":").Append(values[index]);
+    builders[index].Append("\"").Append(key).Append("\":").Append("true");
     }
     else {
-    builders.Add(new StringBuilder("\"").Append(key).Append("\":").Append(values[index]));
+    builders.Add(new StringBuilder("\"").Append(key).Append("\":").Append("true"));
     }
     }
     }
@@ -181,10 +182,10 @@ public partial class belveVia {
     if (builders[0].Length > 0) {
     builders[0].Append(",");
     }
-    builders[0].Append("\"").Append(key).Append("\":").Append(value);
+    builders[0].Append("\"").Append(key).Append("\":").Append("true");
     }
     else {
-    builders.Add(new StringBuilder("\"").Append(key).Append("\":").Append(value));
+    builders.Add(new StringBuilder("\"").Append(key).Append("\":").Append("true"));
     }
     }
     }
@@ -193,24 +194,23 @@ public partial class belveVia {
     }
 
     /// <summary>
-    /// Values that fail double.TryParse are skipped. The parsed number is written back with
-    /// StringBuilder.Append(double), which uses the current culture. For example, "2.50" becomes
-    /// 2.5.
+    /// Values that fail double.TryParse are skipped. Numbers are read and written in the invariant
+    /// culture, as JSON has them. For example, "2.50" becomes 2.5.
     /// </summary>
     private List<StringBuilder> AppendDoubleParameters(List<StringBuilder> builders, string key) {
     if (_variables.ContainsKey(key) && _variables[key].GetType() == typeof(List<string>)) {
     List<string> values = (List<string>)_variables[key];
     for (int index = 0; index < values.Count; index++) {
     double number;
-    if (double.TryParse(values[index], out number)) {
+    if (double.TryParse(values[index], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out number)) {
     if (index < builders.Count) {
     if (builders[index].Length > 0) {
     builders[index].Append(",");
     }
-    builders[index].Append("\"").Append(key).Append("\":").Append(number);
+    builders[index].Append("\"").Append(key).Append("\":").Append(number.ToString(CultureInfo.InvariantCulture));
     }
     else {
-    builders.Add(new StringBuilder("\"").Append(key).Append("\":").Append(number));
+    builders.Add(new StringBuilder("\"").Append(key).Append("\":").Append(number.ToString(CultureInfo.InvariantCulture)));
     }
     }
     }
@@ -218,15 +218,15 @@ public partial class belveVia {
     else if (_variables.ContainsKey(key) && _variables[key].GetType() == typeof(string)) {
     string value = (string)_variables[key];
     double number;
-    if (double.TryParse(value, out number)) {
+    if (double.TryParse(value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out number)) {
     if (0 < builders.Count) {
     if (builders[0].Length > 0) {
     builders[0].Append(",");
     }
-    builders[0].Append("\"").Append(key).Append("\":").Append(number);
+    builders[0].Append("\"").Append(key).Append("\":").Append(number.ToString(CultureInfo.InvariantCulture));
     }
     else {
-    builders.Add(new StringBuilder("\"").Append(key).Append("\":").Append(number));
+    builders.Add(new StringBuilder("\"").Append(key).Append("\":").Append(number.ToString(CultureInfo.InvariantCulture)));
     }
     }
     }
@@ -274,8 +274,7 @@ public partial class belveVia {
     }
 
     /// <summary>
-    /// Values are wrapped in quotes with no escaping, so a quote or backslash in the value passes
-    /// into the JSON text as is.
+    /// Values are escaped as JSON string content and wrapped in quotes.
     /// </summary>
     private List<StringBuilder> AppendListParameters(List<StringBuilder> builders, string key) {
     if (_variables.ContainsKey(key) && _variables[key].GetType() == typeof(List<string>)) {
@@ -285,10 +284,10 @@ public partial class belveVia {
     if (builders[index].Length > 0) {
     builders[index].Append(",");
     }
-    builders[index].Append("\"").Append(key).Append("\":\"").Append(values[index]).Append("\"");
+    builders[index].Append("\"").Append(key).Append("\":\"").Append(HttpUtility.JavaScriptStringEncode(values[index])).Append("\"");
     }
     else {
-    builders.Add(new StringBuilder("\"").Append(key).Append("\":\"").Append(values[index]).Append("\""));
+    builders.Add(new StringBuilder("\"").Append(key).Append("\":\"").Append(HttpUtility.JavaScriptStringEncode(values[index])).Append("\""));
     }
     }
     }
@@ -298,10 +297,10 @@ public partial class belveVia {
     if (builders[0].Length > 0) {
     builders[0].Append(",");
     }
-    builders[0].Append("\"").Append(key).Append("\":\"").Append(value).Append("\"");
+    builders[0].Append("\"").Append(key).Append("\":\"").Append(HttpUtility.JavaScriptStringEncode(value)).Append("\"");
     }
     else {
-    builders.Add(new StringBuilder("\"").Append(key).Append("\":\"").Append(value).Append("\""));
+    builders.Add(new StringBuilder("\"").Append(key).Append("\":\"").Append(HttpUtility.JavaScriptStringEncode(value)).Append("\""));
     }
     }
     return builders;
@@ -309,22 +308,23 @@ public partial class belveVia {
 
     /// <summary>
     /// Builds "name":"value" members from two parallel variables. Both must be lists or both
-    /// strings. A pair is skipped when either side is null or empty.
+    /// strings. A pair is skipped when either side is null or empty, and names past the last value
+    /// have no pair. Both sides are escaped as JSON string content.
     /// </summary>
     private List<StringBuilder> AppendPairedParameters(List<StringBuilder> builders, string nameKey, string valueKey) {
     if (_variables.ContainsKey(nameKey) && _variables[nameKey].GetType() == typeof(List<string>) && _variables.ContainsKey(valueKey) && _variables[valueKey].GetType() == typeof(List<string>)) {
     List<string> names = (List<string>)_variables[nameKey];
     List<string> values = (List<string>)_variables[valueKey];
-    for (int index = 0; index < names.Count; index++) {
+    for (int index = 0; index < names.Count && index < values.Count; index++) {
     if (!String.IsNullOrEmpty(names[index]) && !String.IsNullOrEmpty(values[index])) {
     if (index < builders.Count) {
     if (builders[index].Length > 0) {
     builders[index].Append(",");
     }
-    builders[index].Append("\"").Append(names[index]).Append("\":\"").Append(values[index]).Append("\"");
+    builders[index].Append("\"").Append(HttpUtility.JavaScriptStringEncode(names[index])).Append("\":\"").Append(HttpUtility.JavaScriptStringEncode(values[index])).Append("\"");
     }
     else {
-    builders.Add(new StringBuilder("\"").Append(names[index]).Append("\":\"").Append(values[index]).Append("\""));
+    builders.Add(new StringBuilder("\"").Append(HttpUtility.JavaScriptStringEncode(names[index])).Append("\":\"").Append(HttpUtility.JavaScriptStringEncode(values[index])).Append("\""));
     }
     }
     }
@@ -337,10 +337,10 @@ public partial class belveVia {
     if (builders[0].Length > 0) {
     builders[0].Append(",");
     }
-    builders[0].Append("\"").Append(name).Append("\":\"").Append(value).Append("\"");
+    builders[0].Append("\"").Append(HttpUtility.JavaScriptStringEncode(name)).Append("\":\"").Append(HttpUtility.JavaScriptStringEncode(value)).Append("\"");
     }
     else {
-    builders.Add(new StringBuilder("\"").Append(name).Append("\":\"").Append(value).Append("\""));
+    builders.Add(new StringBuilder("\"").Append(HttpUtility.JavaScriptStringEncode(name)).Append("\":\"").Append(HttpUtility.JavaScriptStringEncode(value)).Append("\""));
     }
     }
     }
@@ -416,7 +416,7 @@ public partial class belveVia {
     target.Append("\\\"").Append(key).Append("\\\":").Append(value);
     }
     }
-    else if(_variables[key].GetType() == typeof(List<string>)) {
+    else if(_variables[key].GetType() == typeof(List<string>) && ((List<string>)_variables[key]).Count > 0) {
     string value = ((List<string>)_variables[key])[0];
     if (value == "\\\\\"" || value == "\\\\\"") {
     if (target.Length > 0) {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 
 namespace belveVia
@@ -8,8 +9,8 @@ namespace belveVia
     {
         /// <summary>
         /// Writes key = 'value' for a string setting. For a list setting only the first element is
-        /// written, and an empty list throws when it is indexed. Any other stored type, or a
-        /// missing key, leaves the builder unchanged.
+        /// written, and an empty list writes nothing. Any other stored type, or a missing key,
+        /// leaves the builder unchanged.
         /// </summary>
         private StringBuilder AppendStringValue(StringBuilder builder, String key)
         {
@@ -34,7 +35,7 @@ namespace belveVia
                 }
                 else
                 {
-                    if (_variables[key].GetType() == typeof(List<string>))
+                    if (_variables[key].GetType() == typeof(List<string>) && ((List<string>)_variables[key]).Count > 0)
                     {
                         String firstValue = ((List<string>)_variables[key])[0];
                         if (builder.Length > 0)
@@ -69,7 +70,7 @@ namespace belveVia
                 }
                 else
                 {
-                    if (_variables[indexKey].GetType() == typeof(List<string>))
+                    if (_variables[indexKey].GetType() == typeof(List<string>) && ((List<string>)_variables[indexKey]).Count > 0)
                     {
                         index = ((List<string>)_variables[indexKey])[0];
                     };
@@ -83,7 +84,7 @@ namespace belveVia
                 }
                 else
                 {
-                    if (_variables[valueKey].GetType() == typeof(List<string>))
+                    if (_variables[valueKey].GetType() == typeof(List<string>) && ((List<string>)_variables[valueKey]).Count > 0)
                     {
                         value = ((List<string>)_variables[valueKey])[0];
                     };
@@ -134,13 +135,13 @@ namespace belveVia
                         };
                         builder.Append("  ");
                         builder.Append(key);
-                        builder.Append(" : _");
+                        builder.Append(" : ");
                         builder.Append(parsedValue.ToString());
                     };
                 }
                 else
                 {
-                    if (_variables[key].GetType() == typeof(List<string>))
+                    if (_variables[key].GetType() == typeof(List<string>) && ((List<string>)_variables[key]).Count > 0)
                     {
                         string firstValue;
                         firstValue = ((List<string>)_variables[key])[0];
@@ -154,7 +155,7 @@ namespace belveVia
                             };
                             builder.Append("  ");
                             builder.Append(key);
-                            builder.Append(" : _");
+                            builder.Append(" : ");
                             builder.Append(parsedFirst.ToString());
                         };
                     };
@@ -163,8 +164,8 @@ namespace belveVia
             return builder;
         }
         /// <summary>
-        /// Same as the integer form but parses as double. Both the parse and ToString use the
-        /// current culture, so the decimal separator follows the machine settings.
+        /// Same as the integer form but parses as double. The parse uses the current culture; the
+        /// number is written in the invariant culture, so a script literal always has a point.
         /// </summary>
         private StringBuilder AppendNumericValue(StringBuilder builder, String key)
         {
@@ -184,13 +185,13 @@ namespace belveVia
                         };
                         builder.Append("  ");
                         builder.Append(key);
-                        builder.Append(" : _");
-                        builder.Append(result.ToString());
+                        builder.Append(" : ");
+                        builder.Append(result.ToString(CultureInfo.InvariantCulture));
                     };
                 }
                 else
                 {
-                    if (_variables[key].GetType() == typeof(List<string>))
+                    if (_variables[key].GetType() == typeof(List<string>) && ((List<string>)_variables[key]).Count > 0)
                     {
                         String firstValue;
                         firstValue = ((List<string>)_variables[key])[0];
@@ -204,8 +205,8 @@ namespace belveVia
                             };
                             builder.Append("  ");
                             builder.Append(key);
-                            builder.Append(" : _");
-                            builder.Append(result.ToString());
+                            builder.Append(" : ");
+                            builder.Append(result.ToString(CultureInfo.InvariantCulture));
                         };
                     };
                 };
@@ -233,7 +234,7 @@ namespace belveVia
                 }
                 else
                 {
-                    if (_variables[key].GetType() == typeof(List<string>))
+                    if (_variables[key].GetType() == typeof(List<string>) && ((List<string>)_variables[key]).Count > 0)
                     {
                         String firstValue;
                         firstValue = ((List<string>)_variables[key])[0];
