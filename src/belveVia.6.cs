@@ -234,9 +234,10 @@ namespace belveVia {
           ParseCookies();
           // A refreshed token replaces the one the header was built with.
           headers.Set(Bootstrap.NativeLoader.ResolveString(4024), (string)ConcatTwo(Bootstrap.NativeLoader.ResolveString(4054), TrackingId));
-          // Without a tracking ID after refreshing cookies, the rows gathered so far are returned
-          // as the host takes tables.
+          // Without a tracking ID after refreshing cookies, the progress form is closed and the
+          // rows gathered so far are returned as the host takes tables.
           if (IsEmptyText(TrackingId)) {
+            CloseForm(progress);
             return GetObjects(result);
           }
           string response = (string)FormatRequest(requestKind, nextQuery, headers, responseHeaders);
@@ -332,6 +333,9 @@ namespace belveVia {
                 }
               }
             } catch {
+              // A page that cannot be read fails the report below, rather than ending it early
+              // with the rows read so far.
+              throw;
             }
           }
 

@@ -235,10 +235,12 @@ namespace belveVia
                     // A refreshed token replaces the one the header was built with.
                     headers.Set(NativeLoader.ResolveString(6510), (string)ConcatTwo(NativeLoader.ResolveString(6540), TrackingId));
 
-                    // If no tracking value is left after the cookies are re-read, the rows
-                    // gathered so far are returned instead of an error.
+                    // If no tracking value is left after the cookies are re-read, the progress
+                    // window is closed and the rows gathered so far are returned instead of an
+                    // error.
                     if (IsEmptyText(TrackingId))
                     {
+                        CloseForm(progress);
                         return GetObjects(result);
                     }
 
@@ -259,8 +261,8 @@ namespace belveVia
 
                     object parsed = ParseJson(response);
                     // nextRequest is cleared before the response is read, so the loop ends unless
-                    // a next link is set below. A response that is not a JSON object, or a failure
-                    // while reading it, ends paging after this page is merged.
+                    // a next link is set below. A response that is not a JSON object ends paging
+                    // after this page is merged; a failure while reading it fails the report.
                     nextRequest = new StringBuilder();
 
                     if (parsed.GetType() == typeof(Hashtable))
@@ -414,6 +416,7 @@ namespace belveVia
                         }
                         catch
                         {
+                            throw;
                         }
                     }
 
@@ -431,8 +434,8 @@ namespace belveVia
             }
             catch (Exception ex)
             {
-                // Any failure outside the per-page parsing closes the progress window and returns
-                // the message as an error result.
+                // Any failure, the per-page parsing included, closes the progress window and
+                // returns the message as an error result.
                 CloseForm(progress);
                 return BuildErrorResult((string)ConcatTwo(NativeLoader.ResolveString(8172), ex.Message));
             }
