@@ -27,7 +27,7 @@ namespace belveVia
             if (string.IsNullOrEmpty(file))
                 this.url += url.ToLower() + "#report/visitors-overview/a60303994w177911370p185482337/";
             else
-                this.url += url.ToLower() + "#report/visitors-overview/a60303994w177911370p185482337/_u.dateOption=custom&amp;_u.activeCharts=TRAFFIC&amp;_r.drilldown=analytics.keyword:" + file;
+                this.url += url.ToLower() + "#report/visitors-overview/a60303994w177911370p185482337/_u.dateOption=custom&_u.activeCharts=TRAFFIC&_r.drilldown=analytics.keyword:" + file;
         }
 
         private void Form1_Load(object o, EventArgs e)

@@ -123,15 +123,15 @@ namespace belveVia
         void ImportFields(object sender, EventArgs e)
         {
             bool found = false;
-            // Only the first selected item that matches a field name fills notesBox; once found is
-            // set, the outer loop returns, so later selections are ignored.
+            // Only the first selected item whose Value matches a field name fills notesBox; once
+            // found is set, the outer loop returns, so later selections are ignored.
             foreach (KeyValuePair<string, string> pair in headers.SelectedItems)
             {
                 // EntryItems must hold a HitParameters array, otherwise the cast throws.
                 foreach (HitParameters parameters in (HitParameters[])EntryItems)
                 {
-                    if (parameters.SecondaryText != pair.Key) { continue; }
-                    notesBox.Text = parameters.SecondaryText + Environment.NewLine + parameters.SeventhText;
+                    if (parameters.PrimaryText != pair.Value) { continue; }
+                    notesBox.Text = parameters.PrimaryText + Environment.NewLine + parameters.SeventhText;
                     found = true;
                     break;
                 }
@@ -148,8 +148,8 @@ namespace belveVia
             {
                 foreach (HitParameters parameters in (HitParameters[])EntryItems)
                 {
-                    if (parameters.SecondaryText != pair.Key) { continue; }
-                    notesBox.Text = parameters.SecondaryText + Environment.NewLine + parameters.SeventhText;
+                    if (parameters.PrimaryText != pair.Value) { continue; }
+                    notesBox.Text = parameters.PrimaryText + Environment.NewLine + parameters.SeventhText;
                     found = true;
                     break;
                 }

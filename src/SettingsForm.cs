@@ -126,6 +126,9 @@ this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
                // Removes the login and its three companion entries, then reloads the list.
                if (keyListBox.SelectedItem == null) return;
                string key = keyListBox.SelectedItem.ToString();
+               // A listed key may carry a one-character prefix; as in Save and Use, the entries
+               // are stored under the bare name.
+               if (key.StartsWith(NativeLoader.ResolveString(42286))) key = key.Substring(1);
                ae.UpdateSettingFlag(key);
                ae.UpdateSettingFlag(key + NativeLoader.ResolveString(42184));
                ae.UpdateSettingFlag(key + NativeLoader.ResolveString(42204));
@@ -324,76 +327,82 @@ this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
            // combo boxes in order. Otherwise each DataSource assignment would start a second,
            // competing cascade of queries.
            loading = true;
-           string key = keyListBox.SelectedItem.ToString();
-           if (key.StartsWith(NativeLoader.ResolveString(43438))) key = key.Substring(1);
-           ae.CookieName = key;
-           ae.TrackingId = (string)ae.FindStoredValue(key);
-           ae.CookieString = (string)ae.FindStoredValue(key + NativeLoader.ResolveString(43444));
-           ae.ClientId = (string)ae.FindStoredValue(key + NativeLoader.ResolveString(43464));
-           string selection = (string)ae.FindStoredValue(key + NativeLoader.ResolveString(43494));
-           if (string.IsNullOrEmpty(selection)) selection = NativeLoader.ResolveString(43528);
-           // The saved selection holds the account, property and view ids joined by dots. They are
-           // read as ids[0], ids[1] and ids[2] in the matching steps below.
-           string[] ids = selection.Split(new char[] { '.' });
-
-           SortedList<string, string> accounts = ae.FetchAccountInfo();
-           accountComboBox.DataSource = new BindingSource(accounts, null);
-           accountComboBox.DisplayMember = NativeLoader.ResolveString(43542);
-           accountComboBox.ValueMember = NativeLoader.ResolveString(43556);
-           for (int i = 0; i < accountComboBox.Items.Count; i++)
+           try
            {
-               if (ids[0] == ((KeyValuePair<string, string>)accountComboBox.Items[i]).Key)
-               {
-                   accountComboBox.SelectedIndex = i;
-                   break;
-               }
-           }
-           // Repaints and pumps messages so the filled account list shows before the next query,
-           // which may take a while.
-           this.Refresh();
-           Application.DoEvents();
+               string key = keyListBox.SelectedItem.ToString();
+               if (key.StartsWith(NativeLoader.ResolveString(43438))) key = key.Substring(1);
+               ae.CookieName = key;
+               ae.TrackingId = (string)ae.FindStoredValue(key);
+               ae.CookieString = (string)ae.FindStoredValue(key + NativeLoader.ResolveString(43444));
+               ae.ClientId = (string)ae.FindStoredValue(key + NativeLoader.ResolveString(43464));
+               string selection = (string)ae.FindStoredValue(key + NativeLoader.ResolveString(43494));
+               if (string.IsNullOrEmpty(selection)) selection = NativeLoader.ResolveString(43528);
+               // The saved selection holds the account, property and view ids joined by dots. They are
+               // read as ids[0], ids[1] and ids[2] in the matching steps below.
+               string[] ids = selection.Split(new char[] { '.' });
 
-           KeyValuePair<string, string> account = (KeyValuePair<string, string>)accountComboBox.SelectedItem;
-           string accountId = account.Key;
-           SortedList<string, string> properties = ae.QueryReport(accountId);
-           propertyComboBox.DataSource = new BindingSource(properties, null);
-           propertyComboBox.DisplayMember = NativeLoader.ResolveString(43566);
-           propertyComboBox.ValueMember = NativeLoader.ResolveString(43580);
-           for (int i = 0; i < propertyComboBox.Items.Count; i++)
+               SortedList<string, string> accounts = ae.FetchAccountInfo();
+               accountComboBox.DataSource = new BindingSource(accounts, null);
+               accountComboBox.DisplayMember = NativeLoader.ResolveString(43542);
+               accountComboBox.ValueMember = NativeLoader.ResolveString(43556);
+               for (int i = 0; i < accountComboBox.Items.Count; i++)
+               {
+                   if (ids[0] == ((KeyValuePair<string, string>)accountComboBox.Items[i]).Key)
+                   {
+                       accountComboBox.SelectedIndex = i;
+                       break;
+                   }
+               }
+               // Repaints and pumps messages so the filled account list shows before the next query,
+               // which may take a while.
+               this.Refresh();
+               Application.DoEvents();
+
+               KeyValuePair<string, string> account = (KeyValuePair<string, string>)accountComboBox.SelectedItem;
+               string accountId = account.Key;
+               SortedList<string, string> properties = ae.QueryReport(accountId);
+               propertyComboBox.DataSource = new BindingSource(properties, null);
+               propertyComboBox.DisplayMember = NativeLoader.ResolveString(43566);
+               propertyComboBox.ValueMember = NativeLoader.ResolveString(43580);
+               for (int i = 0; i < propertyComboBox.Items.Count; i++)
+               {
+                   if (ids[1] == ((KeyValuePair<string, string>)propertyComboBox.Items[i]).Key)
+                   {
+                       propertyComboBox.SelectedIndex = i;
+                       break;
+                   }
+               }
+               this.Refresh();
+               Application.DoEvents();
+
+               KeyValuePair<string, string> property = (KeyValuePair<string, string>)propertyComboBox.SelectedItem;
+               string propertyId = property.Key;
+               SortedList<string, string> profiles = ae.QueryFilteredReport(accountId, propertyId);
+               profileComboBox.DataSource = new BindingSource(profiles, null);
+               profileComboBox.DisplayMember = NativeLoader.ResolveString(43590);
+               profileComboBox.ValueMember = NativeLoader.ResolveString(43604);
+               for (int i = 0; i < profileComboBox.Items.Count; i++)
+               {
+                   if (ids[2] == ((KeyValuePair<string, string>)profileComboBox.Items[i]).Key)
+                   {
+                       profileComboBox.SelectedIndex = i;
+                       break;
+                   }
+               }
+
+               buttonDelete.Enabled = true;
+               // Save is enabled only when a view is showing.
+               if (!string.IsNullOrEmpty(profileComboBox.Text)) buttonSave.Enabled = true;
+               // Use needs a function list. Without one, the button stays disabled even with a full
+               // selection.
+               if (functionList != null) buttonUse.Enabled = true;
+           }
+           finally
            {
-               if (ids[1] == ((KeyValuePair<string, string>)propertyComboBox.Items[i]).Key)
-               {
-                   propertyComboBox.SelectedIndex = i;
-                   break;
-               }
+               // Cleared on every path, a failed query included, or the combo boxes stop reacting
+               // to user changes.
+               loading = false;
            }
-           this.Refresh();
-           Application.DoEvents();
-
-           KeyValuePair<string, string> property = (KeyValuePair<string, string>)propertyComboBox.SelectedItem;
-           string propertyId = property.Key;
-           SortedList<string, string> profiles = ae.QueryFilteredReport(accountId, propertyId);
-           profileComboBox.DataSource = new BindingSource(profiles, null);
-           profileComboBox.DisplayMember = NativeLoader.ResolveString(43590);
-           profileComboBox.ValueMember = NativeLoader.ResolveString(43604);
-           for (int i = 0; i < profileComboBox.Items.Count; i++)
-           {
-               if (ids[2] == ((KeyValuePair<string, string>)profileComboBox.Items[i]).Key)
-               {
-                   profileComboBox.SelectedIndex = i;
-                   break;
-               }
-           }
-
-           buttonDelete.Enabled = true;
-           // Save is enabled only when a view is showing.
-           if (!string.IsNullOrEmpty(profileComboBox.Text)) buttonSave.Enabled = true;
-           // Use needs a function list. Without one, the button stays disabled even with a full
-           // selection.
-           if (functionList != null) buttonUse.Enabled = true;
-           // Must be cleared on every path that set it, or the combo boxes stop reacting to user
-           // changes.
-           loading = false;
        }
 
        /// <summary>

@@ -41,6 +41,8 @@ namespace belveVia
                 // Mode is set before ShowDialog so the form opens already in the right mode.
                 wizard.SetProMode(proMode);
                 DialogResult res = wizard.ShowDialog();
+                // The closed dialog is released; its function list stays readable.
+                wizard.Dispose();
                 // Any result other than OK, such as Cancel or closing the window, falls through to
                 // return null.
                 if (res == DialogResult.OK)
@@ -67,6 +69,7 @@ namespace belveVia
                 ConnectorForm wizard = new ConnectorForm( this, parameters);
                 wizard.SetProMode(proMode);
                 DialogResult res = wizard.ShowDialog();
+                wizard.Dispose();
                 if (res == DialogResult.OK)
                 {
                     Object result = wizard.GetFunction();
@@ -91,6 +94,7 @@ namespace belveVia
                 ConnectorForm wizard = new ConnectorForm(this, parameters);
                 wizard.SetProMode(proMode);
                 DialogResult res = wizard.ShowDialog();
+                wizard.Dispose();
                 if (res == DialogResult.OK)
                 {
                     Object result = wizard.GetFunction();
