@@ -150,6 +150,14 @@ namespace belveVia.Tests
             DateTime saturday = DateTime.ParseExact((string)Call(ae, "FormatRelativeMonth", "yyyy-MM-dd"), "yyyy-MM-dd", null);
             Assert.Equal(DayOfWeek.Saturday, saturday.DayOfWeek);
             Assert.InRange((saturday - today).Days, 0, 6);
+            ae._variables["[884]"] = "[1018]";
+            saturday = DateTime.ParseExact((string)Call(ae, "FormatRelativeMonth", "yyyy-MM-dd"), "yyyy-MM-dd", null);
+            Assert.Equal(DayOfWeek.Saturday, saturday.DayOfWeek);
+            Assert.InRange((today - saturday).Days, 1, 7);
+            ae._variables["[884]"] = "[1040]";
+            DateTime sunday = DateTime.ParseExact((string)Call(ae, "FormatRelativeMonth", "yyyy-MM-dd"), "yyyy-MM-dd", null);
+            Assert.Equal(DayOfWeek.Sunday, sunday.DayOfWeek);
+            Assert.InRange((today - sunday).Days, 1, 7);
             ae._variables["[866]"] = "2024-03-31";
             Assert.Equal("2024-03-31", Call(ae, "FormatRelativeMonth", "yyyy-MM-dd"));
         }
@@ -200,6 +208,48 @@ namespace belveVia.Tests
             ae._variables["[1120]"] = "3";
             Call(ae, "ComputeDateRange", args);
             Assert.Equal("", args[1]);
+
+            // A date of the right length that is no day of the calendar leaves both dates alone.
+            string noDay = RangeDate(2024, 1, 10).Replace("xx01xxxx", "xx13xxxx");
+            args = new object[] { noDay, "", RangeFormat };
+            Call(ae, "ComputeDateRange", args);
+            Assert.Equal("", args[1]);
+            ae._variables["[1152]"] = "[1244]";
+            args = new object[] { "", noDay.Replace("xx13xxxx10", "xxx1xxxx10"), RangeFormat };
+            Call(ae, "ComputeDateRange", args);
+            Assert.Equal("", args[0]);
+        }
+
+        [Fact]
+        public void MetadataWithoutItsFileGivesNoFields()
+        {
+            File.Delete(AppDomain.CurrentDomain.BaseDirectory + "[10044]");
+
+            Assert.Empty(ae.BuildItems());
+        }
+
+        [Fact]
+        public void MetadataReaderKeepsOneCellARecordAndEndsAnOpenField()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, "a[10140]b\n1\n2[10140]3[10140]4[\n\"5");
+            List<List<string>> columns = null;
+            System.Threading.Thread read = new System.Threading.Thread(() => columns = ColumnTable.ReadCsvFile(file, "[10140]", "", false, false)) { IsBackground = true };
+            read.Start();
+
+            Assert.True(read.Join(5000));
+            File.Delete(file);
+            Assert.Equal(new[] { "a", "1", "2", "5" }, columns[0]);
+            Assert.Equal(new[] { "b", null, "3", null }, columns[1]);
+            Assert.Equal(new[] { null, null, "4[", null }, columns[2]);
+        }
+
+        [Fact]
+        public void BrowseKeepsTheKeywordParametersApart()
+        {
+            string address = ServiceTests.Field<string>(new BrowserForm("a", "k"), "url");
+
+            Assert.EndsWith("custom&_u.activeCharts=TRAFFIC&_r.drilldown=analytics.keyword:k", address);
         }
 
         [Fact]

@@ -3,8 +3,10 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Diagnostics;
 using System.IO;
+using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -84,7 +86,7 @@ namespace belveVia.Tests
             ae.RemoveSetting("shop");
         }
 
-        private static T Field<T>(object target, string name)
+        internal static T Field<T>(object target, string name)
         {
             return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
         }
@@ -112,6 +114,23 @@ namespace belveVia.Tests
         }
 
         [Fact]
+        public void AccountsWizardRecoversFromALoginTheServiceRefuses()
+        {
+            ae.SaveSetting("shop", "no-such-token");
+            SettingsForm form = new SettingsForm(ae, new List<string>());
+
+            // No account comes back, so the handler fails on the empty account list.
+            try
+            {
+                Field<ListBox>(form, "keyListBox").SelectedIndex = 0;
+            }
+            catch (NullReferenceException)
+            {
+            }
+            Assert.False(Field<bool>(form, "loading"));
+        }
+
+        [Fact]
         public void ReportWizardFillsTheLoginChainAndHandsBackTheFunctionList()
         {
             StoreLogin("[17050]");
@@ -119,6 +138,7 @@ namespace belveVia.Tests
             form.Show();
             ListBox fields = Field<ListBox>(form, "entries");
             fields.SelectedIndex = 0;
+            Assert.StartsWith(((KeyValuePair<string, string>)fields.Items[0]).Value + Environment.NewLine, Field<Label>(form, "notesBox").Text);
             ConnectorTests.Call(form, "OnExportClicked", fields, EventArgs.Empty);
 
             ConnectorTests.Call(form, "CollectErrors", "");
@@ -184,6 +204,34 @@ namespace belveVia.Tests
             Assert.Equal("20240101", ((Dictionary<int, string[]>)table[2])[0][0]);
             Assert.Equal(15, ((Dictionary<int, double?[]>)table[3])[2].Length);
             Assert.True(((Dictionary<int, double?[]>)table[3])[2][14] > 0);
+        }
+
+        [Fact]
+        public void CoreReportFailsOnAPageItCannotRead()
+        {
+            // A page without the total results: the report answers an error, not the rows so far.
+            HttpListener listener = new HttpListener();
+            listener.Prefixes.Add("http://127.0.0.1:18767/");
+            listener.Start();
+            listener.BeginGetContext(request =>
+            {
+                HttpListenerContext context = listener.EndGetContext(request);
+                byte[] page = Encoding.UTF8.GetBytes("{\"[5152]\":5,\"[5228]\":[{\"[5510]\":\"ga:sessions\",\"[5522]\":\"[5554]\"}],\"[5258]\":false,\"[5498]\":[[\"3\"]]}");
+                context.Response.OutputStream.Write(page, 0, page.Length);
+                context.Response.Close();
+            }, null);
+            belveVia.BasePath = "http://127.0.0.1:18767/";
+            ae.SaveSetting("shop", "token");
+            ae._variables["[3184]"] = "shop";
+            ae._variables["[3292]"] = "80001";
+            ae._variables["[628]"] = "2024-01-01";
+            ae._variables["[866]"] = "2024-01-14";
+            ae._variables["[3390]"] = "ga:sessions";
+
+            object[] table = (object[])ae.RunFunctionCoreReports("");
+            listener.Close();
+
+            Assert.StartsWith("[5720]", ((Dictionary<int, string[]>)table[2])[0][0]);
         }
 
         [Fact]
