@@ -1223,7 +1223,7 @@ namespace belveVia
 		/// Removes whatever array the column held before storing the new one, keeping one array per
 		/// index. The name is left unchanged.
 		/// </summary>
-		internal void ReplaceDateColumn(int column, double?[] values) // remaps an existing column as numeric
+		internal void ReplaceNumericColumn(int column, double?[] values) // remaps an existing column as numeric
 		{
 			if (ColumnKinds[column] == 1)
 			{

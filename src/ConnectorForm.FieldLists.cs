@@ -28,11 +28,11 @@ namespace belveVia
 			for (int i = 0; i < parameters.Length; i++)
 			{
 				HitParameters parameter = parameters[i];
-				if (parameter.TertiaryText != Bootstrap.NativeLoader.ResolveString(20368))
+				if (parameter.Kind != Bootstrap.NativeLoader.ResolveString(20368))
 				{
 					continue;
 				}
-				if (parameter.SixthText != Bootstrap.NativeLoader.ResolveString(20384))
+				if (parameter.Status != Bootstrap.NativeLoader.ResolveString(20384))
 				{
 					continue;
 				}
@@ -41,13 +41,13 @@ namespace belveVia
 				{
 					continue;
 				}
-				if (!showAll && filter != parameter.FifthText)
+				if (!showAll && filter != parameter.Group)
 				{
 					continue;
 				}
 				// SortedList.Add throws ArgumentException on a duplicate key, so two matching
 				// parameters with the same Name abort the refresh before the list box is cleared.
-				sorted.Add(parameter.PrimaryText, parameter.SecondaryText);
+				sorted.Add(parameter.Name, parameter.Id);
 			}
 			entries.Items.Clear();
 			foreach (KeyValuePair<string, string> pair in sorted)
@@ -75,11 +75,11 @@ namespace belveVia
 			for (int i = 0; i < parameters.Length; i++)
 			{
 				HitParameters parameter = parameters[i];
-				if (parameter.TertiaryText != Bootstrap.NativeLoader.ResolveString(20454))
+				if (parameter.Kind != Bootstrap.NativeLoader.ResolveString(20454))
 				{
 					continue;
 				}
-				if (parameter.SixthText != Bootstrap.NativeLoader.ResolveString(20470))
+				if (parameter.Status != Bootstrap.NativeLoader.ResolveString(20470))
 				{
 					continue;
 				}
@@ -87,13 +87,13 @@ namespace belveVia
 				{
 					continue;
 				}
-				if (!showAll && filter != parameter.FifthText)
+				if (!showAll && filter != parameter.Group)
 				{
 					continue;
 				}
 				// Duplicate Names throw here as in ExportItems; the headers box keeps its old
 				// items in that case.
-				sorted.Add(parameter.PrimaryText, parameter.SecondaryText);
+				sorted.Add(parameter.Name, parameter.Id);
 			}
 			headers.Items.Clear();
 			foreach (KeyValuePair<string, string> pair in sorted)

@@ -55,7 +55,7 @@ namespace belveVia {
                     HitParameters parameter = parameters[i];
                     // A key is joined once for every parameter with the same name and kind, so two
                     // matching parameters put that key in the list twice.
-                    if (string.Equals(parameter.SecondaryText, pair.Key) && parameter.TertiaryText == NativeLoader.ResolveString(18032)) {
+                    if (string.Equals(parameter.Id, pair.Key) && parameter.Kind == NativeLoader.ResolveString(18032)) {
                         if (stringBuilder2.Length > 0) {
                             stringBuilder2.Append(NativeLoader.ResolveString(18038));
                         }
@@ -77,7 +77,7 @@ namespace belveVia {
                 HitParameters[] parameters = this.EntryItems;
                 for (int i = 0; i < parameters.Length; i++) {
                     HitParameters parameter = parameters[i];
-                    if (string.Equals(parameter.SecondaryText, pair2.Key) && parameter.TertiaryText == NativeLoader.ResolveString(18078)) {
+                    if (string.Equals(parameter.Id, pair2.Key) && parameter.Kind == NativeLoader.ResolveString(18078)) {
                         if (stringBuilder.Length > 0) {
                             stringBuilder.Append(NativeLoader.ResolveString(18084));
                         }

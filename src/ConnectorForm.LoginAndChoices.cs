@@ -26,16 +26,16 @@ namespace belveVia
 			// suffixes are the three HandleFormLoad2 keeps out of the page list.
 			string key = (string) ProfileState.SelectedItem;
 			ProjectId = key;
-			connector.CookieName = key;
-			connector.TrackingId = connector.FindStoredValue (key);
-			connector.CookieString = connector.FindStoredValue (key + NativeLoader.ResolveString (17000));
-			connector.ClientId = connector.FindStoredValue (key + NativeLoader.ResolveString (17020));
+			connector.LoginName = key;
+			connector.AccessToken = connector.FindStoredValue (key);
+			connector.TokenExpiry = connector.FindStoredValue (key + NativeLoader.ResolveString (17000));
+			connector.RefreshToken = connector.FindStoredValue (key + NativeLoader.ResolveString (17020));
 			// The saved "account.property.view" selection of this login.
 			selectedPath = connector.FindStoredValue (key + NativeLoader.ResolveString (17050));
 
 			AccountList.Items.Clear ();
 			ProfileList.Items.Clear ();
-			FillKeyCombo (ConnectionState, connector.FetchAccountInfo (), 0);
+			FillKeyCombo (ConnectionState, connector.ListAccounts (), 0);
 		}
 
 		void BindProfiles (object sender, EventArgs e)
@@ -46,7 +46,7 @@ namespace belveVia
 
 			AccountName = ((KeyValuePair<string,string>) ConnectionState.SelectedItem).Key;
 			ProfileList.Items.Clear ();
-			FillKeyCombo (AccountList, connector.QueryReport (AccountName), 1);
+			FillKeyCombo (AccountList, connector.ListProperties (AccountName), 1);
 		}
 
 		void BindDimensions (object sender, EventArgs e)
@@ -56,7 +56,7 @@ namespace belveVia
 			}
 
 			PropertyName = ((KeyValuePair<string,string>) AccountList.SelectedItem).Key;
-			FillKeyCombo (ProfileList, connector.QueryFilteredReport (AccountName, PropertyName), 2);
+			FillKeyCombo (ProfileList, connector.ListViews (AccountName, PropertyName), 2);
 		}
 
 		void UpdateSelectedColumn (object sender, EventArgs e)
@@ -152,8 +152,8 @@ namespace belveVia
 			// The value is the joined API names; each becomes the same item the field lists hold.
 			foreach (string key in ResolveVariable (p).Split (new string[] { separator }, StringSplitOptions.RemoveEmptyEntries)) {
 				foreach (HitParameters parameter in EntryItems) {
-					if (parameter.SecondaryText == key) {
-						lb.Items.Add (new KeyValuePair<string,string> (parameter.SecondaryText, parameter.PrimaryText));
+					if (parameter.Id == key) {
+						lb.Items.Add (new KeyValuePair<string,string> (parameter.Id, parameter.Name));
 						break;
 					}
 				}

@@ -172,27 +172,27 @@ namespace belveVia
             for (int index = 0; index < parameters.Length; index++)
             {
                 HitParameters parameter = parameters[index];
-                if (parameter.SixthText != NativeLoader.ResolveString(19504))
+                if (parameter.Status != NativeLoader.ResolveString(19504))
                     continue;
 
-                if (parameter.TertiaryText == NativeLoader.ResolveString(19520))
+                if (parameter.Kind == NativeLoader.ResolveString(19520))
                 {
-                    if (!seenKeys.Contains(parameter.FifthText))
-                        seenKeys.Add(parameter.FifthText);
+                    if (!seenKeys.Contains(parameter.Group))
+                        seenKeys.Add(parameter.Group);
 
                     // When isChecked is set, only fields with a non-empty Segment are offered;
                     // groups are still recorded either way, so a group header may appear with no
                     // usable fields.
                     if (!isChecked || !string.IsNullOrEmpty(parameter.EighthText))
-                        eventParams.Add(parameter.PrimaryText, parameter.SecondaryText);
+                        eventParams.Add(parameter.Name, parameter.Id);
                 }
-                else if (parameter.TertiaryText == NativeLoader.ResolveString(19536))
+                else if (parameter.Kind == NativeLoader.ResolveString(19536))
                 {
-                    if (!filterNames.Contains(parameter.FifthText))
-                        filterNames.Add(parameter.FifthText);
+                    if (!filterNames.Contains(parameter.Group))
+                        filterNames.Add(parameter.Group);
 
                     if (!isChecked || !string.IsNullOrEmpty(parameter.EighthText))
-                        customParams.Add(parameter.PrimaryText, parameter.SecondaryText);
+                        customParams.Add(parameter.Name, parameter.Id);
                 }
             }
 

@@ -130,8 +130,8 @@ namespace belveVia
                 // EntryItems must hold a HitParameters array, otherwise the cast throws.
                 foreach (HitParameters parameters in (HitParameters[])EntryItems)
                 {
-                    if (parameters.PrimaryText != pair.Value) { continue; }
-                    notesBox.Text = parameters.PrimaryText + Environment.NewLine + parameters.SeventhText;
+                    if (parameters.Name != pair.Value) { continue; }
+                    notesBox.Text = parameters.Name + Environment.NewLine + parameters.Description;
                     found = true;
                     break;
                 }
@@ -148,8 +148,8 @@ namespace belveVia
             {
                 foreach (HitParameters parameters in (HitParameters[])EntryItems)
                 {
-                    if (parameters.PrimaryText != pair.Value) { continue; }
-                    notesBox.Text = parameters.PrimaryText + Environment.NewLine + parameters.SeventhText;
+                    if (parameters.Name != pair.Value) { continue; }
+                    notesBox.Text = parameters.Name + Environment.NewLine + parameters.Description;
                     found = true;
                     break;
                 }

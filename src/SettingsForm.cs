@@ -109,7 +109,7 @@ this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
            }
            else if (tag.Equals(NativeLoader.ResolveString(42104)))
            {
-               BrowserForm browser = new BrowserForm(NativeLoader.ResolveString(42116), (string)ae.trackingkey);
+               BrowserForm browser = new BrowserForm(NativeLoader.ResolveString(42116), (string)ae.apiKey);
                browser.Show();
            }
            else if (tag.Equals(NativeLoader.ResolveString(42142)))
@@ -129,10 +129,10 @@ this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
                // A listed key may carry a one-character prefix; as in Save and Use, the entries
                // are stored under the bare name.
                if (key.StartsWith(NativeLoader.ResolveString(42286))) key = key.Substring(1);
-               ae.UpdateSettingFlag(key);
-               ae.UpdateSettingFlag(key + NativeLoader.ResolveString(42184));
-               ae.UpdateSettingFlag(key + NativeLoader.ResolveString(42204));
-               ae.UpdateSettingFlag(key + NativeLoader.ResolveString(42234));
+               ae.DeleteSetting(key);
+               ae.DeleteSetting(key + NativeLoader.ResolveString(42184));
+               ae.DeleteSetting(key + NativeLoader.ResolveString(42204));
+               ae.DeleteSetting(key + NativeLoader.ResolveString(42234));
                resetFunctionComboBox();
            }
            else if (tag.Equals(NativeLoader.ResolveString(42268)))
@@ -149,7 +149,7 @@ this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
                // A listed key may carry a one-character prefix. It is stripped so the setting
                // names below are built from the bare name.
                if (key.StartsWith(NativeLoader.ResolveString(42286))) key = key.Substring(1);
-               ae.RemoveSetting(key);
+               ae.SetDefaultLogin(key);
                StringBuilder ids = new StringBuilder();
                KeyValuePair<string, string> account = (KeyValuePair<string, string>)accountComboBox.SelectedItem;
                // Ids are joined in the order account, property, view.
@@ -177,7 +177,7 @@ this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
                string key = keyListBox.SelectedItem.ToString();
                StringBuilder ids = new StringBuilder();
                if (key.StartsWith(NativeLoader.ResolveString(42492))) key = key.Substring(1);
-               ae.RemoveSetting(key);
+               ae.SetDefaultLogin(key);
                KeyValuePair<string, string> account = (KeyValuePair<string, string>)accountComboBox.SelectedItem;
                ids.Append(account.Key).Append(NativeLoader.ResolveString(42498));
                KeyValuePair<string, string> property = (KeyValuePair<string, string>)propertyComboBox.SelectedItem;
@@ -308,7 +308,7 @@ this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
            resetFunctionComboBox();
            if (keyListBox.Items.Count == 1)
            {
-               ae.RemoveSetting(keyListBox.Items[0].ToString());
+               ae.SetDefaultLogin(keyListBox.Items[0].ToString());
            }
            tab(tabControl, settingsPage);
        }
@@ -331,17 +331,17 @@ this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
            {
                string key = keyListBox.SelectedItem.ToString();
                if (key.StartsWith(NativeLoader.ResolveString(43438))) key = key.Substring(1);
-               ae.CookieName = key;
-               ae.TrackingId = (string)ae.FindStoredValue(key);
-               ae.CookieString = (string)ae.FindStoredValue(key + NativeLoader.ResolveString(43444));
-               ae.ClientId = (string)ae.FindStoredValue(key + NativeLoader.ResolveString(43464));
+               ae.LoginName = key;
+               ae.AccessToken = (string)ae.FindStoredValue(key);
+               ae.TokenExpiry = (string)ae.FindStoredValue(key + NativeLoader.ResolveString(43444));
+               ae.RefreshToken = (string)ae.FindStoredValue(key + NativeLoader.ResolveString(43464));
                string selection = (string)ae.FindStoredValue(key + NativeLoader.ResolveString(43494));
                if (string.IsNullOrEmpty(selection)) selection = NativeLoader.ResolveString(43528);
                // The saved selection holds the account, property and view ids joined by dots. They are
                // read as ids[0], ids[1] and ids[2] in the matching steps below.
                string[] ids = selection.Split(new char[] { '.' });
 
-               SortedList<string, string> accounts = ae.FetchAccountInfo();
+               SortedList<string, string> accounts = ae.ListAccounts();
                accountComboBox.DataSource = new BindingSource(accounts, null);
                accountComboBox.DisplayMember = NativeLoader.ResolveString(43542);
                accountComboBox.ValueMember = NativeLoader.ResolveString(43556);
@@ -360,7 +360,7 @@ this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 
                KeyValuePair<string, string> account = (KeyValuePair<string, string>)accountComboBox.SelectedItem;
                string accountId = account.Key;
-               SortedList<string, string> properties = ae.QueryReport(accountId);
+               SortedList<string, string> properties = ae.ListProperties(accountId);
                propertyComboBox.DataSource = new BindingSource(properties, null);
                propertyComboBox.DisplayMember = NativeLoader.ResolveString(43566);
                propertyComboBox.ValueMember = NativeLoader.ResolveString(43580);
@@ -377,7 +377,7 @@ this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 
                KeyValuePair<string, string> property = (KeyValuePair<string, string>)propertyComboBox.SelectedItem;
                string propertyId = property.Key;
-               SortedList<string, string> profiles = ae.QueryFilteredReport(accountId, propertyId);
+               SortedList<string, string> profiles = ae.ListViews(accountId, propertyId);
                profileComboBox.DataSource = new BindingSource(profiles, null);
                profileComboBox.DisplayMember = NativeLoader.ResolveString(43590);
                profileComboBox.ValueMember = NativeLoader.ResolveString(43604);
@@ -415,7 +415,7 @@ this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 
            KeyValuePair<string, string> account = (KeyValuePair<string, string>)accountComboBox.SelectedItem;
            string accountId = account.Key;
-           SortedList<string, string> properties = ae.QueryReport(accountId);
+           SortedList<string, string> properties = ae.ListProperties(accountId);
            propertyComboBox.DataSource = new BindingSource(properties, null);
            propertyComboBox.DisplayMember = NativeLoader.ResolveString(43614);
            propertyComboBox.ValueMember = NativeLoader.ResolveString(43628);
@@ -424,7 +424,7 @@ this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 
            KeyValuePair<string, string> property = (KeyValuePair<string, string>)propertyComboBox.SelectedItem;
            string propertyId = property.Key;
-           SortedList<string, string> profiles = ae.QueryFilteredReport(accountId, propertyId);
+           SortedList<string, string> profiles = ae.ListViews(accountId, propertyId);
            profileComboBox.DataSource = new BindingSource(profiles, null);
            profileComboBox.DisplayMember = NativeLoader.ResolveString(43638);
            profileComboBox.ValueMember = NativeLoader.ResolveString(43652);
@@ -441,7 +441,7 @@ this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
            string accountId = account.Key;
            KeyValuePair<string, string> property = (KeyValuePair<string, string>)propertyComboBox.SelectedItem;
            string propertyId = property.Key;
-           SortedList<string, string> profiles = ae.QueryFilteredReport(accountId, propertyId);
+           SortedList<string, string> profiles = ae.ListViews(accountId, propertyId);
            profileComboBox.DataSource = new BindingSource(profiles, null);
            profileComboBox.DisplayMember = NativeLoader.ResolveString(43662);
            profileComboBox.ValueMember = NativeLoader.ResolveString(43676);

@@ -13,29 +13,29 @@ namespace belveVia {
     // Reports
     //
     public object RunFunctionCoreReports(string function) {
-      // The lookup pairs from ParseItems map user-facing field names to query names. Sorting maps
+      // The lookup pairs from BuildItems map user-facing field names to query names. Sorting maps
       // them forward and column headers map them back.
       HitParameters[] hitParameters = BuildItems();
 
-      // Stored account
-      CookieName = GetVariableValue(Bootstrap.NativeLoader.ResolveString(3184));
-      // An empty or placeholder account name falls back to the last stored token, so the stored
-      // values below are all read under one account key.
-      if (IsEmptyText(CookieName) || TextValueEquals(CookieName, Bootstrap.NativeLoader.ResolveString(3202))) {
-        CookieName = ReadLastStoredToken();
+      // Stored login
+      LoginName = GetVariableValue(Bootstrap.NativeLoader.ResolveString(3184));
+      // An empty or placeholder login name falls back to the default login, so the stored
+      // values below are all read under one login key.
+      if (IsEmptyText(LoginName) || TextValueEquals(LoginName, Bootstrap.NativeLoader.ResolveString(3202))) {
+        LoginName = ReadDefaultLogin();
       }
-      TrackingId = FindStoredValue(CookieName);
-      CookieString = FindStoredValue((string)ConcatTwo(CookieName, Bootstrap.NativeLoader.ResolveString(3208)));
-      ClientId = FindStoredValue((string)ConcatTwo(CookieName, Bootstrap.NativeLoader.ResolveString(3228)));
-      EventAction = FindStoredValue((string)ConcatTwo(CookieName, Bootstrap.NativeLoader.ResolveString(3258)));
-      // The split stored action is the fallback source for the profile ID. Its third dot-separated
+      AccessToken = FindStoredValue(LoginName);
+      TokenExpiry = FindStoredValue((string)ConcatTwo(LoginName, Bootstrap.NativeLoader.ResolveString(3208)));
+      RefreshToken = FindStoredValue((string)ConcatTwo(LoginName, Bootstrap.NativeLoader.ResolveString(3228)));
+      SavedSelection = FindStoredValue((string)ConcatTwo(LoginName, Bootstrap.NativeLoader.ResolveString(3258)));
+      // The split saved selection is the fallback source for the profile ID. Its third dot-separated
       // part is used only when at least three parts exist.
-      string[] actionParts = (string[])SplitText(EventAction, new char[] { '.' });
+      string[] selectionParts = (string[])SplitText(SavedSelection, new char[] { '.' });
 
       // Profile/View ID
       string profileId = GetVariableValue(Bootstrap.NativeLoader.ResolveString(3292));
-      if ((IsEmptyText(profileId) || TextValueEquals(profileId, Bootstrap.NativeLoader.ResolveString(3316))) && actionParts.Length > 2) {
-        profileId = actionParts[2];
+      if ((IsEmptyText(profileId) || TextValueEquals(profileId, Bootstrap.NativeLoader.ResolveString(3316))) && selectionParts.Length > 2) {
+        profileId = selectionParts[2];
       }
 
       // Filters
@@ -67,8 +67,8 @@ namespace belveVia {
       // With no named range, the relative start and end are computed. A date range is set only if
       // both come back non-empty; otherwise the empty-range error fires later.
       if (IsEmptyText(dateRangeName)) {
-        string startDate = FormatRelativeDate(Bootstrap.NativeLoader.ResolveString(3504));
-        string endDate = FormatRelativeMonth(Bootstrap.NativeLoader.ResolveString(3528));
+        string startDate = FormatStartDate(Bootstrap.NativeLoader.ResolveString(3504));
+        string endDate = FormatEndDate(Bootstrap.NativeLoader.ResolveString(3528));
         ComputeDateRange(ref startDate, ref endDate, Bootstrap.NativeLoader.ResolveString(3552));
         if (!IsEmptyText(startDate) && !IsEmptyText(endDate)) {
           dateRange = (string)ConcatFour(Bootstrap.NativeLoader.ResolveString(3576), startDate, Bootstrap.NativeLoader.ResolveString(3604), endDate);
@@ -109,7 +109,7 @@ namespace belveVia {
       // Request
       NameValueCollection headers = new NameValueCollection();
       StringBuilder responseHeaders = new StringBuilder();
-      AddNameValue(headers, Bootstrap.NativeLoader.ResolveString(4024), ConcatTwo(Bootstrap.NativeLoader.ResolveString(4054), TrackingId));
+      AddNameValue(headers, Bootstrap.NativeLoader.ResolveString(4024), ConcatTwo(Bootstrap.NativeLoader.ResolveString(4054), AccessToken));
       StringBuilder query = new StringBuilder();
       AppendText(AppendText(query, BasePath), Bootstrap.NativeLoader.ResolveString(4072));
       string requestKind = Bootstrap.NativeLoader.ResolveString(4092);
@@ -154,8 +154,8 @@ namespace belveVia {
           }
           // An unmatched sort name contributes nothing but its separator or marker.
           foreach (HitParameters parameter in hitParameters) {
-            if (TextValueEquals(sortName, GetPrimaryValue(parameter))) {
-              AppendText(sortText, (string)GetPageHitUrl(parameter));
+            if (TextValueEquals(sortName, GetFieldName(parameter))) {
+              AppendText(sortText, (string)GetFieldId(parameter));
               break;
             }
           }
@@ -213,8 +213,8 @@ namespace belveVia {
         AppendText(AppendText(query, Bootstrap.NativeLoader.ResolveString(4886)), maxResultsText);
       }
 
-      if (!IsEmptyText(trackingkey)) {
-        AppendText(AppendText(query, Bootstrap.NativeLoader.ResolveString(4944)), trackingkey);
+      if (!IsEmptyText(apiKey)) {
+        AppendText(AppendText(query, Bootstrap.NativeLoader.ResolveString(4944)), apiKey);
       }
       AppendText(query, Bootstrap.NativeLoader.ResolveString(4970));
 
@@ -231,16 +231,16 @@ namespace belveVia {
         while (GetBuilderLength(nextQuery) > 0) {
           ColumnTable page = new ColumnTable();
           WaitForInterval();
-          ParseCookies();
+          RefreshExpiredToken();
           // A refreshed token replaces the one the header was built with.
-          headers.Set(Bootstrap.NativeLoader.ResolveString(4024), (string)ConcatTwo(Bootstrap.NativeLoader.ResolveString(4054), TrackingId));
-          // Without a tracking ID after refreshing cookies, the progress form is closed and the
+          headers.Set(Bootstrap.NativeLoader.ResolveString(4024), (string)ConcatTwo(Bootstrap.NativeLoader.ResolveString(4054), AccessToken));
+          // Without an access token after the refresh, the progress form is closed and the
           // rows gathered so far are returned as the host takes tables.
-          if (IsEmptyText(TrackingId)) {
+          if (IsEmptyText(AccessToken)) {
             CloseForm(progress);
             return GetObjects(result);
           }
-          string response = (string)FormatRequest(requestKind, nextQuery, headers, responseHeaders);
+          string response = (string)SendRequest(requestKind, nextQuery, headers, responseHeaders);
           DoNothing(Bootstrap.NativeLoader.ResolveString(5036), pageCount, 0, response);
           // An error-prefixed response closes the progress form before returning. One recognised
           // error text is replaced by a fixed message.
@@ -285,8 +285,8 @@ namespace belveVia {
                 foreach (HitParameters parameter in hitParameters) {
                   // Header names are mapped back to the user-facing names when a pair matches;
                   // otherwise the header name stays.
-                  if (TextValueEquals(GetPageHitUrl(parameter), columnName)) {
-                    columnName = (string)GetPrimaryValue(parameter);
+                  if (TextValueEquals(GetFieldId(parameter), columnName)) {
+                    columnName = (string)GetFieldName(parameter);
                     break;
                   }
                 }
@@ -296,11 +296,11 @@ namespace belveVia {
                 // according to the header's column and data type.
                 AddStringColumn(page, columnValues, columnName);
                 if (TextValueEquals(columnType, Bootstrap.NativeLoader.ResolveString(5554))) {
-                  SetNumberColumn(page, column, (double?[])GetColumnValue(page, column));
+                  SetNumberColumn(page, column, (double?[])GetNumericColumn(page, column));
                 } else if (TextNotEquals(columnType, Bootstrap.NativeLoader.ResolveString(5572))) {
-                  SetNumberColumn(page, column, (double?[])GetRowValue(page, column));
+                  SetNumberColumn(page, column, (double?[])GetPercentColumn(page, column));
                 } else if (TextValueEquals(dataType, Bootstrap.NativeLoader.ResolveString(5588))) {
-                  SetDateColumn(page, column, (DateTime?[])SetTextCell(page, column, Bootstrap.NativeLoader.ResolveString(5606)));
+                  SetDateColumn(page, column, (DateTime?[])GetDateColumnWithFormat(page, column, Bootstrap.NativeLoader.ResolveString(5606)));
                 }
               }
 
@@ -318,11 +318,11 @@ namespace belveVia {
                   pages = ToInt(maxResults / itemsPerPage);
                 }
                 pageCount++;
-                AddEntry(progress, ConcatFour(Bootstrap.NativeLoader.ResolveString(5626), pageCount.ToString(), Bootstrap.NativeLoader.ResolveString(5642), pages.ToString()));
+                SetPageLine(progress, ConcatFour(Bootstrap.NativeLoader.ResolveString(5626), pageCount.ToString(), Bootstrap.NativeLoader.ResolveString(5642), pages.ToString()));
                 // The progress form shows the page count and the rows read so far.
-                RemoveEntry(progress, ConcatTwo(rowsRead.ToString(), Bootstrap.NativeLoader.ResolveString(5654)));
+                SetRowsLine(progress, ConcatTwo(rowsRead.ToString(), Bootstrap.NativeLoader.ResolveString(5654)));
                 if (!progress.IsShown) {
-                  ShowControl(progress);
+                  ShowForm(progress);
                 }
                 // Pending UI events are processed first so a Cancel click is seen by the check
                 // below.
@@ -340,10 +340,10 @@ namespace belveVia {
           }
 
           // The first page becomes the result. Later pages are merged onto it.
-          if (GetNodeCount(result) == 0) {
+          if (GetRowCount(result) == 0) {
             result = page;
           } else {
-            result = (ColumnTable)MergeNodes(result, page);
+            result = (ColumnTable)MergeTables(result, page);
           }
         }
       } catch (Exception ex) {

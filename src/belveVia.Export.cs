@@ -11,16 +11,16 @@ namespace belveVia
 		{
 			string targetPath = (string)ConcatTwo(GetBaseDirectory(GetAppDomain()), Bootstrap.NativeLoader.ResolveString(9614));
 			string tempPath = (string)ConcatTwo(GetBaseDirectory(GetAppDomain()), Bootstrap.NativeLoader.ResolveString(9704));
-			ParseCookies();
-			if (IsEmptyText(TrackingId))
+			RefreshExpiredToken();
+			if (IsEmptyText(AccessToken))
 			{
 				return Bootstrap.NativeLoader.ResolveString(9788);
 			}
 			NameValueCollection headers = new NameValueCollection();
 			NameValueCollection parameters = new NameValueCollection();
-			AddNameValue(headers, Bootstrap.NativeLoader.ResolveString(9852), ConcatTwo(Bootstrap.NativeLoader.ResolveString(9882), TrackingId));
+			AddNameValue(headers, Bootstrap.NativeLoader.ResolveString(9852), ConcatTwo(Bootstrap.NativeLoader.ResolveString(9882), AccessToken));
 			string url = (string)ConcatTwo(BasePath, Bootstrap.NativeLoader.ResolveString(9900));
-			string response = (string)SerializeQuad(Bootstrap.NativeLoader.ResolveString(9944), url, headers, parameters);
+			string response = (string)ExecuteRequest(Bootstrap.NativeLoader.ResolveString(9944), url, headers, parameters);
 			DoNothing(Bootstrap.NativeLoader.ResolveString(9954), 0, 0, response);
 			// A response starting with this prefix is passed back as the error message, and no
 			// file is written.

@@ -41,70 +41,70 @@ namespace belveVia
                 {
                     for (int j = 1; j < count; j++)
                     {
-                        SetPageHitUrl(list3[j - 1], list4[j]);
+                        SetFieldId(list3[j - 1], list4[j]);
                     }
                 }
                 else if (TextEquals(key, Bootstrap.NativeLoader.ResolveString(10174)))
                 {
                     for (int j = 1; j < count; j++)
                     {
-                        SetPageHitReferrer(list3[j - 1], list4[j]);
+                        SetFieldKind(list3[j - 1], list4[j]);
                     }
                 }
                 else if (TextEquals(key, Bootstrap.NativeLoader.ResolveString(10186)))
                 {
                     for (int j = 1; j < count; j++)
                     {
-                        SetPageHitHostName(list3[j - 1], list4[j]);
+                        SetFieldFourthText(list3[j - 1], list4[j]);
                     }
                 }
                 else if (TextEquals(key, Bootstrap.NativeLoader.ResolveString(10206)))
                 {
                     for (int j = 1; j < count; j++)
                     {
-                        SetPageHitPath(list3[j - 1], list4[j]);
+                        SetFieldGroup(list3[j - 1], list4[j]);
                     }
                 }
                 else if (TextEquals(key, Bootstrap.NativeLoader.ResolveString(10220)))
                 {
                     for (int j = 1; j < count; j++)
                     {
-                        SetPageHitQuery(list3[j - 1], list4[j]);
+                        SetFieldStatus(list3[j - 1], list4[j]);
                     }
                 }
                 else if (TextEquals(key, Bootstrap.NativeLoader.ResolveString(10236)))
                 {
                     for (int j = 1; j < count; j++)
                     {
-                        SetPageHitTitle(list3[j - 1], list4[j]);
+                        SetFieldName(list3[j - 1], list4[j]);
                     }
                 }
                 else if (TextEquals(key, Bootstrap.NativeLoader.ResolveString(10252)))
                 {
                     for (int j = 1; j < count; j++)
                     {
-                        SetPageHitAgent(list3[j - 1], list4[j]);
+                        SetFieldDescription(list3[j - 1], list4[j]);
                     }
                 }
                 else if (TextEquals(key, Bootstrap.NativeLoader.ResolveString(10278)))
                 {
                     for (int j = 1; j < count; j++)
                     {
-                        SetPageHitKey(list3[j - 1], list4[j]);
+                        SetFieldEighthText(list3[j - 1], list4[j]);
                     }
                 }
                 else if (TextEquals(key, Bootstrap.NativeLoader.ResolveString(10316)))
                 {
                     for (int j = 1; j < count; j++)
                     {
-                        SetPageHitValue(list3[j - 1], list4[j]);
+                        SetFieldRepeatCount(list3[j - 1], list4[j]);
                     }
                 }
                 else if (TextEquals(key, Bootstrap.NativeLoader.ResolveString(10352)))
                 {
                     for (int j = 1; j < count; j++)
                     {
-                        SetPageHitNote(list3[j - 1], list4[j]);
+                        SetFieldTenthText(list3[j - 1], list4[j]);
                     }
                 }
             }
@@ -114,17 +114,17 @@ namespace belveVia
                 HitParameters item = list3[i - 1];
                 // Tagging runs before the duplicate check, so the tagged value is what gets
                 // compared and recorded.
-                if (TextValueEquals(GetSixthValue(item), Bootstrap.NativeLoader.ResolveString(10402)))
+                if (TextValueEquals(GetFieldStatus(item), Bootstrap.NativeLoader.ResolveString(10402)))
                 {
-                    SetPageHitTitle(item, ConcatTwo(GetPrimaryValue(item), Bootstrap.NativeLoader.ResolveString(10426)));
+                    SetFieldName(item, ConcatTwo(GetFieldName(item), Bootstrap.NativeLoader.ResolveString(10426)));
                 }
                 // A value seen earlier gets a suffix once, and the suffixed form is what goes into
                 // the seen list.
-                if (seen.Contains((string)GetPrimaryValue(item)))
+                if (seen.Contains((string)GetFieldName(item)))
                 {
-                    SetPageHitTitle(item, ConcatTwo(GetPrimaryValue(item), Bootstrap.NativeLoader.ResolveString(10454)));
+                    SetFieldName(item, ConcatTwo(GetFieldName(item), Bootstrap.NativeLoader.ResolveString(10454)));
                 }
-                seen.Add((string)GetPrimaryValue(item));
+                seen.Add((string)GetFieldName(item));
             }
             // Walks backwards so that RemoveAt only shifts records already handled. Copies are
             // appended past the range being walked, so a copy is never treated as a template
@@ -132,7 +132,7 @@ namespace belveVia
             for (int index = count - 1; index >= 1; index--)
             {
                 HitParameters template = list3[index - 1];
-                string repeatText = (string)GetPageHitValue(template);
+                string repeatText = (string)GetFieldRepeatCount(template);
                 if (IsEmptyText(repeatText))
                 {
                     continue;
@@ -154,28 +154,28 @@ namespace belveVia
                         number = (string)ConcatTwo(Bootstrap.NativeLoader.ResolveString(10460), number);
                     }
                     HitParameters copy = new HitParameters();
-                    SetPageHitUrl(copy, ReplaceText(GetPageHitUrl(template), Bootstrap.NativeLoader.ResolveString(10466), number));
-                    SetPageHitReferrer(copy, GetPageHitReferrer(template));
-                    SetPageHitHostName(copy, GetPageHitHostName(template));
-                    SetPageHitPath(copy, GetPageHitPath(template));
-                    SetPageHitQuery(copy, GetSixthValue(template));
+                    SetFieldId(copy, ReplaceText(GetFieldId(template), Bootstrap.NativeLoader.ResolveString(10466), number));
+                    SetFieldKind(copy, GetFieldKind(template));
+                    SetFieldFourthText(copy, GetFieldFourthText(template));
+                    SetFieldGroup(copy, GetFieldGroup(template));
+                    SetFieldStatus(copy, GetFieldStatus(template));
                     // Only the first placeholder found is replaced. If neither is present, a
                     // separator and the number are appended, so each copy still gets a distinct
-                    // primary value.
-                    if (TextContains(GetPrimaryValue(template), Bootstrap.NativeLoader.ResolveString(10474)))
+                    // name.
+                    if (TextContains(GetFieldName(template), Bootstrap.NativeLoader.ResolveString(10474)))
                     {
-                        SetPageHitTitle(copy, ReplaceText(GetPrimaryValue(template), Bootstrap.NativeLoader.ResolveString(10482), number));
+                        SetFieldName(copy, ReplaceText(GetFieldName(template), Bootstrap.NativeLoader.ResolveString(10482), number));
                     }
-                    else if (TextContains(GetPrimaryValue(template), Bootstrap.NativeLoader.ResolveString(10490)))
+                    else if (TextContains(GetFieldName(template), Bootstrap.NativeLoader.ResolveString(10490)))
                     {
-                        SetPageHitTitle(copy, ReplaceText(GetPrimaryValue(template), Bootstrap.NativeLoader.ResolveString(10496), number));
+                        SetFieldName(copy, ReplaceText(GetFieldName(template), Bootstrap.NativeLoader.ResolveString(10496), number));
                     }
                     else
                     {
-                        SetPageHitTitle(copy, ConcatThree(GetPrimaryValue(template), Bootstrap.NativeLoader.ResolveString(10502), number));
+                        SetFieldName(copy, ConcatThree(GetFieldName(template), Bootstrap.NativeLoader.ResolveString(10502), number));
                     }
-                    SetPageHitAgent(copy, ReplaceText(GetPageHitAgent(template), Bootstrap.NativeLoader.ResolveString(10508), number));
-                    SetPageHitKey(copy, GetPageHitKey(template));
+                    SetFieldDescription(copy, ReplaceText(GetFieldDescription(template), Bootstrap.NativeLoader.ResolveString(10508), number));
+                    SetFieldEighthText(copy, GetFieldEighthText(template));
                     list3.Add(copy);
                 }
                 // The template is dropped and its copies sit at the end, so expanded records lose

@@ -27,12 +27,12 @@ namespace belveVia
             return ((Form)b).DialogResult;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int GetNodeCount(object b)
+        internal static int GetRowCount(object b)
         {
             return ((ColumnTable)b).GetMaxRowCount();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object MergeNodes(object b, object c)
+        internal static object MergeTables(object b, object c)
         {
             return ((ColumnTable)b).CopyTable((ColumnTable)c);
         }
@@ -92,17 +92,17 @@ namespace belveVia
             return b > c;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object SerializeSingle(object b)
+        internal static object SendEventHit(object b)
         {
             return WebRequestHelper.SendEventHit(b);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object SerializePair(object b, object c)
+        internal static object QueryJsonValue(object b, object c)
         {
             return WebRequestHelper.QueryJsonValue(b, c);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object SerializeQuad(object b, object c, object e, object o)
+        internal static object ExecuteRequest(object b, object c, object e, object o)
         {
             return WebRequestHelper.ExecuteRequest(b, c, e, o);
         }
@@ -119,12 +119,12 @@ namespace belveVia
             return ((Array)b).GetLength(c);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetRecordTitle(object b, object c)
+        internal static void SetRecordKey(object b, object c)
         {
             ((TrackingSettings)b).KeyText = (string)c;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetRecordCategory(object b, object c)
+        internal static void SetRecordValue(object b, object c)
         {
             ((TrackingSettings)b).ValueText = (string)c;
         }
@@ -134,9 +134,9 @@ namespace belveVia
             ((TrackingSettings)b).LabelText = (string)c;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetPageHitTitle(object b, object c)
+        internal static void SetFieldName(object b, object c)
         {
-            ((HitParameters)b).PrimaryText = (string)c;
+            ((HitParameters)b).Name = (string)c;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool EndsWithString(object b, object c)
@@ -145,87 +145,87 @@ namespace belveVia
             return ((string)b).EndsWith((string)c);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetPageHitUrl(object b, object c)
+        internal static void SetFieldId(object b, object c)
         {
-            ((HitParameters)b).SecondaryText = (string)c;
+            ((HitParameters)b).Id = (string)c;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetPageHitReferrer(object b, object c)
+        internal static void SetFieldKind(object b, object c)
         {
-            ((HitParameters)b).TertiaryText = (string)c;
+            ((HitParameters)b).Kind = (string)c;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetPageHitHostName(object b, object c)
+        internal static void SetFieldFourthText(object b, object c)
         {
             ((HitParameters)b).FourthText = (string)c;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetPageHitPath(object b, object c)
+        internal static void SetFieldGroup(object b, object c)
         {
-            ((HitParameters)b).FifthText = (string)c;
+            ((HitParameters)b).Group = (string)c;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetPageHitQuery(object b, object c)
+        internal static void SetFieldStatus(object b, object c)
         {
-            ((HitParameters)b).SixthText = (string)c;
+            ((HitParameters)b).Status = (string)c;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetPageHitAgent(object b, object c)
+        internal static void SetFieldDescription(object b, object c)
         {
-            ((HitParameters)b).SeventhText = (string)c;
+            ((HitParameters)b).Description = (string)c;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetPageHitKey(object b, object c)
+        internal static void SetFieldEighthText(object b, object c)
         {
             ((HitParameters)b).EighthText = (string)c;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetPageHitValue(object b, object c)
+        internal static void SetFieldRepeatCount(object b, object c)
         {
-            ((HitParameters)b).NinthText = (string)c;
+            ((HitParameters)b).RepeatCount = (string)c;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetPageHitNote(object b, object c)
+        internal static void SetFieldTenthText(object b, object c)
         {
             ((HitParameters)b).TenthText = (string)c;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetPageHitPath(object b)
+        internal static object GetFieldGroup(object b)
         {
-            return ((HitParameters)b).FifthText;
+            return ((HitParameters)b).Group;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetPageHitUrl(object b)
+        internal static object GetFieldId(object b)
         {
-            return ((HitParameters)b).SecondaryText;
+            return ((HitParameters)b).Id;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetPageHitValue(object b)
+        internal static object GetFieldRepeatCount(object b)
         {
-            return ((HitParameters)b).NinthText;
+            return ((HitParameters)b).RepeatCount;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetPageHitReferrer(object b)
+        internal static object GetFieldKind(object b)
         {
-            return ((HitParameters)b).TertiaryText;
+            return ((HitParameters)b).Kind;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetPageHitHostName(object b)
+        internal static object GetFieldFourthText(object b)
         {
             return ((HitParameters)b).FourthText;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetPageHitAgent(object b)
+        internal static object GetFieldDescription(object b)
         {
-            return ((HitParameters)b).SeventhText;
+            return ((HitParameters)b).Description;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetPageHitKey(object b)
+        internal static object GetFieldEighthText(object b)
         {
             return ((HitParameters)b).EighthText;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void RemovePageHitAt(object b, int c)
+        internal static void RemoveFieldAt(object b, int c)
         {
             ((List<HitParameters>)b).RemoveAt(c);
         }

@@ -11,26 +11,26 @@ namespace belveVia {
 		/// expiry is set 5 minutes early so a token is never used right up to its end.
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		private void ParseCookies() {
+		private void RefreshExpiredToken() {
 			//Check if we should attempt to refresh the token
-			if(!string.IsNullOrEmpty(CookieString))
+			if(!string.IsNullOrEmpty(TokenExpiry))
 			{
 				try
 				{
 					// Any failure in parsing, refreshing or saving is swallowed by the empty
-					// catch, so callers go on with whatever TrackingId already holds.
-					DateTime expiry=DateTime.ParseExact(CookieString,Bootstrap.NativeLoader.ResolveString(8190),System.Globalization.CultureInfo.InvariantCulture);
+					// catch, so callers go on with whatever AccessToken already holds.
+					DateTime expiry=DateTime.ParseExact(TokenExpiry,Bootstrap.NativeLoader.ResolveString(8190),System.Globalization.CultureInfo.InvariantCulture);
 					// Both the stored expiry and this comparison use UTC, so local time zone
 					// changes do not shift when a refresh happens.
 					if( DateTime.UtcNow >= expiry)
 					{
 						//Need to refresh the token
-						string response=RefreshAccessToken(ClientId);
-						string token=(string)SerializePair(Bootstrap.NativeLoader.ResolveString(8232),response);
+						string response=RefreshAccessToken(RefreshToken);
+						string token=(string)QueryJsonValue(Bootstrap.NativeLoader.ResolveString(8232),response);
 						int expiresIn=0;
 						// If the lifetime is missing or not a number, expiresIn stays 0, so the
 						// stored expiry is the current time and the next call refreshes again.
-						Int32.TryParse((string)SerializePair(Bootstrap.NativeLoader.ResolveString(8260),response),out expiresIn);
+						Int32.TryParse((string)QueryJsonValue(Bootstrap.NativeLoader.ResolveString(8260),response),out expiresIn);
 						// Lifetimes of 300 seconds or less are kept whole rather than cut to zero
 						// or below; for example, 3600 becomes 3300, while 200 stays 200.
 						if(expiresIn > 300) {
@@ -42,11 +42,11 @@ namespace belveVia {
 						// untouched, so the next call tries again.
 						if(!string.IsNullOrEmpty(token))
 						{
-							TrackingId=token;
-							SaveSetting(CookieName,TrackingId);
-							// The expiry is saved under a second key derived from CookieName, next
+							AccessToken=token;
+							SaveSetting(LoginName,AccessToken);
+							// The expiry is saved under a second key derived from LoginName, next
 							// to the token it belongs to.
-							SaveSetting(CookieName+Bootstrap.NativeLoader.ResolveString(8284),newExpiry.ToString(Bootstrap.NativeLoader.ResolveString(8304)));
+							SaveSetting(LoginName+Bootstrap.NativeLoader.ResolveString(8284),newExpiry.ToString(Bootstrap.NativeLoader.ResolveString(8304)));
 						}
 					}
 				}
@@ -57,16 +57,16 @@ namespace belveVia {
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal SortedList<string, string> FetchAccountInfo() {
+		internal SortedList<string, string> ListAccounts() {
 			//No Filters
 			SortedList<string, string> result = new SortedList<string, string>();
-			ParseCookies();
+			RefreshExpiredToken();
 			// Without a token no request is sent, and an empty list is returned rather than null.
-			if(string.IsNullOrEmpty(TrackingId)) return result;
+			if(string.IsNullOrEmpty(AccessToken)) return result;
 			NameValueCollection headers = new NameValueCollection();
 			NameValueCollection parameters = new NameValueCollection();
 			//Headers
-			headers.Add(Bootstrap.NativeLoader.ResolveString(8346), Bootstrap.NativeLoader.ResolveString(8376) + TrackingId);
+			headers.Add(Bootstrap.NativeLoader.ResolveString(8346), Bootstrap.NativeLoader.ResolveString(8376) + AccessToken);
 			//Query
 			string query = BasePath + Bootstrap.NativeLoader.ResolveString(8394);
 			// Builds the URL Request
@@ -108,18 +108,18 @@ namespace belveVia {
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal SortedList<string, string> QueryReport(string dimensions) {
-			//Using Filter Dimensions
+		internal SortedList<string, string> ListProperties(string accountId) {
+			//Properties of one account
 			SortedList<string, string> result = new SortedList<string, string>();
-			ParseCookies();
-			// An empty dimensions value returns an empty list without sending a request.
-			if(string.IsNullOrEmpty(TrackingId) || string.IsNullOrEmpty(dimensions)) return result;
+			RefreshExpiredToken();
+			// An empty account id returns an empty list without sending a request.
+			if(string.IsNullOrEmpty(AccessToken) || string.IsNullOrEmpty(accountId)) return result;
 			NameValueCollection headers = new NameValueCollection();
 			NameValueCollection parameters = new NameValueCollection();
 			//Headers
-			headers.Add(Bootstrap.NativeLoader.ResolveString(8518), Bootstrap.NativeLoader.ResolveString(8548) + TrackingId);
+			headers.Add(Bootstrap.NativeLoader.ResolveString(8518), Bootstrap.NativeLoader.ResolveString(8548) + AccessToken);
 			//Query
-			string query = BasePath + Bootstrap.NativeLoader.ResolveString(8566) + dimensions + Bootstrap.NativeLoader.ResolveString(8612);
+			string query = BasePath + Bootstrap.NativeLoader.ResolveString(8566) + accountId + Bootstrap.NativeLoader.ResolveString(8612);
 			// Builds the URL Request
 			string response = WebRequestHelper.ExecuteRequest(Bootstrap.NativeLoader.ResolveString(8644),query,headers,parameters);
 			DoNothing(Bootstrap.NativeLoader.ResolveString(8654),0,0,response);
@@ -151,18 +151,18 @@ namespace belveVia {
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal SortedList<string, string> QueryFilteredReport(string dimensions,string metrics) {
-			//Using Filter Dimensions And Metrics
+		internal SortedList<string, string> ListViews(string accountId,string propertyId) {
+			//Views of one property
 			SortedList<string, string> result = new SortedList<string, string>();
-			ParseCookies();
-			// Both dimensions and metrics are required; if either is empty, no request is sent.
-			if(string.IsNullOrEmpty(TrackingId) || string.IsNullOrEmpty(dimensions) || string.IsNullOrEmpty(metrics)) return result;
+			RefreshExpiredToken();
+			// Both ids are required; if either is empty, no request is sent.
+			if(string.IsNullOrEmpty(AccessToken) || string.IsNullOrEmpty(accountId) || string.IsNullOrEmpty(propertyId)) return result;
 			NameValueCollection headers = new NameValueCollection();
 			NameValueCollection parameters = new NameValueCollection();
 			//Headers
-			headers.Add(Bootstrap.NativeLoader.ResolveString(8728), Bootstrap.NativeLoader.ResolveString(8758) + TrackingId);
+			headers.Add(Bootstrap.NativeLoader.ResolveString(8728), Bootstrap.NativeLoader.ResolveString(8758) + AccessToken);
 			//Query
-			string query = BasePath + Bootstrap.NativeLoader.ResolveString(8776) + dimensions + Bootstrap.NativeLoader.ResolveString(8822) + metrics + Bootstrap.NativeLoader.ResolveString(8856);
+			string query = BasePath + Bootstrap.NativeLoader.ResolveString(8776) + accountId + Bootstrap.NativeLoader.ResolveString(8822) + propertyId + Bootstrap.NativeLoader.ResolveString(8856);
 			// Builds the URL Request
 			string response = WebRequestHelper.ExecuteRequest(Bootstrap.NativeLoader.ResolveString(8878),query,headers,parameters);
 			DoNothing(Bootstrap.NativeLoader.ResolveString(8888),0,0,response);
@@ -195,11 +195,11 @@ namespace belveVia {
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal TrackingSettings[] ParseRows() {
-			ParseCookies();
+			RefreshExpiredToken();
 			NameValueCollection headers = new NameValueCollection();
 			NameValueCollection parameters = new NameValueCollection();
 			//Headers
-			headers.Add(Bootstrap.NativeLoader.ResolveString(8952), Bootstrap.NativeLoader.ResolveString(8982) + TrackingId);
+			headers.Add(Bootstrap.NativeLoader.ResolveString(8952), Bootstrap.NativeLoader.ResolveString(8982) + AccessToken);
 			//Query
 			string query = BasePath + Bootstrap.NativeLoader.ResolveString(9000);
 			// Builds the URL Request
@@ -223,11 +223,11 @@ namespace belveVia {
 				string header = (table[0, column] ?? string.Empty).ToString();
 				if(header == Bootstrap.NativeLoader.ResolveString(9104)) {
 					for(int row = 1; row < rowCount; row++) {
-						SetRecordTitle(result[row - 1], (table[row, column] ?? string.Empty).ToString());
+						SetRecordKey(result[row - 1], (table[row, column] ?? string.Empty).ToString());
 					}
 				} else if(header == Bootstrap.NativeLoader.ResolveString(9112)) {
 					for(int row = 1; row < rowCount; row++) {
-						SetRecordCategory(result[row - 1], (table[row, column] ?? string.Empty).ToString());
+						SetRecordValue(result[row - 1], (table[row, column] ?? string.Empty).ToString());
 					}
 				} else if(header == Bootstrap.NativeLoader.ResolveString(9124)) {
 					for(int row = 1; row < rowCount; row++) {

@@ -17,26 +17,26 @@ namespace belveVia
         {
             HitParameters[] items = BuildItems();
 
-            // When no cookie name is configured, or it equals the placeholder value, the last
-            // stored token is used instead.
-            CookieName = GetVariableValue(NativeLoader.ResolveString(5738));
-            if (IsEmptyText(CookieName) || TextValueEquals(CookieName, NativeLoader.ResolveString(5756)))
+            // When no login name is configured, or it equals the placeholder value, the default
+            // login is used instead.
+            LoginName = GetVariableValue(NativeLoader.ResolveString(5738));
+            if (IsEmptyText(LoginName) || TextValueEquals(LoginName, NativeLoader.ResolveString(5756)))
             {
-                CookieName = ReadLastStoredToken();
+                LoginName = ReadDefaultLogin();
             }
 
-            TrackingId = FindStoredValue(CookieName);
-            CookieString = FindStoredValue((string)ConcatTwo(CookieName, NativeLoader.ResolveString(5762)));
-            ClientId = FindStoredValue((string)ConcatTwo(CookieName, NativeLoader.ResolveString(5782)));
-            EventAction = FindStoredValue((string)ConcatTwo(CookieName, NativeLoader.ResolveString(5812)));
-            string[] actionParts = (string[])SplitText(EventAction, new char[] { '.' });
+            AccessToken = FindStoredValue(LoginName);
+            TokenExpiry = FindStoredValue((string)ConcatTwo(LoginName, NativeLoader.ResolveString(5762)));
+            RefreshToken = FindStoredValue((string)ConcatTwo(LoginName, NativeLoader.ResolveString(5782)));
+            SavedSelection = FindStoredValue((string)ConcatTwo(LoginName, NativeLoader.ResolveString(5812)));
+            string[] selectionParts = (string[])SplitText(SavedSelection, new char[] { '.' });
 
             string profileId = GetVariableValue(NativeLoader.ResolveString(5846));
-            // When no profile is set, the third dot-separated part of the stored event action is
+            // When no profile is set, the third dot-separated part of the saved selection is
             // used, if there is one.
-            if ((IsEmptyText(profileId) || TextValueEquals(profileId, NativeLoader.ResolveString(5870))) && actionParts.Length > 2)
+            if ((IsEmptyText(profileId) || TextValueEquals(profileId, NativeLoader.ResolveString(5870))) && selectionParts.Length > 2)
             {
-                profileId = actionParts[2];
+                profileId = selectionParts[2];
             }
 
             string metrics = GetVariableValue(NativeLoader.ResolveString(5876));
@@ -58,8 +58,8 @@ namespace belveVia
             // only if both resolve to non-empty text.
             if (IsEmptyText(period))
             {
-                string startDate = FormatRelativeDate(NativeLoader.ResolveString(5990));
-                string endDate = FormatRelativeMonth(NativeLoader.ResolveString(6014));
+                string startDate = FormatStartDate(NativeLoader.ResolveString(5990));
+                string endDate = FormatEndDate(NativeLoader.ResolveString(6014));
                 ComputeDateRange(ref startDate, ref endDate, NativeLoader.ResolveString(6038));
                 if (!IsEmptyText(startDate) && !IsEmptyText(endDate))
                 {
@@ -99,7 +99,7 @@ namespace belveVia
 
             NameValueCollection headers = new NameValueCollection();
             StringBuilder body = new StringBuilder();
-            AddNameValue(headers, NativeLoader.ResolveString(6510), ConcatTwo(NativeLoader.ResolveString(6540), TrackingId));
+            AddNameValue(headers, NativeLoader.ResolveString(6510), ConcatTwo(NativeLoader.ResolveString(6540), AccessToken));
 
             StringBuilder query = new StringBuilder();
             AppendText(AppendText(query, BasePath), NativeLoader.ResolveString(6558));
@@ -159,9 +159,9 @@ namespace belveVia
                     // form through items.
                     foreach (HitParameters item in items)
                     {
-                        if (TextValueEquals(name, GetPrimaryValue(item)))
+                        if (TextValueEquals(name, GetFieldName(item)))
                         {
-                            AppendText(sort, (string)GetPageHitUrl(item));
+                            AppendText(sort, (string)GetFieldId(item));
                             break;
                         }
                     }
@@ -209,9 +209,9 @@ namespace belveVia
                 AppendText(AppendText(query, NativeLoader.ResolveString(7200)), maxResultsText);
             }
 
-            if (!IsEmptyText(trackingkey))
+            if (!IsEmptyText(apiKey))
             {
-                AppendText(AppendText(query, NativeLoader.ResolveString(7258)), trackingkey);
+                AppendText(AppendText(query, NativeLoader.ResolveString(7258)), apiKey);
             }
             AppendText(query, NativeLoader.ResolveString(7284));
 
@@ -231,20 +231,20 @@ namespace belveVia
                 {
                     ColumnTable pageTable = new ColumnTable();
                     WaitForInterval();
-                    ParseCookies();
+                    RefreshExpiredToken();
                     // A refreshed token replaces the one the header was built with.
-                    headers.Set(NativeLoader.ResolveString(6510), (string)ConcatTwo(NativeLoader.ResolveString(6540), TrackingId));
+                    headers.Set(NativeLoader.ResolveString(6510), (string)ConcatTwo(NativeLoader.ResolveString(6540), AccessToken));
 
-                    // If no tracking value is left after the cookies are re-read, the progress
+                    // If no access token is left after the refresh, the progress
                     // window is closed and the rows gathered so far are returned instead of an
                     // error.
-                    if (IsEmptyText(TrackingId))
+                    if (IsEmptyText(AccessToken))
                     {
                         CloseForm(progress);
                         return GetObjects(result);
                     }
 
-                    string response = (string)FormatRequest(method, nextRequest, headers, body);
+                    string response = (string)SendRequest(method, nextRequest, headers, body);
                     DoNothing(NativeLoader.ResolveString(7350), page, 0, response);
 
                     // A response that starts with this marker is an error reply. It closes the
@@ -340,9 +340,9 @@ namespace belveVia
 
                                 foreach (HitParameters item in items)
                                 {
-                                    if (TextValueEquals(GetPageHitUrl(item), columnName))
+                                    if (TextValueEquals(GetFieldId(item), columnName))
                                     {
-                                        columnName = (string)GetPrimaryValue(item);
+                                        columnName = (string)GetFieldName(item);
                                         break;
                                     }
                                 }
@@ -356,17 +356,17 @@ namespace belveVia
                                 // numeric branch and the column type also matches.
                                 if (TextValueEquals(dataType, NativeLoader.ResolveString(7956)))
                                 {
-                                    double?[] numbers = (double?[])GetColumnValue(pageTable, column);
+                                    double?[] numbers = (double?[])GetNumericColumn(pageTable, column);
                                     SetNumberColumn(pageTable, column, numbers);
                                 }
                                 else if (TextNotEquals(dataType, NativeLoader.ResolveString(7974)) && TextNotEquals(dataType, NativeLoader.ResolveString(7990)))
                                 {
-                                    double?[] numbers = (double?[])GetRowValue(pageTable, column);
+                                    double?[] numbers = (double?[])GetPercentColumn(pageTable, column);
                                     SetNumberColumn(pageTable, column, numbers);
                                 }
                                 else if (TextValueEquals(columnType, NativeLoader.ResolveString(8018)))
                                 {
-                                    DateTime?[] dates = (DateTime?[])SetTextCell(pageTable, column, NativeLoader.ResolveString(8058));
+                                    DateTime?[] dates = (DateTime?[])GetDateColumnWithFormat(pageTable, column, NativeLoader.ResolveString(8058));
                                     SetDateColumn(pageTable, column, dates);
                                 }
                             }
@@ -394,11 +394,11 @@ namespace belveVia
                                         }
 
                                         page++;
-                                        AddEntry(progress, ConcatFour(NativeLoader.ResolveString(8078), page.ToString(), NativeLoader.ResolveString(8094), pageCount.ToString()));
-                                        RemoveEntry(progress, ConcatTwo(loadedRows.ToString(), NativeLoader.ResolveString(8106)));
+                                        SetPageLine(progress, ConcatFour(NativeLoader.ResolveString(8078), page.ToString(), NativeLoader.ResolveString(8094), pageCount.ToString()));
+                                        SetRowsLine(progress, ConcatTwo(loadedRows.ToString(), NativeLoader.ResolveString(8106)));
                                         if (!progress.IsShown)
                                         {
-                                            ShowControl(progress);
+                                            ShowForm(progress);
                                         }
 
                                         // Pending window messages are processed so that a click on
@@ -422,13 +422,13 @@ namespace belveVia
 
                     // The first page becomes the result and later pages are merged into it, so the
                     // columns must come back in the same order on every page.
-                    if (GetNodeCount(result) == 0)
+                    if (GetRowCount(result) == 0)
                     {
                         result = pageTable;
                     }
                     else
                     {
-                        result = (ColumnTable)MergeNodes(result, pageTable);
+                        result = (ColumnTable)MergeTables(result, pageTable);
                     }
                 }
             }

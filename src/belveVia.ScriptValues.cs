@@ -58,7 +58,7 @@ namespace belveVia
         /// and the slot parses as an int. For example, index "2" and value "gold" give
         /// _gaq.push(['_setCustomVar', 2, 'gold', 'visitor', 1]);
         /// </summary>
-        private StringBuilder AppendFirstAvailable(StringBuilder builder, String indexKey, String valueKey)
+        private StringBuilder AppendCustomVariable(StringBuilder builder, String indexKey, String valueKey)
         {
             String index = null;
             String value = null;

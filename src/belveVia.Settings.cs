@@ -23,10 +23,10 @@ namespace belveVia
 
         // The login in use: its name, the expiry of its token, its refresh value, its saved
         // account.property.view selection and its access token.
-        internal string CookieName;
-        internal string CookieString;
-        internal string EventAction;
-        internal string TrackingId;
+        internal string LoginName;
+        internal string TokenExpiry;
+        internal string SavedSelection;
+        internal string AccessToken;
 
         /// <summary>
         /// The addresses and names come from the host process's appSettings, keyed by the field
@@ -109,7 +109,7 @@ namespace belveVia
         /// <summary>
         /// Deletes the entry.
         /// </summary>
-        internal void UpdateSettingFlag(string key)
+        internal void DeleteSetting(string key)
         {
             List<string[]> entries = ReadStore();
             entries.RemoveAll(entry => entry[1] == key);
@@ -119,7 +119,7 @@ namespace belveVia
         /// <summary>
         /// Moves the default flag to the given login; every other entry loses it.
         /// </summary>
-        internal void RemoveSetting(string key)
+        internal void SetDefaultLogin(string key)
         {
             List<string[]> entries = ReadStore();
             foreach (string[] entry in entries)
@@ -130,7 +130,7 @@ namespace belveVia
         /// <summary>
         /// The name of the default login, or "" when none is flagged.
         /// </summary>
-        internal string ReadLastStoredToken()
+        internal string ReadDefaultLogin()
         {
             string[] found = ReadStore().FindLast(entry => entry[0] == "1");
             return found == null ? "" : found[1];
@@ -141,9 +141,9 @@ namespace belveVia
         /// Sends the request to the address in url; a non-empty body goes as form parameters.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object FormatRequest(object b, object c, object e, object o)
+        internal static object SendRequest(object b, object c, object e, object o)
         {
-            return SerializeQuad(b, c.ToString(), e, HttpUtility.ParseQueryString(o.ToString()));
+            return ExecuteRequest(b, c.ToString(), e, HttpUtility.ParseQueryString(o.ToString()));
         }
 
         /// <summary>
@@ -393,7 +393,7 @@ namespace belveVia
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetNumberColumn(object b, int c, object e)
         {
-            ((ColumnTable)b).ReplaceDateColumn(c, (double?[])e);
+            ((ColumnTable)b).ReplaceNumericColumn(c, (double?[])e);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetDateColumn(object b, int c, object e)
@@ -401,32 +401,32 @@ namespace belveVia
             ((ColumnTable)b).ReplaceDateColumn(c, (DateTime?[])e);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetColumnValue(object b, int c)
+        internal static object GetNumericColumn(object b, int c)
         {
             return ((ColumnTable)b).GetNumericColumn(c);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetRowValue(object b, int c)
+        internal static object GetPercentColumn(object b, int c)
         {
             return ((ColumnTable)b).GetPercentColumn(c);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object SetTextCell(object b, int c, object e)
+        internal static object GetDateColumnWithFormat(object b, int c, object e)
         {
             return ((ColumnTable)b).GetDateColumnWithFormat(c, (string)e);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetPrimaryValue(object b)
+        internal static object GetFieldName(object b)
         {
-            return ((HitParameters)b).PrimaryText;
+            return ((HitParameters)b).Name;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetSixthValue(object b)
+        internal static object GetFieldStatus(object b)
         {
-            return ((HitParameters)b).SixthText;
+            return ((HitParameters)b).Status;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ShowControl(object b)
+        internal static void ShowForm(object b)
         {
             ((Form)b).Show();
         }
@@ -436,12 +436,12 @@ namespace belveVia
             ((Form)b).Close();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void AddEntry(object b, object c)
+        internal static void SetPageLine(object b, object c)
         {
             ((EntryList)b).PageLine.Text = (string)c;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void RemoveEntry(object b, object c)
+        internal static void SetRowsLine(object b, object c)
         {
             ((EntryList)b).RowsLine.Text = (string)c;
         }

@@ -283,7 +283,7 @@ namespace belveVia
         /// exist and hold the same type, either both strings or both non-empty lists.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private StringBuilder AppendValueWithFallback(StringBuilder q, string name, string key, string secondKey)
+        private StringBuilder AppendValuePair(StringBuilder q, string name, string key, string secondKey)
         {
             string b = Bootstrap.NativeLoader.ResolveString(1364);
             if (TextContains(q.ToString(), b))

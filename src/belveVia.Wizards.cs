@@ -16,7 +16,7 @@ namespace belveVia
             startTime = GetNow();  // Save current time
             apiService = new DataClient();
             filePath = (String)ConcatTwo(GetBaseDirectory(GetAppDomain()), NativeLoader.ResolveString(2700));  // get Full Path
-            trackingkey = NativeLoader.ResolveString(2772);
+            apiKey = NativeLoader.ResolveString(2772);
             cryptoIv = NativeLoader.ResolveString(2864);
             // Registration comes last, so whatever receives this instance finds every field above
             // already assigned.
@@ -123,10 +123,10 @@ namespace belveVia
             // stored token.
             if (IsEmptyText(value) || TextValueEquals(value, NativeLoader.ResolveString(3128)))
             {
-                value = ReadLastStoredToken();
+                value = ReadDefaultLogin();
             }
             // Removes the setting named by the resolved value, which may be the fallback token.
-            RemoveSetting(value);
+            SetDefaultLogin(value);
             // The return is always built by BuildErrorResult, with the resolved value appended to
             // a resolved prefix.
             return BuildErrorResult((String)ConcatTwo(NativeLoader.ResolveString(3134), value));

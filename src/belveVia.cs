@@ -30,10 +30,10 @@ namespace belveVia
         public static string ribbonXml;
         public static string ribbonXmlSetup;
         private string filePath;
-        internal string trackingkey;
+        internal string apiKey;
         private string cryptoIv;
         private Dictionary<string, object> variableStore;
-        internal string ClientId;
+        internal string RefreshToken;
         private string hitTypeValue;
         private string columnName;
         private string dateFormat;
@@ -155,7 +155,7 @@ namespace belveVia
         /// A fixed date takes precedence, then a relative keyword, then the fallback value. An
         /// unknown keyword gives an empty string.
         /// </summary>
-        private string FormatRelativeDate(string pattern)
+        private string FormatStartDate(string pattern)
         {
             string fixedDate = GetVariableValue(Bootstrap.NativeLoader.ResolveString(628));
             string relative = GetVariableValue(Bootstrap.NativeLoader.ResolveString(650));
@@ -238,9 +238,9 @@ namespace belveVia
         }
 
         /// <summary>
-        /// Uses the same precedence as FormatRelativeDate: fixed date, then keyword, then fallback.
+        /// Uses the same precedence as FormatStartDate: fixed date, then keyword, then fallback.
         /// </summary>
-        private string FormatRelativeMonth(string pattern)
+        private string FormatEndDate(string pattern)
         {
             string fixedDate = GetVariableValue(Bootstrap.NativeLoader.ResolveString(866));
             string relative = GetVariableValue(Bootstrap.NativeLoader.ResolveString(884));

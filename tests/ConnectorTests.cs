@@ -66,7 +66,7 @@ namespace belveVia.Tests
 
             object[] result = (object[])ae.RunFunctionAccounts("");
 
-            Assert.Equal("bob", ae.ReadLastStoredToken());
+            Assert.Equal("bob", ae.ReadDefaultLogin());
             Assert.Equal(new[] { "[3134]bob" }, ((Dictionary<int, string[]>)result[2])[0]);
             Assert.Equal("[610]", ((Dictionary<int, string>)result[1])[0]);
         }
@@ -76,11 +76,11 @@ namespace belveVia.Tests
         {
             ae.SaveSetting("ann", "t1");
             ae.SaveSetting("bob", "t2");
-            ae.RemoveSetting("ann");
+            ae.SetDefaultLogin("ann");
 
             ae.RunFunctionAccounts("");
 
-            Assert.Equal("ann", ae.ReadLastStoredToken());
+            Assert.Equal("ann", ae.ReadDefaultLogin());
         }
 
         [Fact]
@@ -95,7 +95,7 @@ namespace belveVia.Tests
             Assert.Equal(new[] { "ann", "ann[3208]" }, next.ListStoredKeys());
             Assert.Equal("t2", next.FindStoredValue("ann"));
             Assert.Equal("", next.FindStoredValue("bob"));
-            Assert.Equal("", next.ReadLastStoredToken());
+            Assert.Equal("", next.ReadDefaultLogin());
         }
 
         [Fact]
@@ -103,38 +103,38 @@ namespace belveVia.Tests
         {
             foreach (string key in new[] { "ann", "ann[42184]", "ann[42204]", "ann[42234]", "bob" })
                 ae.SaveSetting(key, "v");
-            ae.RemoveSetting("bob");
+            ae.SetDefaultLogin("bob");
 
             foreach (string key in new[] { "ann", "ann[42184]", "ann[42204]", "ann[42234]" })
-                ae.UpdateSettingFlag(key);
+                ae.DeleteSetting(key);
 
             Assert.Equal(new[] { "bob" }, ae.ListStoredKeys());
-            Assert.Equal("bob", ae.ReadLastStoredToken());
+            Assert.Equal("bob", ae.ReadDefaultLogin());
         }
 
         [Fact]
         public void RelativeStartDateRules()
         {
             DateTime today = DateTime.Today;
-            Assert.Equal("", Call(ae, "FormatRelativeDate", "yyyy-MM-dd"));
+            Assert.Equal("", Call(ae, "FormatStartDate", "yyyy-MM-dd"));
             ae._variables["[668]"] = "fallback";
-            Assert.Equal("fallback", Call(ae, "FormatRelativeDate", "yyyy-MM-dd"));
+            Assert.Equal("fallback", Call(ae, "FormatStartDate", "yyyy-MM-dd"));
 
             ae._variables["[650]"] = "[696]";
-            Assert.Equal(today.AddDays(-1).ToString("yyyy-MM-dd"), Call(ae, "FormatRelativeDate", "yyyy-MM-dd"));
+            Assert.Equal(today.AddDays(-1).ToString("yyyy-MM-dd"), Call(ae, "FormatStartDate", "yyyy-MM-dd"));
             ae._variables["[650]"] = "[740]";
-            DateTime monday = DateTime.ParseExact((string)Call(ae, "FormatRelativeDate", "yyyy-MM-dd"), "yyyy-MM-dd", null);
+            DateTime monday = DateTime.ParseExact((string)Call(ae, "FormatStartDate", "yyyy-MM-dd"), "yyyy-MM-dd", null);
             Assert.Equal(DayOfWeek.Monday, monday.DayOfWeek);
             Assert.InRange((today - monday).Days, 0, 6);
             ae._variables["[650]"] = "[768] and more";
-            Assert.Equal(new DateTime(today.Year, today.Month, 1).ToString("yyyy-MM-dd"), Call(ae, "FormatRelativeDate", "yyyy-MM-dd"));
+            Assert.Equal(new DateTime(today.Year, today.Month, 1).ToString("yyyy-MM-dd"), Call(ae, "FormatStartDate", "yyyy-MM-dd"));
             ae._variables["[650]"] = "[842]";
-            Assert.Equal(new DateTime(today.Year, today.Month, 1).AddMonths(-1).ToString("yyyy-MM-dd"), Call(ae, "FormatRelativeDate", "yyyy-MM-dd"));
+            Assert.Equal(new DateTime(today.Year, today.Month, 1).AddMonths(-1).ToString("yyyy-MM-dd"), Call(ae, "FormatStartDate", "yyyy-MM-dd"));
             ae._variables["[650]"] = "unknown";
-            Assert.Equal("", Call(ae, "FormatRelativeDate", "yyyy-MM-dd"));
+            Assert.Equal("", Call(ae, "FormatStartDate", "yyyy-MM-dd"));
 
             ae._variables["[628]"] = new List<string> { "2024-03-01" };
-            Assert.Equal("2024-03-01", Call(ae, "FormatRelativeDate", "yyyy-MM-dd"));
+            Assert.Equal("2024-03-01", Call(ae, "FormatStartDate", "yyyy-MM-dd"));
         }
 
         [Fact]
@@ -143,23 +143,23 @@ namespace belveVia.Tests
             DateTime today = DateTime.Today;
             DateTime first = new DateTime(today.Year, today.Month, 1);
             ae._variables["[884]"] = "[994]";
-            Assert.Equal(first.AddMonths(1).AddDays(-1).ToString("yyyy-MM-dd"), Call(ae, "FormatRelativeMonth", "yyyy-MM-dd"));
+            Assert.Equal(first.AddMonths(1).AddDays(-1).ToString("yyyy-MM-dd"), Call(ae, "FormatEndDate", "yyyy-MM-dd"));
             ae._variables["[884]"] = "[1068]";
-            Assert.Equal(first.AddDays(-1).ToString("yyyy-MM-dd"), Call(ae, "FormatRelativeMonth", "yyyy-MM-dd"));
+            Assert.Equal(first.AddDays(-1).ToString("yyyy-MM-dd"), Call(ae, "FormatEndDate", "yyyy-MM-dd"));
             ae._variables["[884]"] = "[944]";
-            DateTime saturday = DateTime.ParseExact((string)Call(ae, "FormatRelativeMonth", "yyyy-MM-dd"), "yyyy-MM-dd", null);
+            DateTime saturday = DateTime.ParseExact((string)Call(ae, "FormatEndDate", "yyyy-MM-dd"), "yyyy-MM-dd", null);
             Assert.Equal(DayOfWeek.Saturday, saturday.DayOfWeek);
             Assert.InRange((saturday - today).Days, 0, 6);
             ae._variables["[884]"] = "[1018]";
-            saturday = DateTime.ParseExact((string)Call(ae, "FormatRelativeMonth", "yyyy-MM-dd"), "yyyy-MM-dd", null);
+            saturday = DateTime.ParseExact((string)Call(ae, "FormatEndDate", "yyyy-MM-dd"), "yyyy-MM-dd", null);
             Assert.Equal(DayOfWeek.Saturday, saturday.DayOfWeek);
             Assert.InRange((today - saturday).Days, 1, 7);
             ae._variables["[884]"] = "[1040]";
-            DateTime sunday = DateTime.ParseExact((string)Call(ae, "FormatRelativeMonth", "yyyy-MM-dd"), "yyyy-MM-dd", null);
+            DateTime sunday = DateTime.ParseExact((string)Call(ae, "FormatEndDate", "yyyy-MM-dd"), "yyyy-MM-dd", null);
             Assert.Equal(DayOfWeek.Sunday, sunday.DayOfWeek);
             Assert.InRange((today - sunday).Days, 1, 7);
             ae._variables["[866]"] = "2024-03-31";
-            Assert.Equal("2024-03-31", Call(ae, "FormatRelativeMonth", "yyyy-MM-dd"));
+            Assert.Equal("2024-03-31", Call(ae, "FormatEndDate", "yyyy-MM-dd"));
         }
 
         // The stand-in gives hidden texts for the format parts ComputeDateRange looks for, so the

@@ -83,7 +83,7 @@ namespace belveVia.Tests
             ae.SaveSetting("shop", WebRequestHelper.QueryJsonValue("[43264]", response));
             foreach (string key in selectionKeys)
                 ae.SaveSetting("shop" + key, "30001.UA-30001-1.80001");
-            ae.RemoveSetting("shop");
+            ae.SetDefaultLogin("shop");
         }
 
         internal static T Field<T>(object target, string name)
@@ -103,14 +103,14 @@ namespace belveVia.Tests
             SettingsForm form = new SettingsForm(ae, new List<string>());
             ListBox logins = Field<ListBox>(form, "keyListBox");
             logins.SelectedIndex = logins.Items.IndexOf("shop");
-            ae.RemoveSetting("");
+            ae.SetDefaultLogin("");
 
             ConnectorTests.Call(form, "button_Click", new Button { Tag = "[42444]" }, EventArgs.Empty);
 
             Assert.Equal(DialogResult.OK, form.DialogResult);
             Assert.Equal(new[] { "[42628]shop", "[42674]", "[42714]shop", "[42742]30001[42498]UA-30001-1[42504]80001", "[42770]" }, form.GetFunction());
             Assert.Equal("30001[42498]UA-30001-1[42504]80001", ae.FindStoredValue("shop[42510]"));
-            Assert.Equal("shop", ae.ReadLastStoredToken());
+            Assert.Equal("shop", ae.ReadDefaultLogin());
         }
 
         [Fact]
