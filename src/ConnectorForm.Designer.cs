@@ -16,13 +16,13 @@ namespace belveVia
 			this.modeDState = new System.Windows.Forms.TabPage();
 			this.enabledFlag = new System.Windows.Forms.Label();
 			this.exportLabel = new System.Windows.Forms.Label();
-			this.ProfileState = new System.Windows.Forms.ComboBox();
+			this.LoginList = new System.Windows.Forms.ComboBox();
 			this.timeoutSeconds = new System.Windows.Forms.Label();
-			this.ProfileList = new System.Windows.Forms.ComboBox();
+			this.ViewList = new System.Windows.Forms.ComboBox();
 			this.siteLabel = new System.Windows.Forms.Label();
-			this.AccountList = new System.Windows.Forms.ComboBox();
+			this.PropertyList = new System.Windows.Forms.ComboBox();
 			this.propertyLabel = new System.Windows.Forms.Label();
-			this.ConnectionState = new System.Windows.Forms.ComboBox();
+			this.AccountList = new System.Windows.Forms.ComboBox();
 			this.modeAState = new System.Windows.Forms.TabPage();
 			this.stampBox = new System.Windows.Forms.TextBox();
 			this.digestBox = new System.Windows.Forms.Button();
@@ -54,30 +54,30 @@ namespace belveVia
 			this.includeEmpty = new System.Windows.Forms.TextBox();
 			this.ignoreCase = new System.Windows.Forms.Button();
 			this.useCache = new System.Windows.Forms.Button();
-			this.ErrorListBox = new System.Windows.Forms.ListBox();
+			this.FilterList = new System.Windows.Forms.ListBox();
 			this.modeCState = new System.Windows.Forms.TabPage();
 			this.retryCount = new System.Windows.Forms.Label();
-			this.ReportEnabledFlag = new System.Windows.Forms.CheckBox();
-			this.TrackingCode = new System.Windows.Forms.ComboBox();
-			this.StartDateEnabled = new System.Windows.Forms.CheckBox();
+			this.NamedRangeEnabled = new System.Windows.Forms.CheckBox();
+			this.NamedRangeList = new System.Windows.Forms.ComboBox();
 			this.EndDateEnabled = new System.Windows.Forms.CheckBox();
-			this.ReportEnabled = new System.Windows.Forms.CheckBox();
+			this.PeriodEnabled = new System.Windows.Forms.CheckBox();
+			this.StartDateEnabled = new System.Windows.Forms.CheckBox();
 			this.filterBox = new System.Windows.Forms.GroupBox();
 			this.SegmentEnabled = new System.Windows.Forms.RadioButton();
 			this.GoalEnabled = new System.Windows.Forms.RadioButton();
 			this.FilterEnabled = new System.Windows.Forms.RadioButton();
-			this.MetricList = new System.Windows.Forms.ComboBox();
-			this.DimensionText = new System.Windows.Forms.TextBox();
+			this.RelativeStartList = new System.Windows.Forms.ComboBox();
+			this.StartDateText = new System.Windows.Forms.TextBox();
 			this.StartDatePicker = new System.Windows.Forms.DateTimePicker();
 			this.advancedPanel = new System.Windows.Forms.GroupBox();
 			this.DimensionSelected = new System.Windows.Forms.RadioButton();
 			this.SortSelected = new System.Windows.Forms.RadioButton();
 			this.FilterSelected = new System.Windows.Forms.RadioButton();
-			this.SortList = new System.Windows.Forms.ComboBox();
-			this.FilterText = new System.Windows.Forms.TextBox();
+			this.RelativeEndList = new System.Windows.Forms.ComboBox();
+			this.EndDateText = new System.Windows.Forms.TextBox();
 			this.EndDatePicker = new System.Windows.Forms.DateTimePicker();
-			this.ViewList = new System.Windows.Forms.ComboBox();
-			this.SegmentText = new System.Windows.Forms.TextBox();
+			this.IntervalList = new System.Windows.Forms.ComboBox();
+			this.CountText = new System.Windows.Forms.TextBox();
 			this.modeEState = new System.Windows.Forms.TabPage();
 			this.tokenBox = new System.Windows.Forms.Label();
 			this.TrackingState = new System.Windows.Forms.TextBox();
@@ -86,7 +86,7 @@ namespace belveVia
 			this.userBox = new System.Windows.Forms.Label();
 			this.passBox = new System.Windows.Forms.Button();
 			this.certBox = new System.Windows.Forms.Button();
-			this.WarningListBox = new System.Windows.Forms.ListBox();
+			this.SortList = new System.Windows.Forms.ListBox();
 			this.log = new System.Windows.Forms.ComboBox();
 			this.rowCount = new System.Windows.Forms.Label();
 			this.columnCount = new System.Windows.Forms.Button();
@@ -132,13 +132,13 @@ namespace belveVia
 			//
 			this.modeDState.Controls.Add(this.enabledFlag);
 			this.modeDState.Controls.Add(this.exportLabel);
-			this.modeDState.Controls.Add(this.ProfileState);
+			this.modeDState.Controls.Add(this.LoginList);
 			this.modeDState.Controls.Add(this.timeoutSeconds);
-			this.modeDState.Controls.Add(this.ProfileList);
+			this.modeDState.Controls.Add(this.ViewList);
 			this.modeDState.Controls.Add(this.siteLabel);
-			this.modeDState.Controls.Add(this.AccountList);
+			this.modeDState.Controls.Add(this.PropertyList);
 			this.modeDState.Controls.Add(this.propertyLabel);
-			this.modeDState.Controls.Add(this.ConnectionState);
+			this.modeDState.Controls.Add(this.AccountList);
 			this.modeDState.Location = new System.Drawing.Point(4, 24);
 			this.modeDState.Name = Bootstrap.NativeLoader.ResolveString(21454);
 			this.modeDState.Padding = new System.Windows.Forms.Padding(3);
@@ -170,14 +170,14 @@ namespace belveVia
 			this.exportLabel.TabIndex = 270;
 			this.exportLabel.Text = Bootstrap.NativeLoader.ResolveString(21660);
 			//
-			// ProfileState
+			// LoginList
 			//
-			this.ProfileState.FormattingEnabled = true;
-			this.ProfileState.Location = new System.Drawing.Point(108, 45);
-			this.ProfileState.Name = Bootstrap.NativeLoader.ResolveString(21674);
-			this.ProfileState.Size = new System.Drawing.Size(238, 23);
-			this.ProfileState.TabIndex = 269;
-			this.ProfileState.SelectedIndexChanged += new System.EventHandler(this.LoadAccountSettings);
+			this.LoginList.FormattingEnabled = true;
+			this.LoginList.Location = new System.Drawing.Point(108, 45);
+			this.LoginList.Name = Bootstrap.NativeLoader.ResolveString(21674);
+			this.LoginList.Size = new System.Drawing.Size(238, 23);
+			this.LoginList.TabIndex = 269;
+			this.LoginList.SelectedIndexChanged += new System.EventHandler(this.LoadLogin);
 			//
 			// timeoutSeconds
 			//
@@ -190,14 +190,14 @@ namespace belveVia
 			this.timeoutSeconds.TabIndex = 276;
 			this.timeoutSeconds.Text = Bootstrap.NativeLoader.ResolveString(21762);
 			//
-			// ProfileList
+			// ViewList
 			//
-			this.ProfileList.FormattingEnabled = true;
-			this.ProfileList.Location = new System.Drawing.Point(108, 195);
-			this.ProfileList.Name = Bootstrap.NativeLoader.ResolveString(21794);
-			this.ProfileList.Size = new System.Drawing.Size(238, 23);
-			this.ProfileList.TabIndex = 275;
-			this.ProfileList.SelectedIndexChanged += new System.EventHandler(this.UpdateSelectedColumn);
+			this.ViewList.FormattingEnabled = true;
+			this.ViewList.Location = new System.Drawing.Point(108, 195);
+			this.ViewList.Name = Bootstrap.NativeLoader.ResolveString(21794);
+			this.ViewList.Size = new System.Drawing.Size(238, 23);
+			this.ViewList.TabIndex = 275;
+			this.ViewList.SelectedIndexChanged += new System.EventHandler(this.SelectView);
 			//
 			// siteLabel
 			//
@@ -210,14 +210,14 @@ namespace belveVia
 			this.siteLabel.TabIndex = 274;
 			this.siteLabel.Text = Bootstrap.NativeLoader.ResolveString(21880);
 			//
-			// AccountList
+			// PropertyList
 			//
-			this.AccountList.FormattingEnabled = true;
-			this.AccountList.Location = new System.Drawing.Point(108, 145);
-			this.AccountList.Name = Bootstrap.NativeLoader.ResolveString(21900);
-			this.AccountList.Size = new System.Drawing.Size(238, 23);
-			this.AccountList.TabIndex = 273;
-			this.AccountList.SelectedIndexChanged += new System.EventHandler(this.BindDimensions);
+			this.PropertyList.FormattingEnabled = true;
+			this.PropertyList.Location = new System.Drawing.Point(108, 145);
+			this.PropertyList.Name = Bootstrap.NativeLoader.ResolveString(21900);
+			this.PropertyList.Size = new System.Drawing.Size(238, 23);
+			this.PropertyList.TabIndex = 273;
+			this.PropertyList.SelectedIndexChanged += new System.EventHandler(this.LoadViews);
 			//
 			// propertyLabel
 			//
@@ -230,14 +230,14 @@ namespace belveVia
 			this.propertyLabel.TabIndex = 272;
 			this.propertyLabel.Text = Bootstrap.NativeLoader.ResolveString(21994);
 			//
-			// ConnectionState
+			// AccountList
 			//
-			this.ConnectionState.FormattingEnabled = true;
-			this.ConnectionState.Location = new System.Drawing.Point(108, 95);
-			this.ConnectionState.Name = Bootstrap.NativeLoader.ResolveString(22012);
-			this.ConnectionState.Size = new System.Drawing.Size(238, 23);
-			this.ConnectionState.TabIndex = 271;
-			this.ConnectionState.SelectedIndexChanged += new System.EventHandler(this.BindProfiles);
+			this.AccountList.FormattingEnabled = true;
+			this.AccountList.Location = new System.Drawing.Point(108, 95);
+			this.AccountList.Name = Bootstrap.NativeLoader.ResolveString(22012);
+			this.AccountList.Size = new System.Drawing.Size(238, 23);
+			this.AccountList.TabIndex = 271;
+			this.AccountList.SelectedIndexChanged += new System.EventHandler(this.LoadProperties);
 			//
 			// modeAState
 			//
@@ -350,7 +350,7 @@ namespace belveVia
 			this.commentBox.Name = Bootstrap.NativeLoader.ResolveString(22490);
 			this.commentBox.Size = new System.Drawing.Size(192, 23);
 			this.commentBox.TabIndex = 270;
-			this.commentBox.SelectedIndexChanged += new System.EventHandler(this.ExportItems);
+			this.commentBox.SelectedIndexChanged += new System.EventHandler(this.FillDimensionList);
 			//
 			// entries
 			//
@@ -362,8 +362,8 @@ namespace belveVia
 			this.entries.SelectionMode = System.Windows.Forms.SelectionMode.MultiExtended;
 			this.entries.Size = new System.Drawing.Size(280, 244);
 			this.entries.TabIndex = 3;
-			this.entries.SelectedIndexChanged += new System.EventHandler(this.ExportFields);
-			this.entries.DoubleClick += new System.EventHandler(this.OnExportClicked);
+			this.entries.SelectedIndexChanged += new System.EventHandler(this.ShowDimensionNotes);
+			this.entries.DoubleClick += new System.EventHandler(this.AddChosenFields);
 			//
 			// actionBox
 			//
@@ -386,7 +386,7 @@ namespace belveVia
 			this.aliasBox.Name = Bootstrap.NativeLoader.ResolveString(22606);
 			this.aliasBox.Size = new System.Drawing.Size(192, 23);
 			this.aliasBox.TabIndex = 271;
-			this.aliasBox.SelectedIndexChanged += new System.EventHandler(this.ImportItems);
+			this.aliasBox.SelectedIndexChanged += new System.EventHandler(this.FillMetricList);
 			//
 			// headers
 			//
@@ -398,8 +398,8 @@ namespace belveVia
 			this.headers.SelectionMode = System.Windows.Forms.SelectionMode.MultiExtended;
 			this.headers.Size = new System.Drawing.Size(278, 244);
 			this.headers.TabIndex = 4;
-			this.headers.SelectedIndexChanged += new System.EventHandler(this.ImportFields);
-			this.headers.DoubleClick += new System.EventHandler(this.OnExportClicked);
+			this.headers.SelectedIndexChanged += new System.EventHandler(this.ShowMetricNotes);
+			this.headers.DoubleClick += new System.EventHandler(this.AddChosenFields);
 			//
 			// cacheKey
 			//
@@ -410,7 +410,7 @@ namespace belveVia
 			this.cacheKey.TabIndex = 8;
 			this.cacheKey.Text = Bootstrap.NativeLoader.ResolveString(22730);
 			this.cacheKey.UseVisualStyleBackColor = true;
-			this.cacheKey.Click += new System.EventHandler(this.OnRefreshClicked);
+			this.cacheKey.Click += new System.EventHandler(this.ClearChosenFields);
 			//
 			// cacheValue
 			//
@@ -421,7 +421,7 @@ namespace belveVia
 			this.cacheValue.TabIndex = 6;
 			this.cacheValue.Text = Bootstrap.NativeLoader.ResolveString(22806);
 			this.cacheValue.UseVisualStyleBackColor = true;
-			this.cacheValue.Click += new System.EventHandler(this.RemoveEmptySegments);
+			this.cacheValue.Click += new System.EventHandler(this.RemoveChosenFields);
 			//
 			// cacheFlag
 			//
@@ -432,7 +432,7 @@ namespace belveVia
 			this.cacheFlag.TabIndex = 5;
 			this.cacheFlag.Text = Bootstrap.NativeLoader.ResolveString(22876);
 			this.cacheFlag.UseVisualStyleBackColor = true;
-			this.cacheFlag.Click += new System.EventHandler(this.OnExportClicked);
+			this.cacheFlag.Click += new System.EventHandler(this.AddChosenFields);
 			//
 			// EntrySource
 			//
@@ -446,7 +446,7 @@ namespace belveVia
 			this.EntrySource.TabIndex = 4;
 			this.EntrySource.DragDrop += new System.Windows.Forms.DragEventHandler(this.ListBoxDragOver);
 			this.EntrySource.DragEnter += new System.Windows.Forms.DragEventHandler(this.ListBoxDragEnter);
-			this.EntrySource.DoubleClick += new System.EventHandler(this.RemoveEmptySegments);
+			this.EntrySource.DoubleClick += new System.EventHandler(this.RemoveChosenFields);
 			this.EntrySource.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ListBoxMouseDown);
 			//
 			// modeBState
@@ -454,7 +454,7 @@ namespace belveVia
 			this.modeBState.Controls.Add(this.pageToken);
 			this.modeBState.Controls.Add(this.ignoreCase);
 			this.modeBState.Controls.Add(this.useCache);
-			this.modeBState.Controls.Add(this.ErrorListBox);
+			this.modeBState.Controls.Add(this.FilterList);
 			this.modeBState.Location = new System.Drawing.Point(4, 24);
 			this.modeBState.Name = Bootstrap.NativeLoader.ResolveString(22904);
 			this.modeBState.Padding = new System.Windows.Forms.Padding(3);
@@ -462,7 +462,7 @@ namespace belveVia
 			this.modeBState.TabIndex = 1;
 			this.modeBState.Text = Bootstrap.NativeLoader.ResolveString(22924);
 			this.modeBState.UseVisualStyleBackColor = true;
-			this.modeBState.Enter += new System.EventHandler(this.HandleFormLoad);
+			this.modeBState.Enter += new System.EventHandler(this.HandleFiltersPageEnter);
 			//
 			// pageToken
 			//
@@ -538,7 +538,7 @@ namespace belveVia
 			this.leftOperand.TabIndex = 122;
 			this.leftOperand.Text = Bootstrap.NativeLoader.ResolveString(23364);
 			this.leftOperand.UseVisualStyleBackColor = true;
-			this.leftOperand.CheckedChanged += new System.EventHandler(this.OnFormLoad);
+			this.leftOperand.CheckedChanged += new System.EventHandler(this.FillFilterFieldsWithDimensions);
 			//
 			// rightOperand
 			//
@@ -552,7 +552,7 @@ namespace belveVia
 			this.rightOperand.TabStop = true;
 			this.rightOperand.Text = Bootstrap.NativeLoader.ResolveString(23458);
 			this.rightOperand.UseVisualStyleBackColor = true;
-			this.rightOperand.CheckedChanged += new System.EventHandler(this.PopulateItems);
+			this.rightOperand.CheckedChanged += new System.EventHandler(this.FillFilterFieldsWithMetrics);
 			//
 			// headerBox
 			//
@@ -618,7 +618,7 @@ namespace belveVia
 			this.ignoreCase.Tag = Bootstrap.NativeLoader.ResolveString(24068);
 			this.ignoreCase.Text = Bootstrap.NativeLoader.ResolveString(24094);
 			this.ignoreCase.UseVisualStyleBackColor = true;
-			this.ignoreCase.Click += new System.EventHandler(this.NormalizeValues);
+			this.ignoreCase.Click += new System.EventHandler(this.RemoveFilters);
 			//
 			// useCache
 			//
@@ -631,30 +631,30 @@ namespace belveVia
 			this.useCache.Tag = Bootstrap.NativeLoader.ResolveString(24174);
 			this.useCache.Text = Bootstrap.NativeLoader.ResolveString(24200);
 			this.useCache.UseVisualStyleBackColor = true;
-			this.useCache.Click += new System.EventHandler(this.BuildSettingsText);
+			this.useCache.Click += new System.EventHandler(this.AddFilter);
 			//
-			// ErrorListBox
+			// FilterList
 			//
-			this.ErrorListBox.BackColor = System.Drawing.SystemColors.Control;
-			this.ErrorListBox.FormattingEnabled = true;
-			this.ErrorListBox.ItemHeight = 15;
-			this.ErrorListBox.Location = new System.Drawing.Point(26, 154);
-			this.ErrorListBox.Name = Bootstrap.NativeLoader.ResolveString(24210);
-			this.ErrorListBox.Size = new System.Drawing.Size(579, 184);
-			this.ErrorListBox.TabIndex = 129;
+			this.FilterList.BackColor = System.Drawing.SystemColors.Control;
+			this.FilterList.FormattingEnabled = true;
+			this.FilterList.ItemHeight = 15;
+			this.FilterList.Location = new System.Drawing.Point(26, 154);
+			this.FilterList.Name = Bootstrap.NativeLoader.ResolveString(24210);
+			this.FilterList.Size = new System.Drawing.Size(579, 184);
+			this.FilterList.TabIndex = 129;
 			//
 			// modeCState
 			//
 			this.modeCState.Controls.Add(this.retryCount);
-			this.modeCState.Controls.Add(this.ReportEnabledFlag);
-			this.modeCState.Controls.Add(this.TrackingCode);
-			this.modeCState.Controls.Add(this.StartDateEnabled);
+			this.modeCState.Controls.Add(this.NamedRangeEnabled);
+			this.modeCState.Controls.Add(this.NamedRangeList);
 			this.modeCState.Controls.Add(this.EndDateEnabled);
-			this.modeCState.Controls.Add(this.ReportEnabled);
+			this.modeCState.Controls.Add(this.PeriodEnabled);
+			this.modeCState.Controls.Add(this.StartDateEnabled);
 			this.modeCState.Controls.Add(this.filterBox);
 			this.modeCState.Controls.Add(this.advancedPanel);
-			this.modeCState.Controls.Add(this.ViewList);
-			this.modeCState.Controls.Add(this.SegmentText);
+			this.modeCState.Controls.Add(this.IntervalList);
+			this.modeCState.Controls.Add(this.CountText);
 			this.modeCState.Location = new System.Drawing.Point(4, 24);
 			this.modeCState.Name = Bootstrap.NativeLoader.ResolveString(24230);
 			this.modeCState.Padding = new System.Windows.Forms.Padding(3);
@@ -675,77 +675,77 @@ namespace belveVia
 			this.retryCount.TabIndex = 267;
 			this.retryCount.Text = resources.GetString(Bootstrap.NativeLoader.ResolveString(24324));
 			//
-			// ReportEnabledFlag
+			// NamedRangeEnabled
 			//
-			this.ReportEnabledFlag.AutoSize = true;
-			this.ReportEnabledFlag.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.ReportEnabledFlag.Location = new System.Drawing.Point(264, 45);
-			this.ReportEnabledFlag.Name = Bootstrap.NativeLoader.ResolveString(24350);
-			this.ReportEnabledFlag.Size = new System.Drawing.Size(60, 19);
-			this.ReportEnabledFlag.TabIndex = 191;
-			this.ReportEnabledFlag.Text = Bootstrap.NativeLoader.ResolveString(24372);
-			this.ReportEnabledFlag.UseVisualStyleBackColor = true;
-			this.ReportEnabledFlag.CheckedChanged += new System.EventHandler(this.UpdateButtonStates);
+			this.NamedRangeEnabled.AutoSize = true;
+			this.NamedRangeEnabled.ForeColor = System.Drawing.SystemColors.ControlText;
+			this.NamedRangeEnabled.Location = new System.Drawing.Point(264, 45);
+			this.NamedRangeEnabled.Name = Bootstrap.NativeLoader.ResolveString(24350);
+			this.NamedRangeEnabled.Size = new System.Drawing.Size(60, 19);
+			this.NamedRangeEnabled.TabIndex = 191;
+			this.NamedRangeEnabled.Text = Bootstrap.NativeLoader.ResolveString(24372);
+			this.NamedRangeEnabled.UseVisualStyleBackColor = true;
+			this.NamedRangeEnabled.CheckedChanged += new System.EventHandler(this.OnNamedRangeChanged);
 			//
-			// TrackingCode
+			// NamedRangeList
 			//
-			this.TrackingCode.FormattingEnabled = true;
-			this.TrackingCode.Items.AddRange(new object[] {
+			this.NamedRangeList.FormattingEnabled = true;
+			this.NamedRangeList.Items.AddRange(new object[] {
 				Bootstrap.NativeLoader.ResolveString(24388),
 				Bootstrap.NativeLoader.ResolveString(24402),
 				Bootstrap.NativeLoader.ResolveString(24424),
 				Bootstrap.NativeLoader.ResolveString(24450),
 				Bootstrap.NativeLoader.ResolveString(24478)});
-			this.TrackingCode.Location = new System.Drawing.Point(330, 43);
-			this.TrackingCode.Name = Bootstrap.NativeLoader.ResolveString(24506);
-			this.TrackingCode.Size = new System.Drawing.Size(208, 23);
-			this.TrackingCode.TabIndex = 190;
-			this.TrackingCode.Text = Bootstrap.NativeLoader.ResolveString(24528);
-			this.TrackingCode.SelectedIndexChanged += new System.EventHandler(this.OnTestButtonClicked);
-			//
-			// StartDateEnabled
-			//
-			this.StartDateEnabled.AutoSize = true;
-			this.StartDateEnabled.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.StartDateEnabled.Location = new System.Drawing.Point(264, 203);
-			this.StartDateEnabled.Name = Bootstrap.NativeLoader.ResolveString(24556);
-			this.StartDateEnabled.Size = new System.Drawing.Size(47, 19);
-			this.StartDateEnabled.TabIndex = 189;
-			this.StartDateEnabled.Text = Bootstrap.NativeLoader.ResolveString(24578);
-			this.StartDateEnabled.UseVisualStyleBackColor = true;
-			this.StartDateEnabled.CheckedChanged += new System.EventHandler(this.UpdateAdvancedState);
+			this.NamedRangeList.Location = new System.Drawing.Point(330, 43);
+			this.NamedRangeList.Name = Bootstrap.NativeLoader.ResolveString(24506);
+			this.NamedRangeList.Size = new System.Drawing.Size(208, 23);
+			this.NamedRangeList.TabIndex = 190;
+			this.NamedRangeList.Text = Bootstrap.NativeLoader.ResolveString(24528);
+			this.NamedRangeList.SelectedIndexChanged += new System.EventHandler(this.SelectNamedRange);
 			//
 			// EndDateEnabled
 			//
 			this.EndDateEnabled.AutoSize = true;
 			this.EndDateEnabled.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.EndDateEnabled.Location = new System.Drawing.Point(264, 158);
-			this.EndDateEnabled.Name = Bootstrap.NativeLoader.ResolveString(24588);
-			this.EndDateEnabled.Size = new System.Drawing.Size(71, 19);
-			this.EndDateEnabled.TabIndex = 188;
-			this.EndDateEnabled.Text = Bootstrap.NativeLoader.ResolveString(24610);
+			this.EndDateEnabled.Location = new System.Drawing.Point(264, 203);
+			this.EndDateEnabled.Name = Bootstrap.NativeLoader.ResolveString(24556);
+			this.EndDateEnabled.Size = new System.Drawing.Size(47, 19);
+			this.EndDateEnabled.TabIndex = 189;
+			this.EndDateEnabled.Text = Bootstrap.NativeLoader.ResolveString(24578);
 			this.EndDateEnabled.UseVisualStyleBackColor = true;
-			this.EndDateEnabled.CheckedChanged += new System.EventHandler(this.RefreshControls);
+			this.EndDateEnabled.CheckedChanged += new System.EventHandler(this.OnEndDateChanged);
 			//
-			// ReportEnabled
+			// PeriodEnabled
 			//
-			this.ReportEnabled.AutoSize = true;
-			this.ReportEnabled.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.ReportEnabled.Location = new System.Drawing.Point(264, 90);
-			this.ReportEnabled.Name = Bootstrap.NativeLoader.ResolveString(24630);
-			this.ReportEnabled.Size = new System.Drawing.Size(49, 19);
-			this.ReportEnabled.TabIndex = 187;
-			this.ReportEnabled.Text = Bootstrap.NativeLoader.ResolveString(24652);
-			this.ReportEnabled.UseVisualStyleBackColor = true;
-			this.ReportEnabled.CheckedChanged += new System.EventHandler(this.ApplyTrackingState);
+			this.PeriodEnabled.AutoSize = true;
+			this.PeriodEnabled.ForeColor = System.Drawing.SystemColors.ControlText;
+			this.PeriodEnabled.Location = new System.Drawing.Point(264, 158);
+			this.PeriodEnabled.Name = Bootstrap.NativeLoader.ResolveString(24588);
+			this.PeriodEnabled.Size = new System.Drawing.Size(71, 19);
+			this.PeriodEnabled.TabIndex = 188;
+			this.PeriodEnabled.Text = Bootstrap.NativeLoader.ResolveString(24610);
+			this.PeriodEnabled.UseVisualStyleBackColor = true;
+			this.PeriodEnabled.CheckedChanged += new System.EventHandler(this.OnPeriodChanged);
+			//
+			// StartDateEnabled
+			//
+			this.StartDateEnabled.AutoSize = true;
+			this.StartDateEnabled.ForeColor = System.Drawing.SystemColors.ControlText;
+			this.StartDateEnabled.Location = new System.Drawing.Point(264, 90);
+			this.StartDateEnabled.Name = Bootstrap.NativeLoader.ResolveString(24630);
+			this.StartDateEnabled.Size = new System.Drawing.Size(49, 19);
+			this.StartDateEnabled.TabIndex = 187;
+			this.StartDateEnabled.Text = Bootstrap.NativeLoader.ResolveString(24652);
+			this.StartDateEnabled.UseVisualStyleBackColor = true;
+			this.StartDateEnabled.CheckedChanged += new System.EventHandler(this.OnStartDateChanged);
 			//
 			// filterBox
 			//
 			this.filterBox.Controls.Add(this.SegmentEnabled);
 			this.filterBox.Controls.Add(this.GoalEnabled);
 			this.filterBox.Controls.Add(this.FilterEnabled);
-			this.filterBox.Controls.Add(this.MetricList);
-			this.filterBox.Controls.Add(this.DimensionText);
+			this.filterBox.Controls.Add(this.RelativeStartList);
+			this.filterBox.Controls.Add(this.StartDateText);
 			this.filterBox.Controls.Add(this.StartDatePicker);
 			this.filterBox.Enabled = false;
 			this.filterBox.Location = new System.Drawing.Point(313, 70);
@@ -789,10 +789,10 @@ namespace belveVia
 			this.FilterEnabled.Text = Bootstrap.NativeLoader.ResolveString(24828);
 			this.FilterEnabled.UseVisualStyleBackColor = true;
 			//
-			// MetricList
+			// RelativeStartList
 			//
-			this.MetricList.FormattingEnabled = true;
-			this.MetricList.Items.AddRange(new object[] {
+			this.RelativeStartList.FormattingEnabled = true;
+			this.RelativeStartList.Items.AddRange(new object[] {
 				Bootstrap.NativeLoader.ResolveString(24852),
 				Bootstrap.NativeLoader.ResolveString(24866),
 				Bootstrap.NativeLoader.ResolveString(24888),
@@ -801,20 +801,20 @@ namespace belveVia
 				Bootstrap.NativeLoader.ResolveString(24962),
 				Bootstrap.NativeLoader.ResolveString(24984),
 				Bootstrap.NativeLoader.ResolveString(25012)});
-			this.MetricList.Location = new System.Drawing.Point(137, 43);
-			this.MetricList.Name = Bootstrap.NativeLoader.ResolveString(25036);
-			this.MetricList.Size = new System.Drawing.Size(109, 23);
-			this.MetricList.TabIndex = 79;
-			this.MetricList.Text = Bootstrap.NativeLoader.ResolveString(25060);
-			this.MetricList.SelectedIndexChanged += new System.EventHandler(this.OnOptionTwoChanged);
+			this.RelativeStartList.Location = new System.Drawing.Point(137, 43);
+			this.RelativeStartList.Name = Bootstrap.NativeLoader.ResolveString(25036);
+			this.RelativeStartList.Size = new System.Drawing.Size(109, 23);
+			this.RelativeStartList.TabIndex = 79;
+			this.RelativeStartList.Text = Bootstrap.NativeLoader.ResolveString(25060);
+			this.RelativeStartList.SelectedIndexChanged += new System.EventHandler(this.SelectRelativeStartDate);
 			//
-			// DimensionText
+			// StartDateText
 			//
-			this.DimensionText.Location = new System.Drawing.Point(252, 43);
-			this.DimensionText.Name = Bootstrap.NativeLoader.ResolveString(25084);
-			this.DimensionText.Size = new System.Drawing.Size(105, 21);
-			this.DimensionText.TabIndex = 74;
-			this.DimensionText.TextChanged += new System.EventHandler(this.OnOptionOneChanged);
+			this.StartDateText.Location = new System.Drawing.Point(252, 43);
+			this.StartDateText.Name = Bootstrap.NativeLoader.ResolveString(25084);
+			this.StartDateText.Size = new System.Drawing.Size(105, 21);
+			this.StartDateText.TabIndex = 74;
+			this.StartDateText.TextChanged += new System.EventHandler(this.SelectStartDateText);
 			//
 			// StartDatePicker
 			//
@@ -824,15 +824,15 @@ namespace belveVia
 			this.StartDatePicker.Name = Bootstrap.NativeLoader.ResolveString(25128);
 			this.StartDatePicker.Size = new System.Drawing.Size(109, 21);
 			this.StartDatePicker.TabIndex = 65;
-			this.StartDatePicker.ValueChanged += new System.EventHandler(this.OnOptionThreeChanged);
+			this.StartDatePicker.ValueChanged += new System.EventHandler(this.SelectFixedStartDate);
 			//
 			// advancedPanel
 			//
 			this.advancedPanel.Controls.Add(this.DimensionSelected);
 			this.advancedPanel.Controls.Add(this.SortSelected);
 			this.advancedPanel.Controls.Add(this.FilterSelected);
-			this.advancedPanel.Controls.Add(this.SortList);
-			this.advancedPanel.Controls.Add(this.FilterText);
+			this.advancedPanel.Controls.Add(this.RelativeEndList);
+			this.advancedPanel.Controls.Add(this.EndDateText);
 			this.advancedPanel.Controls.Add(this.EndDatePicker);
 			this.advancedPanel.Location = new System.Drawing.Point(313, 183);
 			this.advancedPanel.Name = Bootstrap.NativeLoader.ResolveString(25162);
@@ -875,10 +875,10 @@ namespace belveVia
 			this.FilterSelected.Text = Bootstrap.NativeLoader.ResolveString(25316);
 			this.FilterSelected.UseVisualStyleBackColor = true;
 			//
-			// SortList
+			// RelativeEndList
 			//
-			this.SortList.FormattingEnabled = true;
-			this.SortList.Items.AddRange(new object[] {
+			this.RelativeEndList.FormattingEnabled = true;
+			this.RelativeEndList.Items.AddRange(new object[] {
 				Bootstrap.NativeLoader.ResolveString(25336),
 				Bootstrap.NativeLoader.ResolveString(25350),
 				Bootstrap.NativeLoader.ResolveString(25372),
@@ -887,20 +887,20 @@ namespace belveVia
 				Bootstrap.NativeLoader.ResolveString(25446),
 				Bootstrap.NativeLoader.ResolveString(25468),
 				Bootstrap.NativeLoader.ResolveString(25496)});
-			this.SortList.Location = new System.Drawing.Point(137, 45);
-			this.SortList.Name = Bootstrap.NativeLoader.ResolveString(25520);
-			this.SortList.Size = new System.Drawing.Size(109, 23);
-			this.SortList.TabIndex = 164;
-			this.SortList.Text = Bootstrap.NativeLoader.ResolveString(25544);
-			this.SortList.SelectedIndexChanged += new System.EventHandler(this.OnOptionFiveChanged);
+			this.RelativeEndList.Location = new System.Drawing.Point(137, 45);
+			this.RelativeEndList.Name = Bootstrap.NativeLoader.ResolveString(25520);
+			this.RelativeEndList.Size = new System.Drawing.Size(109, 23);
+			this.RelativeEndList.TabIndex = 164;
+			this.RelativeEndList.Text = Bootstrap.NativeLoader.ResolveString(25544);
+			this.RelativeEndList.SelectedIndexChanged += new System.EventHandler(this.SelectRelativeEndDate);
 			//
-			// FilterText
+			// EndDateText
 			//
-			this.FilterText.Location = new System.Drawing.Point(252, 45);
-			this.FilterText.Name = Bootstrap.NativeLoader.ResolveString(25558);
-			this.FilterText.Size = new System.Drawing.Size(105, 21);
-			this.FilterText.TabIndex = 75;
-			this.FilterText.TextChanged += new System.EventHandler(this.OnOptionFourChanged);
+			this.EndDateText.Location = new System.Drawing.Point(252, 45);
+			this.EndDateText.Name = Bootstrap.NativeLoader.ResolveString(25558);
+			this.EndDateText.Size = new System.Drawing.Size(105, 21);
+			this.EndDateText.TabIndex = 75;
+			this.EndDateText.TextChanged += new System.EventHandler(this.SelectEndDateText);
 			//
 			// EndDatePicker
 			//
@@ -910,28 +910,28 @@ namespace belveVia
 			this.EndDatePicker.Name = Bootstrap.NativeLoader.ResolveString(25602);
 			this.EndDatePicker.Size = new System.Drawing.Size(109, 21);
 			this.EndDatePicker.TabIndex = 66;
-			this.EndDatePicker.ValueChanged += new System.EventHandler(this.OnOptionSixChanged);
+			this.EndDatePicker.ValueChanged += new System.EventHandler(this.SelectFixedEndDate);
 			//
-			// ViewList
+			// IntervalList
 			//
-			this.ViewList.FormattingEnabled = true;
-			this.ViewList.Items.AddRange(new object[] {
+			this.IntervalList.FormattingEnabled = true;
+			this.IntervalList.Items.AddRange(new object[] {
 				Bootstrap.NativeLoader.ResolveString(25636),
 				Bootstrap.NativeLoader.ResolveString(25648),
 				Bootstrap.NativeLoader.ResolveString(25662)});
-			this.ViewList.Location = new System.Drawing.Point(456, 156);
-			this.ViewList.Name = Bootstrap.NativeLoader.ResolveString(25678);
-			this.ViewList.Size = new System.Drawing.Size(105, 23);
-			this.ViewList.TabIndex = 184;
-			this.ViewList.Text = Bootstrap.NativeLoader.ResolveString(25702);
+			this.IntervalList.Location = new System.Drawing.Point(456, 156);
+			this.IntervalList.Name = Bootstrap.NativeLoader.ResolveString(25678);
+			this.IntervalList.Size = new System.Drawing.Size(105, 23);
+			this.IntervalList.TabIndex = 184;
+			this.IntervalList.Text = Bootstrap.NativeLoader.ResolveString(25702);
 			//
-			// SegmentText
+			// CountText
 			//
-			this.SegmentText.Location = new System.Drawing.Point(341, 156);
-			this.SegmentText.Name = Bootstrap.NativeLoader.ResolveString(25718);
-			this.SegmentText.Size = new System.Drawing.Size(109, 21);
-			this.SegmentText.TabIndex = 183;
-			this.SegmentText.Text = Bootstrap.NativeLoader.ResolveString(25740);
+			this.CountText.Location = new System.Drawing.Point(341, 156);
+			this.CountText.Name = Bootstrap.NativeLoader.ResolveString(25718);
+			this.CountText.Size = new System.Drawing.Size(109, 21);
+			this.CountText.TabIndex = 183;
+			this.CountText.Text = Bootstrap.NativeLoader.ResolveString(25740);
 			//
 			// modeEState
 			//
@@ -942,7 +942,7 @@ namespace belveVia
 			this.modeEState.Controls.Add(this.userBox);
 			this.modeEState.Controls.Add(this.passBox);
 			this.modeEState.Controls.Add(this.certBox);
-			this.modeEState.Controls.Add(this.WarningListBox);
+			this.modeEState.Controls.Add(this.SortList);
 			this.modeEState.Controls.Add(this.log);
 			this.modeEState.Location = new System.Drawing.Point(4, 24);
 			this.modeEState.Name = Bootstrap.NativeLoader.ResolveString(25746);
@@ -951,7 +951,7 @@ namespace belveVia
 			this.modeEState.TabIndex = 4;
 			this.modeEState.Text = Bootstrap.NativeLoader.ResolveString(25766);
 			this.modeEState.UseVisualStyleBackColor = true;
-			this.modeEState.Enter += new System.EventHandler(this.ProcessRows);
+			this.modeEState.Enter += new System.EventHandler(this.FillSortFields);
 			//
 			// tokenBox
 			//
@@ -995,7 +995,7 @@ namespace belveVia
 			this.portBox.Tag = "";
 			this.portBox.Text = Bootstrap.NativeLoader.ResolveString(26056);
 			this.portBox.UseVisualStyleBackColor = true;
-			this.portBox.Click += new System.EventHandler(this.ClearHeaders);
+			this.portBox.Click += new System.EventHandler(this.RemoveSorts);
 			//
 			// userBox
 			//
@@ -1034,18 +1034,18 @@ namespace belveVia
 			this.certBox.UseVisualStyleBackColor = true;
 			this.certBox.Click += new System.EventHandler(this.LogSessionStart);
 			//
-			// WarningListBox
+			// SortList
 			//
-			this.WarningListBox.BackColor = System.Drawing.SystemColors.Control;
-			this.WarningListBox.FormattingEnabled = true;
-			this.WarningListBox.ItemHeight = 15;
-			this.WarningListBox.Location = new System.Drawing.Point(68, 85);
-			this.WarningListBox.Name = Bootstrap.NativeLoader.ResolveString(26320);
-			this.WarningListBox.Size = new System.Drawing.Size(214, 244);
-			this.WarningListBox.TabIndex = 130;
-			this.WarningListBox.DragDrop += new System.Windows.Forms.DragEventHandler(this.ListBoxDragOver);
-			this.WarningListBox.DragEnter += new System.Windows.Forms.DragEventHandler(this.ListBoxDragEnter);
-			this.WarningListBox.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ListBoxMouseDown);
+			this.SortList.BackColor = System.Drawing.SystemColors.Control;
+			this.SortList.FormattingEnabled = true;
+			this.SortList.ItemHeight = 15;
+			this.SortList.Location = new System.Drawing.Point(68, 85);
+			this.SortList.Name = Bootstrap.NativeLoader.ResolveString(26320);
+			this.SortList.Size = new System.Drawing.Size(214, 244);
+			this.SortList.TabIndex = 130;
+			this.SortList.DragDrop += new System.Windows.Forms.DragEventHandler(this.ListBoxDragOver);
+			this.SortList.DragEnter += new System.Windows.Forms.DragEventHandler(this.ListBoxDragEnter);
+			this.SortList.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ListBoxMouseDown);
 			//
 			// log
 			//
@@ -1080,7 +1080,7 @@ namespace belveVia
 			this.columnCount.Tag = Bootstrap.NativeLoader.ResolveString(26796);
 			this.columnCount.Text = Bootstrap.NativeLoader.ResolveString(26808);
 			this.columnCount.UseVisualStyleBackColor = true;
-			this.columnCount.Click += new System.EventHandler(this.HandleFieldChanged);
+			this.columnCount.Click += new System.EventHandler(this.HandleButtonClick);
 			//
 			// proModeControl
 			//
@@ -1094,7 +1094,7 @@ namespace belveVia
 			this.proModeControl.Tag = Bootstrap.NativeLoader.ResolveString(26882);
 			this.proModeControl.Text = Bootstrap.NativeLoader.ResolveString(26898);
 			this.proModeControl.UseVisualStyleBackColor = true;
-			this.proModeControl.Click += new System.EventHandler(this.HandleFieldChanged);
+			this.proModeControl.Click += new System.EventHandler(this.HandleButtonClick);
 			//
 			// reportBox
 			//
@@ -1108,7 +1108,7 @@ namespace belveVia
 			this.reportBox.Tag = Bootstrap.NativeLoader.ResolveString(26976);
 			this.reportBox.Text = Bootstrap.NativeLoader.ResolveString(26992);
 			this.reportBox.UseVisualStyleBackColor = true;
-			this.reportBox.Click += new System.EventHandler(this.HandleFieldChanged);
+			this.reportBox.Click += new System.EventHandler(this.HandleButtonClick);
 			//
 			// accountBox
 			//
@@ -1160,7 +1160,7 @@ namespace belveVia
 			this.viewControl.Tag = Bootstrap.NativeLoader.ResolveString(27696);
 			this.viewControl.Text = Bootstrap.NativeLoader.ResolveString(27708);
 			this.viewControl.UseVisualStyleBackColor = true;
-			this.viewControl.Click += new System.EventHandler(this.HandleFieldChanged);
+			this.viewControl.Click += new System.EventHandler(this.HandleButtonClick);
 			//
 			// ConnectorForm
 			//
@@ -1180,7 +1180,7 @@ namespace belveVia
 			this.Margin = new System.Windows.Forms.Padding(4);
 			this.Name = Bootstrap.NativeLoader.ResolveString(27768);
 			this.Text = Bootstrap.NativeLoader.ResolveString(27804);
-			this.Load += new System.EventHandler(this.HandleFormLoad2);
+			this.Load += new System.EventHandler(this.HandleFormLoad);
 			this.stateCode.ResumeLayout(false);
 			this.modeDState.ResumeLayout(false);
 			this.modeDState.PerformLayout();

@@ -10,7 +10,7 @@ namespace belveVia
 	internal partial class ConnectorForm : Form
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void ExportItems(object sender, EventArgs e)
+		private void FillDimensionList(object sender, EventArgs e)
 		{
 			string filter = commentBox.Text;
 			// Typing a group filter empties stampBox, so only one filter source holds text at a
@@ -22,9 +22,9 @@ namespace belveVia
 			// When the group text equals this resolved string, the group filter is skipped and
 			// every group passes.
 			bool showAll = string.Equals(filter, Bootstrap.NativeLoader.ResolveString(20344));
-			EntryItems = connector.BuildItems();
+			Fields = connector.BuildItems();
 			SortedList<string, string> sorted = new SortedList<string, string>();
-			HitParameters[] parameters = EntryItems;
+			HitParameters[] parameters = Fields;
 			for (int i = 0; i < parameters.Length; i++)
 			{
 				HitParameters parameter = parameters[i];
@@ -61,7 +61,7 @@ namespace belveVia
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void ImportItems(object sender, EventArgs e)
+		private void FillMetricList(object sender, EventArgs e)
 		{
 			string filter = aliasBox.Text;
 			if (aliasBox.Text.Length > 0)
@@ -69,9 +69,9 @@ namespace belveVia
 				stampBox.Text = "";
 			}
 			bool showAll = string.Equals(filter, Bootstrap.NativeLoader.ResolveString(20430));
-			EntryItems = connector.BuildItems();
+			Fields = connector.BuildItems();
 			SortedList<string, string> sorted = new SortedList<string, string>();
-			HitParameters[] parameters = EntryItems;
+			HitParameters[] parameters = Fields;
 			for (int i = 0; i < parameters.Length; i++)
 			{
 				HitParameters parameter = parameters[i];
@@ -91,7 +91,7 @@ namespace belveVia
 				{
 					continue;
 				}
-				// Duplicate Names throw here as in ExportItems; the headers box keeps its old
+				// Duplicate Names throw here as in FillDimensionList; the headers box keeps its old
 				// items in that case.
 				sorted.Add(parameter.Name, parameter.Id);
 			}
@@ -111,9 +111,9 @@ namespace belveVia
 			// AllowDrop is on only while DoDragDrop runs; that call blocks until the drop ends, so
 			// drops from other controls are refused afterwards.
 			listBox.AllowDrop = true;
-			// isBusy records whether the drag started in the list box with the resolved name, and
-			// is overwritten on every mouse down.
-			isBusy = listBox.Name == Bootstrap.NativeLoader.ResolveString(20510);
+			// chosenMetricsPressed records whether the drag started in the list box with the
+			// resolved name, and is overwritten on every mouse down.
+			chosenMetricsPressed = listBox.Name == Bootstrap.NativeLoader.ResolveString(20510);
 			int index = listBox.IndexFromPoint(e.Location);
 			if (index != -1)
 			{
@@ -166,20 +166,20 @@ namespace belveVia
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void HandleFormLoad(object sender, EventArgs e)
+		private void HandleFiltersPageEnter(object sender, EventArgs e)
 		{
 			if (rightOperand.Checked)
 			{
-				PopulateItems(null, null);
+				FillFilterFieldsWithMetrics(null, null);
 			}
 			else
 			{
-				OnFormLoad(null, null);
+				FillFilterFieldsWithDimensions(null, null);
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void PopulateItems(object sender, EventArgs e)
+		private void FillFilterFieldsWithMetrics(object sender, EventArgs e)
 		{
 			if (!rightOperand.Checked)
 			{

@@ -13,32 +13,32 @@ namespace belveVia {
         /// callers.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void CollectErrors(string tag) {
-            // Rebuilds Messages from scratch on every call, so lines from an earlier confirm never
-            // carry over.
-            this.Messages = new List<string>();
-            this.Messages.Add(NativeLoader.ResolveString(17660));
+        private void BuildFunctionList(string tag) {
+            // Rebuilds functionList from scratch on every call, so lines from an earlier confirm
+            // never carry over.
+            this.functionList = new List<string>();
+            this.functionList.Add(NativeLoader.ResolveString(17660));
             // Each of the four selectors adds exactly one line, either its placeholder text or a
             // label plus the chosen value.
-            if (this.ProfileState.Text == NativeLoader.ResolveString(17712)) {
-                this.Messages.Add(NativeLoader.ResolveString(17718));
+            if (this.LoginList.Text == NativeLoader.ResolveString(17712)) {
+                this.functionList.Add(NativeLoader.ResolveString(17718));
             } else {
-                this.Messages.Add(NativeLoader.ResolveString(17748) + this.ProjectId);
+                this.functionList.Add(NativeLoader.ResolveString(17748) + this.LoginName);
             }
-            if (this.ConnectionState.Text == NativeLoader.ResolveString(17776)) {
-                this.Messages.Add(NativeLoader.ResolveString(17782));
+            if (this.AccountList.Text == NativeLoader.ResolveString(17776)) {
+                this.functionList.Add(NativeLoader.ResolveString(17782));
             } else {
-                this.Messages.Add(NativeLoader.ResolveString(17824) + this.AccountName);
+                this.functionList.Add(NativeLoader.ResolveString(17824) + this.AccountId);
             }
-            if (this.AccountList.Text == NativeLoader.ResolveString(17864)) {
-                this.Messages.Add(NativeLoader.ResolveString(17870));
+            if (this.PropertyList.Text == NativeLoader.ResolveString(17864)) {
+                this.functionList.Add(NativeLoader.ResolveString(17870));
             } else {
-                this.Messages.Add(NativeLoader.ResolveString(17914) + this.PropertyName);
+                this.functionList.Add(NativeLoader.ResolveString(17914) + this.PropertyId);
             }
-            if (this.ProfileList.Text == NativeLoader.ResolveString(17956)) {
-                this.Messages.Add(NativeLoader.ResolveString(17962));
+            if (this.ViewList.Text == NativeLoader.ResolveString(17956)) {
+                this.functionList.Add(NativeLoader.ResolveString(17962));
             } else {
-                this.Messages.Add(NativeLoader.ResolveString(17998) + this.ViewId);
+                this.functionList.Add(NativeLoader.ResolveString(17998) + this.ViewId);
             }
 
             StringBuilder stringBuilder = new StringBuilder();
@@ -50,7 +50,7 @@ namespace belveVia {
                     return;
                 }
                 KeyValuePair<string, string> pair = (KeyValuePair<string, string>) item;
-                HitParameters[] parameters = this.EntryItems;
+                HitParameters[] parameters = this.Fields;
                 for (int i = 0; i < parameters.Length; i++) {
                     HitParameters parameter = parameters[i];
                     // A key is joined once for every parameter with the same name and kind, so two
@@ -66,7 +66,7 @@ namespace belveVia {
             // The source line is added only when at least one key matched; an empty result adds no
             // line.
             if (stringBuilder2.Length > 0) {
-                this.Messages.Add(NativeLoader.ResolveString(18044) + stringBuilder2.ToString());
+                this.functionList.Add(NativeLoader.ResolveString(18044) + stringBuilder2.ToString());
             }
 
             foreach (object item in this.EntryCollection.Items) {
@@ -74,7 +74,7 @@ namespace belveVia {
                     return;
                 }
                 KeyValuePair<string, string> pair2 = (KeyValuePair<string, string>) item;
-                HitParameters[] parameters = this.EntryItems;
+                HitParameters[] parameters = this.Fields;
                 for (int i = 0; i < parameters.Length; i++) {
                     HitParameters parameter = parameters[i];
                     if (string.Equals(parameter.Id, pair2.Key) && parameter.Kind == NativeLoader.ResolveString(18078)) {
@@ -87,43 +87,43 @@ namespace belveVia {
             }
             // Unlike the source line, this line is always added, even when stringBuilder is empty
             // and it holds only its label.
-            this.Messages.Add(NativeLoader.ResolveString(18090) + stringBuilder.ToString());
+            this.functionList.Add(NativeLoader.ResolveString(18090) + stringBuilder.ToString());
 
-            if (this.ReportEnabledFlag.Checked) {
-                this.Messages.Add(NativeLoader.ResolveString(18118) + this.TrackingCode.Text);
+            if (this.NamedRangeEnabled.Checked) {
+                this.functionList.Add(NativeLoader.ResolveString(18118) + this.NamedRangeList.Text);
             }
             // Inside each group the checks are an else-if chain, so at most one parameter is added
             // per group even when several boxes are checked.
-            if (this.ReportEnabled.Checked) {
+            if (this.StartDateEnabled.Checked) {
                 if (this.FilterEnabled.Checked) {
                     this.AddDatePickerParameter(NativeLoader.ResolveString(18144), this.StartDatePicker);
                 } else if (this.GoalEnabled.Checked) {
-                    this.AddComboBoxParameter(NativeLoader.ResolveString(18166), this.MetricList);
+                    this.AddComboBoxParameter(NativeLoader.ResolveString(18166), this.RelativeStartList);
                 } else if (this.SegmentEnabled.Checked) {
-                    this.AddTextParam(NativeLoader.ResolveString(18184), this.DimensionText);
+                    this.AddTextParam(NativeLoader.ResolveString(18184), this.StartDateText);
                 }
             }
             // This group has no chain: both parameters are added together whenever the box is
             // checked.
-            if (this.EndDateEnabled.Checked) {
-                this.AddTextParam(NativeLoader.ResolveString(18198), this.SegmentText);
-                this.AddComboBoxParameter(NativeLoader.ResolveString(18230), this.ViewList);
+            if (this.PeriodEnabled.Checked) {
+                this.AddTextParam(NativeLoader.ResolveString(18198), this.CountText);
+                this.AddComboBoxParameter(NativeLoader.ResolveString(18230), this.IntervalList);
             }
-            if (this.StartDateEnabled.Checked) {
+            if (this.EndDateEnabled.Checked) {
                 if (this.FilterSelected.Checked) {
                     this.AddDatePickerParameter(NativeLoader.ResolveString(18262), this.EndDatePicker);
                 } else if (this.SortSelected.Checked) {
-                    this.AddComboBoxParameter(NativeLoader.ResolveString(18280), this.SortList);
+                    this.AddComboBoxParameter(NativeLoader.ResolveString(18280), this.RelativeEndList);
                 } else if (this.DimensionSelected.Checked) {
-                    this.AddTextParam(NativeLoader.ResolveString(18294), this.FilterText);
+                    this.AddTextParam(NativeLoader.ResolveString(18294), this.EndDateText);
                 }
             }
-            this.AddSelectedListItems(NativeLoader.ResolveString(18304), this.ErrorListBox);
-            this.AddSelectedListItems(NativeLoader.ResolveString(18320), this.WarningListBox);
+            this.AddSelectedListItems(NativeLoader.ResolveString(18304), this.FilterList);
+            this.AddSelectedListItems(NativeLoader.ResolveString(18320), this.SortList);
             if (this.TrackingState.Text != NativeLoader.ResolveString(18336)) {
-                this.Messages.Add(NativeLoader.ResolveString(18342) + this.TrackingState.Text);
+                this.functionList.Add(NativeLoader.ResolveString(18342) + this.TrackingState.Text);
             }
-            this.Messages.Add(NativeLoader.ResolveString(18376));
+            this.functionList.Add(NativeLoader.ResolveString(18376));
             // Set last, after every line has been added, so the dialog closes with OK only once
             // the full list is built.
             this.DialogResult = DialogResult.OK;

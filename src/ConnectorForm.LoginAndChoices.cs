@@ -7,72 +7,72 @@ namespace belveVia
 {
 	internal partial class ConnectorForm : Form
 	{
-		void PopulatePageCombo (List<string> pages)
+		void FillLoginList (List<string> pages)
 		{
-			ProfileState.Items.Clear ();
+			LoginList.Items.Clear ();
 
 			foreach (string page in pages) {
-				ProfileState.Items.Add (page);
+				LoginList.Items.Add (page);
 			}
 		}
 
-		void LoadAccountSettings (object sender, EventArgs e)
+		void LoadLogin (object sender, EventArgs e)
 		{
-			if (ProfileState.SelectedIndex == -1) {
+			if (LoginList.SelectedIndex == -1) {
 				return;
 			}
 
 			// Loads the login the way SettingsForm.keyListBox_SelectedIndexChanged does; the
-			// suffixes are the three HandleFormLoad2 keeps out of the page list.
-			string key = (string) ProfileState.SelectedItem;
-			ProjectId = key;
+			// suffixes are the three HandleFormLoad keeps out of the page list.
+			string key = (string) LoginList.SelectedItem;
+			LoginName = key;
 			connector.LoginName = key;
 			connector.AccessToken = connector.FindStoredValue (key);
 			connector.TokenExpiry = connector.FindStoredValue (key + NativeLoader.ResolveString (17000));
 			connector.RefreshToken = connector.FindStoredValue (key + NativeLoader.ResolveString (17020));
 			// The saved "account.property.view" selection of this login.
-			selectedPath = connector.FindStoredValue (key + NativeLoader.ResolveString (17050));
+			savedSelection = connector.FindStoredValue (key + NativeLoader.ResolveString (17050));
 
-			AccountList.Items.Clear ();
-			ProfileList.Items.Clear ();
-			FillKeyCombo (ConnectionState, connector.ListAccounts (), 0);
+			PropertyList.Items.Clear ();
+			ViewList.Items.Clear ();
+			FillKeyCombo (AccountList, connector.ListAccounts (), 0);
 		}
 
-		void BindProfiles (object sender, EventArgs e)
-		{
-			if (ConnectionState.SelectedIndex == -1) {
-				return;
-			}
-
-			AccountName = ((KeyValuePair<string,string>) ConnectionState.SelectedItem).Key;
-			ProfileList.Items.Clear ();
-			FillKeyCombo (AccountList, connector.ListProperties (AccountName), 1);
-		}
-
-		void BindDimensions (object sender, EventArgs e)
+		void LoadProperties (object sender, EventArgs e)
 		{
 			if (AccountList.SelectedIndex == -1) {
 				return;
 			}
 
-			PropertyName = ((KeyValuePair<string,string>) AccountList.SelectedItem).Key;
-			FillKeyCombo (ProfileList, connector.ListViews (AccountName, PropertyName), 2);
+			AccountId = ((KeyValuePair<string,string>) AccountList.SelectedItem).Key;
+			ViewList.Items.Clear ();
+			FillKeyCombo (PropertyList, connector.ListProperties (AccountId), 1);
 		}
 
-		void UpdateSelectedColumn (object sender, EventArgs e)
+		void LoadViews (object sender, EventArgs e)
 		{
-			if (ProfileList.SelectedIndex == -1) {
+			if (PropertyList.SelectedIndex == -1) {
 				return;
 			}
 
-			ViewId = ((KeyValuePair<string,string>) ProfileList.SelectedItem).Key;
+			PropertyId = ((KeyValuePair<string,string>) PropertyList.SelectedItem).Key;
+			FillKeyCombo (ViewList, connector.ListViews (AccountId, PropertyId), 2);
+		}
+
+		void SelectView (object sender, EventArgs e)
+		{
+			if (ViewList.SelectedIndex == -1) {
+				return;
+			}
+
+			ViewId = ((KeyValuePair<string,string>) ViewList.SelectedItem).Key;
 		}
 
 		void FillKeyCombo (ComboBox cb, SortedList<string,string> list, int part)
 		{
 			// Selects the id the login saved for this level, else the first item; the selection
 			// runs the handler of the next level.
-			string[] ids = selectedPath.Split ('.');
+			string[] ids = savedSelection.Split ('.');
 			int index = 0;
 
 			cb.Items.Clear ();
@@ -94,10 +94,10 @@ namespace belveVia
 		{
 		}
 
-		void OnExportClicked (object sender, EventArgs e)
+		void AddChosenFields (object sender, EventArgs e)
 		{
 			// Adds the selected fields of the open tab to its chosen list: entries go to
-			// EntrySource, headers to EntryCollection (the pairing CollectErrors reads).
+			// EntrySource, headers to EntryCollection (the pairing BuildFunctionList reads).
 			ListBox source = activeTab.SelectedTab == conditionBox ? entries : headers;
 			ListBox target = source == entries ? EntrySource : EntryCollection;
 
@@ -110,7 +110,7 @@ namespace belveVia
 			RefreshControlStates ();
 		}
 
-		void OnRefreshClicked (object sender, EventArgs e)
+		void ClearChosenFields (object sender, EventArgs e)
 		{
 			// Empties both chosen lists.
 			EntrySource.Items.Clear ();
@@ -120,30 +120,30 @@ namespace belveVia
 
 		void ApplyConfiguration ()
 		{
-			// Reads back what CollectErrors writes. Where CollectErrors writes a fixed prefix and
-			// the value, that prefix is the name.
-			SelectMatchingComboItem (NativeLoader.ResolveString (17748), ProfileState);
-			SelectComboItemByKey (NativeLoader.ResolveString (17824), ConnectionState);
-			SelectComboItemByKey (NativeLoader.ResolveString (17914), AccountList);
-			SelectComboItemByKey (NativeLoader.ResolveString (17998), ProfileList);
+			// Reads back what BuildFunctionList writes. Where BuildFunctionList writes a fixed
+			// prefix and the value, that prefix is the name.
+			SelectMatchingComboItem (NativeLoader.ResolveString (17748), LoginList);
+			SelectComboItemByKey (NativeLoader.ResolveString (17824), AccountList);
+			SelectComboItemByKey (NativeLoader.ResolveString (17914), PropertyList);
+			SelectComboItemByKey (NativeLoader.ResolveString (17998), ViewList);
 
 			LoadChosenFields (NativeLoader.ResolveString (18044), NativeLoader.ResolveString (18038), EntrySource);
 			LoadChosenFields (NativeLoader.ResolveString (18090), NativeLoader.ResolveString (18084), EntryCollection);
 
-			ApplyCheckedComboValue (NativeLoader.ResolveString (18118), ReportEnabledFlag, TrackingCode);
-			ApplyCheckedDateValue (NativeLoader.ResolveString (18144), ReportEnabled, StartDatePicker);
-			ApplyCheckedComboValue (NativeLoader.ResolveString (18166), ReportEnabled, MetricList);
-			ApplyCheckedTextValue (NativeLoader.ResolveString (18184), ReportEnabled, DimensionText);
-			ApplyCheckedTextValue (NativeLoader.ResolveString (18198), EndDateEnabled, SegmentText);
-			ApplyCheckedComboValue (NativeLoader.ResolveString (18230), EndDateEnabled, ViewList);
-			ApplyCheckedDateValue (NativeLoader.ResolveString (18262), StartDateEnabled, EndDatePicker);
-			ApplyCheckedComboValue (NativeLoader.ResolveString (18280), StartDateEnabled, SortList);
-			ApplyCheckedTextValue (NativeLoader.ResolveString (18294), StartDateEnabled, FilterText);
+			ApplyCheckedComboValue (NativeLoader.ResolveString (18118), NamedRangeEnabled, NamedRangeList);
+			ApplyCheckedDateValue (NativeLoader.ResolveString (18144), StartDateEnabled, StartDatePicker);
+			ApplyCheckedComboValue (NativeLoader.ResolveString (18166), StartDateEnabled, RelativeStartList);
+			ApplyCheckedTextValue (NativeLoader.ResolveString (18184), StartDateEnabled, StartDateText);
+			ApplyCheckedTextValue (NativeLoader.ResolveString (18198), PeriodEnabled, CountText);
+			ApplyCheckedComboValue (NativeLoader.ResolveString (18230), PeriodEnabled, IntervalList);
+			ApplyCheckedDateValue (NativeLoader.ResolveString (18262), EndDateEnabled, EndDatePicker);
+			ApplyCheckedComboValue (NativeLoader.ResolveString (18280), EndDateEnabled, RelativeEndList);
+			ApplyCheckedTextValue (NativeLoader.ResolveString (18294), EndDateEnabled, EndDateText);
 
-			LoadListItemsFromVariable (NativeLoader.ResolveString (18304), ErrorListBox);
-			SelectListItemsFromVariable (NativeLoader.ResolveString (18304), ErrorListBox);
-			LoadListItemsFromVariable (NativeLoader.ResolveString (18320), WarningListBox);
-			SelectListItemsFromVariable (NativeLoader.ResolveString (18320), WarningListBox);
+			LoadListItemsFromVariable (NativeLoader.ResolveString (18304), FilterList);
+			SelectListItemsFromVariable (NativeLoader.ResolveString (18304), FilterList);
+			LoadListItemsFromVariable (NativeLoader.ResolveString (18320), SortList);
+			SelectListItemsFromVariable (NativeLoader.ResolveString (18320), SortList);
 			SetTextFromVariable (NativeLoader.ResolveString (18342), TrackingState);
 		}
 
@@ -151,7 +151,7 @@ namespace belveVia
 		{
 			// The value is the joined API names; each becomes the same item the field lists hold.
 			foreach (string key in ResolveVariable (p).Split (new string[] { separator }, StringSplitOptions.RemoveEmptyEntries)) {
-				foreach (HitParameters parameter in EntryItems) {
+				foreach (HitParameters parameter in Fields) {
 					if (parameter.Id == key) {
 						lb.Items.Add (new KeyValuePair<string,string> (parameter.Id, parameter.Name));
 						break;

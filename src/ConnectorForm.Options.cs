@@ -8,28 +8,28 @@ namespace belveVia
 {
     internal partial class ConnectorForm : Form
     {
-        private void UpdateButtonStates(object sender, EventArgs e)
+        private void OnNamedRangeChanged(object sender, EventArgs e)
         {
             // Clearing the three checkboxes fires their CheckedChanged handlers, which disable the
             // dependent panels before the final refresh.
-            ReportEnabled.Checked = false;
-            EndDateEnabled.Checked = false;
             StartDateEnabled.Checked = false;
+            PeriodEnabled.Checked = false;
+            EndDateEnabled.Checked = false;
             RefreshControlStates();
         }
 
-        private void ApplyTrackingState(object sender, EventArgs e)
+        private void OnStartDateChanged(object sender, EventArgs e)
         {
-            if (ReportEnabled.Checked)
+            if (StartDateEnabled.Checked)
             {
-                // The option checkboxes and ReportEnabledFlag exclude each other; checking any
-                // option clears the flag, and OnTestButtonClicked sets it.
-                ReportEnabledFlag.Checked = false;
+                // The option checkboxes and NamedRangeEnabled exclude each other; checking any
+                // option clears the flag, and SelectNamedRange sets it.
+                NamedRangeEnabled.Checked = false;
                 filterBox.Enabled = true;
                 // Two of the three options may be checked at once, never all three; turning one on
                 // while both others are checked clears one of them.
-                if (EndDateEnabled.Checked)
-                    StartDateEnabled.Checked = false;
+                if (PeriodEnabled.Checked)
+                    EndDateEnabled.Checked = false;
             }
             else
                 filterBox.Enabled = false;
@@ -37,33 +37,33 @@ namespace belveVia
             RefreshControlStates();
         }
 
-        private void RefreshControls(object sender, EventArgs e)
+        private void OnPeriodChanged(object sender, EventArgs e)
         {
-            if (EndDateEnabled.Checked)
+            if (PeriodEnabled.Checked)
             {
-                ReportEnabledFlag.Checked = false;
-                SegmentText.Enabled = true;
-                ViewList.Enabled = true;
-                if (StartDateEnabled.Checked)
-                    ReportEnabled.Checked = false;
+                NamedRangeEnabled.Checked = false;
+                CountText.Enabled = true;
+                IntervalList.Enabled = true;
+                if (EndDateEnabled.Checked)
+                    StartDateEnabled.Checked = false;
             }
             else
             {
-                SegmentText.Enabled = false;
-                ViewList.Enabled = false;
+                CountText.Enabled = false;
+                IntervalList.Enabled = false;
             }
 
             RefreshControlStates();
         }
 
-        private void UpdateAdvancedState(object sender, EventArgs e)
+        private void OnEndDateChanged(object sender, EventArgs e)
         {
-            if (StartDateEnabled.Checked)
+            if (EndDateEnabled.Checked)
             {
-                ReportEnabledFlag.Checked = false;
+                NamedRangeEnabled.Checked = false;
                 advancedPanel.Enabled = true;
-                if (EndDateEnabled.Checked)
-                    ReportEnabled.Checked = false;
+                if (PeriodEnabled.Checked)
+                    StartDateEnabled.Checked = false;
             }
             else
                 advancedPanel.Enabled = false;
@@ -71,47 +71,47 @@ namespace belveVia
             RefreshControlStates();
         }
 
-        private void OnOptionThreeChanged(object sender, EventArgs e)
+        private void SelectFixedStartDate(object sender, EventArgs e)
         {
             FilterEnabled.Checked = true;
         }
 
-        private void OnOptionTwoChanged(object sender, EventArgs e)
+        private void SelectRelativeStartDate(object sender, EventArgs e)
         {
             GoalEnabled.Checked = true;
         }
 
-        private void OnOptionOneChanged(object sender, EventArgs e)
+        private void SelectStartDateText(object sender, EventArgs e)
         {
             SegmentEnabled.Checked = true;
         }
 
-        private void OnOptionSixChanged(object sender, EventArgs e)
+        private void SelectFixedEndDate(object sender, EventArgs e)
         {
             FilterSelected.Checked = true;
         }
 
-        private void OnOptionFiveChanged(object sender, EventArgs e)
+        private void SelectRelativeEndDate(object sender, EventArgs e)
         {
             SortSelected.Checked = true;
         }
 
-        private void OnOptionFourChanged(object sender, EventArgs e)
+        private void SelectEndDateText(object sender, EventArgs e)
         {
             DimensionSelected.Checked = true;
         }
 
-        private void OnTestButtonClicked(object sender, EventArgs e)
+        private void SelectNamedRange(object sender, EventArgs e)
         {
-            ReportEnabledFlag.Checked = true;
+            NamedRangeEnabled.Checked = true;
         }
 
-        private void BuildSettingsText(object sender, EventArgs e)
+        private void AddFilter(object sender, EventArgs e)
         {
             StringBuilder text = new StringBuilder();
             // The join prefix is added only when the list already holds an entry; the first entry
-            // never carries one, matching what NormalizeValues expects.
-            if (ErrorListBox.Items.Count > 0)
+            // never carries one, matching what RemoveFilters expects.
+            if (FilterList.Items.Count > 0)
             {
                 if (dataCheckBox.Checked)
                     text.Append(NativeLoader.ResolveString(19470));
@@ -130,15 +130,15 @@ namespace belveVia
             text.Append(NativeLoader.ResolveString(19498));
             text.Append(includeEmpty.Text);
 
-            ErrorListBox.Items.Add(text.ToString());
-            ErrorListBox.Refresh();
+            FilterList.Items.Add(text.ToString());
+            FilterList.Refresh();
             dataCheckBox.Visible = true;
             suffixBox.Visible = true;
         }
 
-        private void RemoveEmptySegments(object sender, EventArgs e)
+        private void RemoveChosenFields(object sender, EventArgs e)
         {
-            if (isBusy)
+            if (chosenMetricsPressed)
             {
                 // Reverse iteration keeps the remaining selected indices valid while items are
                 // removed.
@@ -160,15 +160,15 @@ namespace belveVia
             RefreshControlStates();
         }
 
-        private void LoadSettings()
+        private void LoadFields()
         {
             // Metadata is fetched only once; later calls reuse the lists filled on the first load,
             // so the segment-only filter from isChecked applies as it stood then.
-            if (EntryItems != null)
+            if (Fields != null)
                 return;
 
-            EntryItems = connector.BuildItems();
-            HitParameters[] parameters = (HitParameters[])EntryItems;
+            Fields = connector.BuildItems();
+            HitParameters[] parameters = Fields;
             for (int index = 0; index < parameters.Length; index++)
             {
                 HitParameters parameter = parameters[index];
@@ -177,22 +177,22 @@ namespace belveVia
 
                 if (parameter.Kind == NativeLoader.ResolveString(19520))
                 {
-                    if (!seenKeys.Contains(parameter.Group))
-                        seenKeys.Add(parameter.Group);
+                    if (!metricGroups.Contains(parameter.Group))
+                        metricGroups.Add(parameter.Group);
 
                     // When isChecked is set, only fields with a non-empty Segment are offered;
                     // groups are still recorded either way, so a group header may appear with no
                     // usable fields.
                     if (!isChecked || !string.IsNullOrEmpty(parameter.EighthText))
-                        eventParams.Add(parameter.Name, parameter.Id);
+                        metricFields.Add(parameter.Name, parameter.Id);
                 }
                 else if (parameter.Kind == NativeLoader.ResolveString(19536))
                 {
-                    if (!filterNames.Contains(parameter.Group))
-                        filterNames.Add(parameter.Group);
+                    if (!dimensionGroups.Contains(parameter.Group))
+                        dimensionGroups.Add(parameter.Group);
 
                     if (!isChecked || !string.IsNullOrEmpty(parameter.EighthText))
-                        customParams.Add(parameter.Name, parameter.Id);
+                        dimensionFields.Add(parameter.Name, parameter.Id);
                 }
             }
 
@@ -200,50 +200,50 @@ namespace belveVia
             // Index 0 is a fixed leading entry ahead of the group names and is selected by
             // default.
             commentBox.Items.Add(NativeLoader.ResolveString(19558));
-            foreach (string name in filterNames)
+            foreach (string name in dimensionGroups)
                 commentBox.Items.Add(name);
             commentBox.SelectedIndex = 0;
 
             aliasBox.Items.Clear();
             aliasBox.Items.Add(NativeLoader.ResolveString(19596));
-            foreach (string key in seenKeys)
+            foreach (string key in metricGroups)
                 aliasBox.Items.Add(key);
             aliasBox.SelectedIndex = 0;
         }
 
-        private void NormalizeValues(object sender, EventArgs e)
+        private void RemoveFilters(object sender, EventArgs e)
         {
             // Walks backwards so removing an item does not shift the indices of selected items
             // still to be visited.
-            for (int index = ErrorListBox.Items.Count - 1; index >= 0; index--)
+            for (int index = FilterList.Items.Count - 1; index >= 0; index--)
             {
-                if (!ErrorListBox.SelectedIndices.Contains(index))
+                if (!FilterList.SelectedIndices.Contains(index))
                     continue;
 
-                ErrorListBox.Items.RemoveAt(index);
+                FilterList.Items.RemoveAt(index);
                 // Only the new head needs checking; later entries keep their joining prefix.
-                if (index == 0 && ErrorListBox.Items.Count > 0)
+                if (index == 0 && FilterList.Items.Count > 0)
                 {
-                    string first = ErrorListBox.Items[0].ToString();
+                    string first = FilterList.Items[0].ToString();
                     // A joined entry carries an "AND"/"OR" style prefix; when the entry ahead of
                     // it is removed and it becomes first, the prefix is stripped (4 characters in
                     // this branch, 3 in the next) so the list never starts with a join operator.
                     if (first.StartsWith(NativeLoader.ResolveString(19634)))
                     {
-                        ErrorListBox.Items.RemoveAt(index);
-                        ErrorListBox.Items.Insert(0, first.Substring(4));
+                        FilterList.Items.RemoveAt(index);
+                        FilterList.Items.Insert(0, first.Substring(4));
                     }
                     else if (first.StartsWith(NativeLoader.ResolveString(19646)))
                     {
-                        ErrorListBox.Items.RemoveAt(index);
-                        ErrorListBox.Items.Insert(0, first.Substring(3));
+                        FilterList.Items.RemoveAt(index);
+                        FilterList.Items.Insert(0, first.Substring(3));
                     }
                 }
             }
 
             // With no entries left there is nothing to join, so the join-choice controls are
-            // hidden until BuildSettingsText adds an entry again.
-            if (ErrorListBox.Items.Count == 0)
+            // hidden until AddFilter adds an entry again.
+            if (FilterList.Items.Count == 0)
             {
                 dataCheckBox.Visible = false;
                 suffixBox.Visible = false;

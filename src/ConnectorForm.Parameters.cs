@@ -14,14 +14,14 @@ namespace belveVia
 			{
 				return;
 			}
-			this.Messages.Add(Bootstrap.NativeLoader.ResolveString(17466) + p + Bootstrap.NativeLoader.ResolveString(17478) + b);
+			this.functionList.Add(Bootstrap.NativeLoader.ResolveString(17466) + p + Bootstrap.NativeLoader.ResolveString(17478) + b);
 		}
 
 		private void AddCheckedComboParam(string p, CheckBox cb, ComboBox cbo)
 		{
 			if (cb.Checked)
 			{
-				this.Messages.Add(Bootstrap.NativeLoader.ResolveString(17484) + p + Bootstrap.NativeLoader.ResolveString(17496) + cbo.Text);
+				this.functionList.Add(Bootstrap.NativeLoader.ResolveString(17484) + p + Bootstrap.NativeLoader.ResolveString(17496) + cbo.Text);
 			}
 		}
 
@@ -29,7 +29,7 @@ namespace belveVia
 		{
 			if (cb.Checked)
 			{
-				this.Messages.Add(Bootstrap.NativeLoader.ResolveString(17502) + p + Bootstrap.NativeLoader.ResolveString(17514) + tb.Text);
+				this.functionList.Add(Bootstrap.NativeLoader.ResolveString(17502) + p + Bootstrap.NativeLoader.ResolveString(17514) + tb.Text);
 			}
 		}
 
@@ -43,12 +43,12 @@ namespace belveVia
 			// line is added.
 			if (rb1.Checked)
 			{
-				this.Messages.Add(Bootstrap.NativeLoader.ResolveString(17520) + p + Bootstrap.NativeLoader.ResolveString(17532));
+				this.functionList.Add(Bootstrap.NativeLoader.ResolveString(17520) + p + Bootstrap.NativeLoader.ResolveString(17532));
 				return;
 			}
 			if (rb2.Checked)
 			{
-				this.Messages.Add(Bootstrap.NativeLoader.ResolveString(17546) + p + Bootstrap.NativeLoader.ResolveString(17558));
+				this.functionList.Add(Bootstrap.NativeLoader.ResolveString(17546) + p + Bootstrap.NativeLoader.ResolveString(17558));
 			}
 		}
 
@@ -61,14 +61,14 @@ namespace belveVia
 			// Unlike AddTextParam, this has no emptiness test, so a checked box adds a line even
 			// when its text is blank.
 			string b = WrapInBraces(tb.Text);
-			this.Messages.Add(Bootstrap.NativeLoader.ResolveString(17574) + p + Bootstrap.NativeLoader.ResolveString(17586) + b);
+			this.functionList.Add(Bootstrap.NativeLoader.ResolveString(17574) + p + Bootstrap.NativeLoader.ResolveString(17586) + b);
 		}
 
 		private void AddRadioSelectedParam(string p, RadioButton firstOption, RadioButton otherOption)
 		{
 			if (firstOption.Checked)
 			{
-				this.Messages.Add(Bootstrap.NativeLoader.ResolveString(17592) + p + Bootstrap.NativeLoader.ResolveString(17604));
+				this.functionList.Add(Bootstrap.NativeLoader.ResolveString(17592) + p + Bootstrap.NativeLoader.ResolveString(17604));
 			}
 		}
 
@@ -79,7 +79,7 @@ namespace belveVia
 				return;
 			}
 			string b = WrapInBraces(tb.Text);
-			this.Messages.Add(Bootstrap.NativeLoader.ResolveString(17618) + p + Bootstrap.NativeLoader.ResolveString(17630) + b);
+			this.functionList.Add(Bootstrap.NativeLoader.ResolveString(17618) + p + Bootstrap.NativeLoader.ResolveString(17630) + b);
 		}
 
 		private void SelectMatchingComboItem(string p, ComboBox cb)
@@ -130,11 +130,11 @@ namespace belveVia
 
 		private void SelectListItemsFromVariable(string p, ListBox lb)
 		{
-			if (!((belveVia)this.connector)._variables.ContainsKey(p))
+			if (!this.connector._variables.ContainsKey(p))
 			{
 				return;
 			}
-			object obj = ((belveVia)this.connector)._variables[p];
+			object obj = this.connector._variables[p];
 			for (int i = 0; i < lb.Items.Count; i++)
 			{
 				bool flag = false;
@@ -179,11 +179,11 @@ namespace belveVia
 			// The list is cleared before the key test, so a missing variable leaves it empty. A
 			// value that is neither a string nor a List<string> also leaves it empty.
 			lb.Items.Clear();
-			if (!((belveVia)this.connector)._variables.ContainsKey(p))
+			if (!this.connector._variables.ContainsKey(p))
 			{
 				return;
 			}
-			object obj = ((belveVia)this.connector)._variables[p];
+			object obj = this.connector._variables[p];
 			if (obj.GetType() == typeof(string))
 			{
 				lb.Items.Add((string)obj);
@@ -235,9 +235,8 @@ namespace belveVia
 				return;
 			}
 			checkBox.Checked = true;
-			string text = ResolveVariable(p) as string;
-			// A non-string value becomes null here, so anything that is not exactly this string
-			// checks the second option.
+			string text = ResolveVariable(p);
+			// Anything that is not exactly this string checks the second option.
 			if (text == Bootstrap.NativeLoader.ResolveString(17636))
 			{
 				firstOption.Checked = true;
@@ -262,9 +261,8 @@ namespace belveVia
 			if (!IsTextEmpty(ResolveVariable(p)))
 			{
 				// ParseExact with a null provider uses the current culture. It throws if the
-				// stored text does not match the format, and the cast throws if the variable is
-				// not a string.
-				picker.Value = DateTime.ParseExact((string)ResolveVariable(p), format, null);
+				// stored text does not match the format.
+				picker.Value = DateTime.ParseExact(ResolveVariable(p), format, null);
 			}
 		}
 
@@ -283,9 +281,9 @@ namespace belveVia
 			{
 				return;
 			}
-			string a = ResolveVariable(p) as string;
-			// A non-string value or any other text checks the second option.
-			if (a == Bootstrap.NativeLoader.ResolveString(17648))
+			string text = ResolveVariable(p);
+			// Any other text checks the second option.
+			if (text == Bootstrap.NativeLoader.ResolveString(17648))
 			{
 				firstOption.Checked = true;
 			}

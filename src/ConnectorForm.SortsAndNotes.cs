@@ -8,7 +8,7 @@ namespace belveVia
         : Form
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        void OnFormLoad(object sender, EventArgs e)
+        void FillFilterFieldsWithDimensions(object sender, EventArgs e)
         {
             // Nothing is filled while leftOperand is disabled, and headerBox keeps its old items.
             if (!leftOperand.Enabled) { return; }
@@ -36,7 +36,7 @@ namespace belveVia
             dataBox.SelectedIndex = 0;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        void ProcessRows(object sender, EventArgs e)
+        void FillSortFields(object sender, EventArgs e)
         {
             // Rebuilds log from scratch, with EntrySource items first and EntryCollection items
             // after, so repeated calls never duplicate entries.
@@ -59,22 +59,22 @@ namespace belveVia
         void LogSessionStart(object sender, EventArgs e)
         {
             // If log has no selection, SelectedValue is null and only the prefix text is added.
-            WarningListBox.Items.Add(Bootstrap.NativeLoader.ResolveString(21402) + log.SelectedValue);
+            SortList.Items.Add(Bootstrap.NativeLoader.ResolveString(21402) + log.SelectedValue);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         void LogSessionEnd(object sender, EventArgs e)
         {
-            WarningListBox.Items.Add(Bootstrap.NativeLoader.ResolveString(21414) + log.SelectedValue);
+            SortList.Items.Add(Bootstrap.NativeLoader.ResolveString(21414) + log.SelectedValue);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        void ClearHeaders(object sender, EventArgs e)
+        void RemoveSorts(object sender, EventArgs e)
         {
             // Walks from the last index down so that removing an item never shifts the indices
             // still to be visited; an upward loop would skip the item after each removal.
-            for (int index = WarningListBox.Items.Count - 1; index >= 0; index--)
+            for (int index = SortList.Items.Count - 1; index >= 0; index--)
             {
-                if (!WarningListBox.SelectedIndices.Contains(index)) { continue; }
-                WarningListBox.Items.RemoveAt(index);
+                if (!SortList.SelectedIndices.Contains(index)) { continue; }
+                SortList.Items.RemoveAt(index);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -82,10 +82,10 @@ namespace belveVia
         {
             // An empty stampBox text skips the removal below.
             string selected = stampBox.Text;
-            // Resetting commentBox and calling ExportItems happen before any removal, and
+            // Resetting commentBox and calling FillDimensionList happen before any removal, and
             // RefreshControlStates runs whether or not anything was removed.
             commentBox.SelectedIndex = 0;
-            ExportItems(null, null);
+            FillDimensionList(null, null);
             if (!string.IsNullOrEmpty(selected))
             {
                 if (activeTab.SelectedTab == conditionBox)
@@ -120,15 +120,14 @@ namespace belveVia
             Help.ShowHelp(this, digestBox.Text);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        void ImportFields(object sender, EventArgs e)
+        void ShowMetricNotes(object sender, EventArgs e)
         {
             bool found = false;
             // Only the first selected item whose Value matches a field name fills notesBox; once
             // found is set, the outer loop returns, so later selections are ignored.
             foreach (KeyValuePair<string, string> pair in headers.SelectedItems)
             {
-                // EntryItems must hold a HitParameters array, otherwise the cast throws.
-                foreach (HitParameters parameters in (HitParameters[])EntryItems)
+                foreach (HitParameters parameters in Fields)
                 {
                     if (parameters.Name != pair.Value) { continue; }
                     notesBox.Text = parameters.Name + Environment.NewLine + parameters.Description;
@@ -139,14 +138,14 @@ namespace belveVia
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        void ExportFields(object sender, EventArgs e)
+        void ShowDimensionNotes(object sender, EventArgs e)
         {
             bool found = false;
-            // Same lookup as ImportFields, but driven by the selection in entries instead of
+            // Same lookup as ShowMetricNotes, but driven by the selection in entries instead of
             // headers.
             foreach (KeyValuePair<string, string> pair in entries.SelectedItems)
             {
-                foreach (HitParameters parameters in (HitParameters[])EntryItems)
+                foreach (HitParameters parameters in Fields)
                 {
                     if (parameters.Name != pair.Value) { continue; }
                     notesBox.Text = parameters.Name + Environment.NewLine + parameters.Description;
@@ -159,8 +158,8 @@ namespace belveVia
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
-            // Only applyButton is disposed here; base.Dispose still has to run afterwards.
-            if (disposing) { if (applyButton != null) { applyButton.Dispose(); } }
+            // Only components is disposed here; base.Dispose still has to run afterwards.
+            if (disposing) { if (components != null) { components.Dispose(); } }
             base.Dispose(disposing);
         }
     }

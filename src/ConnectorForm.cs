@@ -8,26 +8,26 @@ namespace belveVia
 	internal partial class ConnectorForm : Form
 	{
 		belveVia connector;
-		List<string> Messages;
+		List<string> functionList;
 		SortedList<string,string> pathParams = new SortedList<string,string>();
 		SortedList<string,string> queryParams = new SortedList<string,string>();
 		SortedList<string,string> headerParams = new SortedList<string,string>();
 		List<string> dimensionNames = new List<string>();
 		List<string> metricNames = new List<string>();
-		List<string> filterNames = new List<string>();
-		List<string> seenKeys = new List<string>();
-		SortedList<string,string> customParams = new SortedList<string,string>();
-		SortedList<string,string> eventParams = new SortedList<string,string>();
-		bool isBusy;
-		string ProjectId;
-		string AccountName;
-		string PropertyName;
+		List<string> dimensionGroups = new List<string>();
+		List<string> metricGroups = new List<string>();
+		SortedList<string,string> dimensionFields = new SortedList<string,string>();
+		SortedList<string,string> metricFields = new SortedList<string,string>();
+		bool chosenMetricsPressed;
+		string LoginName;
+		string AccountId;
+		string PropertyId;
 		string ViewId;
-		string selectedPath;
+		string savedSelection;
 		bool isEnabled;
-		HitParameters[] EntryItems;
+		HitParameters[] Fields;
 		bool isChecked;
-		System.ComponentModel.IContainer applyButton;
+		System.ComponentModel.IContainer components;
 		TabControl stateCode;
 		TabPage modeAState;
 		Button cacheKey;
@@ -45,27 +45,27 @@ namespace belveVia
 		Label endDate;
 		Panel accountBox;
 		Button viewControl;
-		ComboBox TrackingCode;
-		CheckBox StartDateEnabled;
+		ComboBox NamedRangeList;
 		CheckBox EndDateEnabled;
-		CheckBox ReportEnabled;
+		CheckBox PeriodEnabled;
+		CheckBox StartDateEnabled;
 		GroupBox filterBox;
 		RadioButton SegmentEnabled;
 		RadioButton GoalEnabled;
 		RadioButton FilterEnabled;
-		ComboBox MetricList;
-		TextBox DimensionText;
+		ComboBox RelativeStartList;
+		TextBox StartDateText;
 		DateTimePicker StartDatePicker;
 		GroupBox advancedPanel;
 		RadioButton DimensionSelected;
 		RadioButton SortSelected;
 		RadioButton FilterSelected;
-		ComboBox SortList;
-		TextBox FilterText;
+		ComboBox RelativeEndList;
+		TextBox EndDateText;
 		DateTimePicker EndDatePicker;
-		ComboBox ViewList;
-		TextBox SegmentText;
-		CheckBox ReportEnabledFlag;
+		ComboBox IntervalList;
+		TextBox CountText;
+		CheckBox NamedRangeEnabled;
 		GroupBox pageToken;
 		ComboBox headerBox;
 		ComboBox dataBox;
@@ -73,18 +73,18 @@ namespace belveVia
 		TextBox includeEmpty;
 		Button ignoreCase;
 		Button useCache;
-		ListBox ErrorListBox;
+		ListBox FilterList;
 		TabPage modeDState;
 		Label retryCount;
 		Label timeoutSeconds;
-		ComboBox ProfileList;
+		ComboBox ViewList;
 		Label siteLabel;
-		ComboBox AccountList;
+		ComboBox PropertyList;
 		Label propertyLabel;
-		ComboBox ConnectionState;
+		ComboBox AccountList;
 		TabPage modeEState;
 		Label exportLabel;
-		ComboBox ProfileState;
+		ComboBox LoginList;
 		TabControl activeTab;
 		TabPage conditionBox;
 		TabPage actionBox;
@@ -104,7 +104,7 @@ namespace belveVia
 		Label userBox;
 		Button passBox;
 		Button certBox;
-		ListBox WarningListBox;
+		ListBox SortList;
 		ComboBox log;
 		Label tokenBox;
 		TextBox TrackingState;
@@ -115,25 +115,25 @@ namespace belveVia
 
 		internal ConnectorForm (belveVia ae, List<string> items)
 		{
-			ProjectId = NativeLoader.ResolveString (16782);
-			AccountName = NativeLoader.ResolveString (16788);
-			PropertyName = NativeLoader.ResolveString (16794);
+			LoginName = NativeLoader.ResolveString (16782);
+			AccountId = NativeLoader.ResolveString (16788);
+			PropertyId = NativeLoader.ResolveString (16794);
 			ViewId = NativeLoader.ResolveString (16800);
-			selectedPath = NativeLoader.ResolveString (16806);
+			savedSelection = NativeLoader.ResolveString (16806);
 			connector = ae;
 
 			InitializeComponent ();
 
-			// A null items argument leaves Messages null; the Add*Parameter helpers write into
-			// Messages and would then throw.
+			// A null items argument leaves functionList null; the Add*Parameter helpers write into
+			// functionList and would then throw.
 			if (items != null) {
-				Messages = items;
+				functionList = items;
 			}
 		}
 
-		void HandleFormLoad2 (object sender, EventArgs e)
+		void HandleFormLoad (object sender, EventArgs e)
 		{
-			List<string> storedKeys = ((belveVia) connector).ListStoredKeys ();
+			List<string> storedKeys = connector.ListStoredKeys ();
 
 			// With no stored keys the user is told so and the dialog stops loading, skipping
 			// settings and configuration.
@@ -157,19 +157,19 @@ namespace belveVia
 				pages.Add (key);
 			}
 
-			PopulatePageCombo (pages);
+			FillLoginList (pages);
 
-			// Forces a selection so later reads of ProfileState see an item; this assumes
-			// PopulatePageCombo added at least one entry, otherwise setting index 0 throws.
-			if (((ListControl) ProfileState).SelectedIndex == -1) {
-				((ListControl) ProfileState).SelectedIndex = 0;
+			// Forces a selection so later reads of LoginList see an item; this assumes
+			// FillLoginList added at least one entry, otherwise setting index 0 throws.
+			if (LoginList.SelectedIndex == -1) {
+				LoginList.SelectedIndex = 0;
 			}
 
-			LoadSettings ();
+			LoadFields ();
 
-			// Messages stays null when the constructor got no list, so ApplyConfiguration runs
+			// functionList stays null when the constructor got no list, so ApplyConfiguration runs
 			// only for a caller-supplied list.
-			if (Messages == null) {
+			if (functionList == null) {
 				return;
 			}
 
@@ -177,16 +177,16 @@ namespace belveVia
 		}
 
 		/// <summary>
-		/// This constructor leaves connector null, so handlers that cast connector are not usable
+		/// This constructor leaves connector null, so handlers that use connector are not usable
 		/// from a form built this way.
 		/// </summary>
 		internal ConnectorForm ()
 		{
-			ProjectId = NativeLoader.ResolveString (17084);
-			AccountName = NativeLoader.ResolveString (17090);
-			PropertyName = NativeLoader.ResolveString (17096);
+			LoginName = NativeLoader.ResolveString (17084);
+			AccountId = NativeLoader.ResolveString (17090);
+			PropertyId = NativeLoader.ResolveString (17096);
 			ViewId = NativeLoader.ResolveString (17102);
-			selectedPath = NativeLoader.ResolveString (17108);
+			savedSelection = NativeLoader.ResolveString (17108);
 
 			InitializeComponent ();
 			RefreshControlStates ();
@@ -194,14 +194,14 @@ namespace belveVia
 
 		internal List<string> GetFunction ()
 		{
-			return Messages;
+			return functionList;
 		}
 
 		internal void SetProMode (bool enabled)
 		{
 		}
 
-		void ReorderTabPage (TabControl tc, TabPage tp)
+		void ShowOnlyPage (TabControl tc, TabPage tp)
 		{
 			// Removes from the end so that each RemoveAt index stays valid as the collection
 			// shrinks; afterwards tp is the only page left in tc.
@@ -213,7 +213,7 @@ namespace belveVia
 			tp.Name = NativeLoader.ResolveString (17122);
 		}
 
-		void HandleFieldChanged (object sender, EventArgs e)
+		void HandleButtonClick (object sender, EventArgs e)
 		{
 			// Every control wired to this handler needs a non-null Tag, which decides the action
 			// taken.
@@ -227,7 +227,7 @@ namespace belveVia
 			}
 
 			if (tag == NativeLoader.ResolveString (17162)) {
-				object selected = ((TabControl) stateCode).SelectedTab;
+				object selected = stateCode.SelectedTab;
 
 				if (selected == modeDState) {
 					target = NativeLoader.ResolveString (17174);
@@ -243,7 +243,7 @@ namespace belveVia
 					target = NativeLoader.ResolveString (17324);
 				}
 
-				browser = new BrowserForm (target, (string) belveVia.ConfigTextAe);
+				browser = new BrowserForm (target, belveVia.ConfigTextAe);
 				browser.ShowDialog ();
 				return;
 			}
@@ -251,32 +251,32 @@ namespace belveVia
 			if (tag.StartsWith (NativeLoader.ResolveString (17342))) {
 				// With nothing selected in EntryCollection the dialog sends the user back to the
 				// modeAState tab instead of judging the checkboxes.
-				if (((ListBox) EntryCollection).SelectedItems.Count == 0) {
-					((TabControl) stateCode).SelectedTab = (TabPage) modeAState;
+				if (EntryCollection.SelectedItems.Count == 0) {
+					stateCode.SelectedTab = modeAState;
 					return;
 				}
 
-				bool startChecked = ((CheckBox) StartDateEnabled).Checked;
-				bool endChecked = ((CheckBox) EndDateEnabled).Checked;
-				bool reportChecked = ((CheckBox) ReportEnabled).Checked;
+				bool endDateChecked = EndDateEnabled.Checked;
+				bool periodChecked = PeriodEnabled.Checked;
+				bool startDateChecked = StartDateEnabled.Checked;
 
-				// Report mode is taken when the report flag is set or any two of the three
-				// date/report checkboxes are checked; a single checked box is not enough. This
+				// Report mode is taken when a named range is chosen or any two of the three
+				// date checkboxes are checked; a single checked box is not enough. This
 				// test is repeated in RefreshControlStates, so the tab chosen here and the visible
 				// control there only agree while both copies match.
-				if (((CheckBox) ReportEnabledFlag).Checked
-					|| (startChecked && endChecked)
-					|| (startChecked && reportChecked)
-					|| (endChecked && reportChecked)) {
+				if (NamedRangeEnabled.Checked
+					|| (endDateChecked && periodChecked)
+					|| (endDateChecked && startDateChecked)
+					|| (periodChecked && startDateChecked)) {
 					return;
 				}
 
-				((TabControl) stateCode).SelectedTab = (TabPage) modeCState;
+				stateCode.SelectedTab = modeCState;
 				return;
 			}
 
 			if (tag.StartsWith (NativeLoader.ResolveString (17354))) {
-				CollectErrors (tag);
+				BuildFunctionList (tag);
 			}
 		}
 
@@ -284,41 +284,41 @@ namespace belveVia
 		{
 			bool advanced = false;
 
-			if (((ListBox) EntryCollection).SelectedItems.Count != 0) {
-				bool startChecked = ((CheckBox) StartDateEnabled).Checked;
-				bool endChecked = ((CheckBox) EndDateEnabled).Checked;
-				bool reportChecked = ((CheckBox) ReportEnabled).Checked;
+			if (EntryCollection.SelectedItems.Count != 0) {
+				bool endDateChecked = EndDateEnabled.Checked;
+				bool periodChecked = PeriodEnabled.Checked;
+				bool startDateChecked = StartDateEnabled.Checked;
 
 				// Stays false whenever EntryCollection has no selection, so the view control is
 				// shown even if checkboxes are ticked.
-				advanced = ((CheckBox) ReportEnabledFlag).Checked
-					|| (startChecked && endChecked)
-					|| (startChecked && reportChecked)
-					|| (endChecked && reportChecked);
+				advanced = NamedRangeEnabled.Checked
+					|| (endDateChecked && periodChecked)
+					|| (endDateChecked && startDateChecked)
+					|| (periodChecked && startDateChecked);
 			}
 
 			if (advanced) {
-				((Control) viewControl).Visible = false;
-				((Control) proModeControl).Visible = true;
+				viewControl.Visible = false;
+				proModeControl.Visible = true;
 				// ActiveControl must name a visible control, which is why each branch sets
 				// visibility before assigning focus.
-				ActiveControl = (Control) proModeControl;
+				ActiveControl = proModeControl;
 				return;
 			}
 
-			((Control) viewControl).Visible = true;
-			((Control) proModeControl).Visible = false;
-			ActiveControl = (Control) viewControl;
+			viewControl.Visible = true;
+			proModeControl.Visible = false;
+			ActiveControl = viewControl;
 		}
 
 		string ResolveVariable (string name)
 		{
 			// An unknown name yields an empty string rather than an exception.
-			if (!((belveVia) connector)._variables.ContainsKey (name)) {
+			if (!connector._variables.ContainsKey (name)) {
 				return "";
 			}
 
-			object value = ((belveVia) connector)._variables [name];
+			object value = connector._variables [name];
 
 			if (value.GetType () == typeof(string)) {
 				return (string) value;
@@ -355,12 +355,12 @@ namespace belveVia
 
 		void AddComboBoxParameter (string p, ComboBox cb)
 		{
-			Messages.Add (NativeLoader.ResolveString (17394) + p + NativeLoader.ResolveString (17406) + cb.Text);
+			functionList.Add (NativeLoader.ResolveString (17394) + p + NativeLoader.ResolveString (17406) + cb.Text);
 		}
 
 		void AddDatePickerParameter (string p, DateTimePicker tb)
 		{
-			Messages.Add (NativeLoader.ResolveString (17412) + p + NativeLoader.ResolveString (17424) + tb.Text);
+			functionList.Add (NativeLoader.ResolveString (17412) + p + NativeLoader.ResolveString (17424) + tb.Text);
 		}
 
 		void AddListBoxParameters (string p, ListBox lb)
@@ -369,14 +369,14 @@ namespace belveVia
 			// selection. Each item yields one entry, so three items add three entries with the
 			// same p.
 			for (int i = 0; i < lb.Items.Count; i++) {
-				Messages.Add (NativeLoader.ResolveString (17430) + p + NativeLoader.ResolveString (17442) + lb.Items [i].ToString ());
+				functionList.Add (NativeLoader.ResolveString (17430) + p + NativeLoader.ResolveString (17442) + lb.Items [i].ToString ());
 			}
 		}
 
 		void AddSelectedListItems (string p, ListBox lb)
 		{
 			for (int i = 0; i < lb.SelectedItems.Count; i++) {
-				Messages.Add (NativeLoader.ResolveString (17448) + p + NativeLoader.ResolveString (17460) + lb.SelectedItems [i].ToString ());
+				functionList.Add (NativeLoader.ResolveString (17448) + p + NativeLoader.ResolveString (17460) + lb.SelectedItems [i].ToString ());
 			}
 		}
 	}

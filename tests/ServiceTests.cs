@@ -139,9 +139,9 @@ namespace belveVia.Tests
             ListBox fields = Field<ListBox>(form, "entries");
             fields.SelectedIndex = 0;
             Assert.StartsWith(((KeyValuePair<string, string>)fields.Items[0]).Value + Environment.NewLine, Field<Label>(form, "notesBox").Text);
-            ConnectorTests.Call(form, "OnExportClicked", fields, EventArgs.Empty);
+            ConnectorTests.Call(form, "AddChosenFields", fields, EventArgs.Empty);
 
-            ConnectorTests.Call(form, "CollectErrors", "");
+            ConnectorTests.Call(form, "BuildFunctionList", "");
 
             Assert.Equal(fields.Items[0], Field<ListBox>(form, "EntrySource").Items[0]);
             Assert.Equal(DialogResult.OK, form.DialogResult);
@@ -160,7 +160,7 @@ namespace belveVia.Tests
             ConnectorForm form = new ConnectorForm(ae, new List<string>());
             form.Show();
 
-            Assert.Equal("shop", Field<ComboBox>(form, "ProfileState").Text);
+            Assert.Equal("shop", Field<ComboBox>(form, "LoginList").Text);
             Assert.Equal("80002", Field<string>(form, "ViewId"));
             Assert.Equal(new KeyValuePair<string, string>("ga:date", "Date"), Field<ListBox>(form, "EntrySource").Items[0]);
             form.Close();
@@ -181,8 +181,8 @@ namespace belveVia.Tests
             form.Show();
             closer.Stop();
 
-            Assert.Equal(0, Field<ComboBox>(form, "ProfileState").Items.Count);
-            Assert.Equal(0, Field<ComboBox>(form, "ConnectionState").Items.Count);
+            Assert.Equal(0, Field<ComboBox>(form, "LoginList").Items.Count);
+            Assert.Equal(0, Field<ComboBox>(form, "AccountList").Items.Count);
             form.Close();
         }
 
