@@ -41,8 +41,8 @@ namespace belveVia {
                 this.functionList.Add(NativeLoader.ResolveString(17998) + this.ViewId);
             }
 
-            StringBuilder stringBuilder = new StringBuilder();
-            StringBuilder stringBuilder2 = new StringBuilder();
+            StringBuilder metricIds = new StringBuilder();
+            StringBuilder dimensionIds = new StringBuilder();
             // The first item that is not a KeyValuePair<string, string> ends the whole method, so
             // no later lines are added and DialogResult is left unchanged.
             foreach (object item in this.EntrySource.Items) {
@@ -56,38 +56,38 @@ namespace belveVia {
                     // A key is joined once for every parameter with the same name and kind, so two
                     // matching parameters put that key in the list twice.
                     if (string.Equals(parameter.Id, pair.Key) && parameter.Kind == NativeLoader.ResolveString(18032)) {
-                        if (stringBuilder2.Length > 0) {
-                            stringBuilder2.Append(NativeLoader.ResolveString(18038));
+                        if (dimensionIds.Length > 0) {
+                            dimensionIds.Append(NativeLoader.ResolveString(18038));
                         }
-                        stringBuilder2.Append(pair.Key);
+                        dimensionIds.Append(pair.Key);
                     }
                 }
             }
             // The source line is added only when at least one key matched; an empty result adds no
             // line.
-            if (stringBuilder2.Length > 0) {
-                this.functionList.Add(NativeLoader.ResolveString(18044) + stringBuilder2.ToString());
+            if (dimensionIds.Length > 0) {
+                this.functionList.Add(NativeLoader.ResolveString(18044) + dimensionIds.ToString());
             }
 
             foreach (object item in this.EntryCollection.Items) {
                 if (item.GetType() != typeof(KeyValuePair<string, string>)) {
                     return;
                 }
-                KeyValuePair<string, string> pair2 = (KeyValuePair<string, string>) item;
+                KeyValuePair<string, string> pair = (KeyValuePair<string, string>) item;
                 HitParameters[] parameters = this.Fields;
                 for (int i = 0; i < parameters.Length; i++) {
                     HitParameters parameter = parameters[i];
-                    if (string.Equals(parameter.Id, pair2.Key) && parameter.Kind == NativeLoader.ResolveString(18078)) {
-                        if (stringBuilder.Length > 0) {
-                            stringBuilder.Append(NativeLoader.ResolveString(18084));
+                    if (string.Equals(parameter.Id, pair.Key) && parameter.Kind == NativeLoader.ResolveString(18078)) {
+                        if (metricIds.Length > 0) {
+                            metricIds.Append(NativeLoader.ResolveString(18084));
                         }
-                        stringBuilder.Append(pair2.Key);
+                        metricIds.Append(pair.Key);
                     }
                 }
             }
-            // Unlike the source line, this line is always added, even when stringBuilder is empty
+            // Unlike the source line, this line is always added, even when metricIds is empty
             // and it holds only its label.
-            this.functionList.Add(NativeLoader.ResolveString(18090) + stringBuilder.ToString());
+            this.functionList.Add(NativeLoader.ResolveString(18090) + metricIds.ToString());
 
             if (this.NamedRangeEnabled.Checked) {
                 this.functionList.Add(NativeLoader.ResolveString(18118) + this.NamedRangeList.Text);

@@ -57,7 +57,7 @@ internal class SettingsForm : Form
            // This sets the DialogResult of the form to cancel when the form is closed.
 this.DialogResult = System.Windows.Forms.DialogResult.Cancel; 
 
-           resetFunctionComboBox();
+           reloadLoginList();
            
            // A null list keeps the field unset. The Use button is only enabled later when a list
            // exists.
@@ -74,7 +74,7 @@ this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
            // This sets the DialogResult of the form to cancel when the form is closed.
 this.DialogResult = System.Windows.Forms.DialogResult.Cancel; 
 
-           resetFunctionComboBox();
+           reloadLoginList();
        }
 
        
@@ -89,7 +89,7 @@ this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
        /// Removes every page and adds back only the given one, so the user cannot switch tabs by
        /// hand. The login flow decides which page is shown.
        /// </summary>
-       private void tab(TabControl tc, TabPage tp)
+       private void showOnlyPage(TabControl tc, TabPage tp)
        {
            for (int i = tc.TabPages.Count - 1; i >= 0; i--)
            {
@@ -109,7 +109,7 @@ this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
            }
            else if (tag.Equals(NativeLoader.ResolveString(42104)))
            {
-               BrowserForm browser = new BrowserForm(NativeLoader.ResolveString(42116), (string)ae.apiKey);
+               BrowserForm browser = new BrowserForm(NativeLoader.ResolveString(42116), ae.apiKey);
                browser.Show();
            }
            else if (tag.Equals(NativeLoader.ResolveString(42142)))
@@ -133,7 +133,7 @@ this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
                ae.DeleteSetting(key + NativeLoader.ResolveString(42184));
                ae.DeleteSetting(key + NativeLoader.ResolveString(42204));
                ae.DeleteSetting(key + NativeLoader.ResolveString(42234));
-               resetFunctionComboBox();
+               reloadLoginList();
            }
            else if (tag.Equals(NativeLoader.ResolveString(42268)))
            {
@@ -160,7 +160,7 @@ this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
                KeyValuePair<string, string> profile = (KeyValuePair<string, string>)profileComboBox.SelectedItem;
                ids.Append(profile.Key);
                ae.SaveSetting(key + NativeLoader.ResolveString(42304), ids.ToString());
-               resetFunctionComboBox();
+               reloadLoginList();
            }
            else if (tag.Equals(NativeLoader.ResolveString(42444)))
            {
@@ -185,13 +185,13 @@ this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
                KeyValuePair<string, string> profile = (KeyValuePair<string, string>)profileComboBox.SelectedItem;
                ids.Append(profile.Key);
                ae.SaveSetting(key + NativeLoader.ResolveString(42510), ids.ToString());
-               resetFunctionComboBox();
+               reloadLoginList();
                // Called after saving so the handed-over ids match what is stored.
                setFunction(key, ids.ToString());
            }
        }
 
-       private void resetFunctionComboBox()
+       private void reloadLoginList()
        {
            keyListBox.Items.Clear();
            List<string> keys = new List<string>();
@@ -230,7 +230,7 @@ this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 
        private void login()
        {
-           tab(tabControl, browserPage);
+           showOnlyPage(tabControl, browserPage);
            StringBuilder url = new StringBuilder();
            // The sign-in address is built from configured parts. The redirect address and the
            // fourth value are URL-encoded because they go into the query string.
@@ -238,9 +238,9 @@ this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
            url.Append(NativeLoader.ResolveString(42832));
            url.Append(belveVia.ConfigText372);
            url.Append(NativeLoader.ResolveString(42896));
-           url.Append((string)WebRequestHelper.UrlEncode(belveVia.ConfigText273));
+           url.Append(WebRequestHelper.UrlEncode(belveVia.ConfigText273));
            url.Append(NativeLoader.ResolveString(42928));
-           url.Append((string)WebRequestHelper.UrlEncode(belveVia.ConfigText637));
+           url.Append(WebRequestHelper.UrlEncode(belveVia.ConfigText637));
            url.Append(NativeLoader.ResolveString(42946));
            webBrowser.Url = new Uri(url.ToString());
        }
@@ -251,16 +251,16 @@ this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
            // carries the result, so every other page is ignored.
            if (!webBrowser.Url.ToString().StartsWith(belveVia.ConfigText273)) return;
 
-           string code = (string)WebRequestHelper.ExtractRegexGroup(NativeLoader.ResolveString(43034), webBrowser.Url.Query);
+           string code = WebRequestHelper.ExtractRegexGroup(NativeLoader.ResolveString(43034), webBrowser.Url.Query);
            if (string.IsNullOrEmpty(code))
            {
-               string error = (string)WebRequestHelper.ExtractRegexGroup(NativeLoader.ResolveString(43046), webBrowser.Url.Query);
+               string error = WebRequestHelper.ExtractRegexGroup(NativeLoader.ResolveString(43046), webBrowser.Url.Query);
                statusLabel.Text = NativeLoader.ResolveString(43060) + error;
                return;
            }
            // The code arrives URL-encoded in the query string and must be decoded before it is
            // posted back.
-           code = (string)WebRequestHelper.UrlDecode(code);
+           code = WebRequestHelper.UrlDecode(code);
 
            NameValueCollection headers = new NameValueCollection();
            NameValueCollection parameters = new NameValueCollection();
@@ -270,7 +270,7 @@ this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
            parameters.Add(NativeLoader.ResolveString(43142), belveVia.ConfigText273);
            parameters.Add(NativeLoader.ResolveString(43170), NativeLoader.ResolveString(43194));
 
-           string response = (string)WebRequestHelper.ExecuteRequest(NativeLoader.ResolveString(43234), belveVia.ConfigText93, headers, parameters);
+           string response = WebRequestHelper.ExecuteRequest(NativeLoader.ResolveString(43234), belveVia.ConfigText93, headers, parameters);
            // A response starting with this marker is treated as a failure and shown to the user
            // unchanged. No token is stored.
            if (response.StartsWith(NativeLoader.ResolveString(43246)))
@@ -280,37 +280,37 @@ this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
            }
            statusLabel.Text = "";
 
-           accessToken = (string)WebRequestHelper.QueryJsonValue(NativeLoader.ResolveString(43264), response);
+           accessToken = WebRequestHelper.QueryJsonValue(NativeLoader.ResolveString(43264), response);
            int expiresIn = 0;
-           int.TryParse((string)WebRequestHelper.QueryJsonValue(NativeLoader.ResolveString(43292), response), out expiresIn);
-           string refreshToken = (string)WebRequestHelper.QueryJsonValue(NativeLoader.ResolveString(43316), response);
+           int.TryParse(WebRequestHelper.QueryJsonValue(NativeLoader.ResolveString(43292), response), out expiresIn);
+           string refreshToken = WebRequestHelper.QueryJsonValue(NativeLoader.ResolveString(43316), response);
            // Keep five minutes of margin so the token counts as expired before the server rejects
            // it. For example, 3600 seconds becomes 3300. Lifetimes of 300 or less are kept as they
            // are, and a value that fails to parse stays 0, so the expiry time is now.
            if (expiresIn > 300) expiresIn -= 300;
            DateTime now = DateTime.Now;
-           DateTime expires = now.AddSeconds((double)expiresIn);
+           DateTime expires = now.AddSeconds(expiresIn);
 
            // Without an access token nothing is saved, and the dialog returns to the settings
            // page.
            if (string.IsNullOrEmpty(accessToken))
            {
-               tab(tabControl, settingsPage);
+               showOnlyPage(tabControl, settingsPage);
                return;
            }
 
            string name = nameTextBox.Text.Trim();
            // The token is stored under the plain name. Its expiry and refresh token use suffixed
-           // names, which resetFunctionComboBox hides from the list.
+           // names, which reloadLoginList hides from the list.
            ae.SaveSetting(name, accessToken);
            ae.SaveSetting(name + NativeLoader.ResolveString(43346), expires.ToString(NativeLoader.ResolveString(43366)));
            ae.SaveSetting(name + NativeLoader.ResolveString(43408), refreshToken);
-           resetFunctionComboBox();
+           reloadLoginList();
            if (keyListBox.Items.Count == 1)
            {
                ae.SetDefaultLogin(keyListBox.Items[0].ToString());
            }
-           tab(tabControl, settingsPage);
+           showOnlyPage(tabControl, settingsPage);
        }
 
        private void keyListBox_SelectedIndexChanged(object sender, EventArgs e)
@@ -332,10 +332,10 @@ this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
                string key = keyListBox.SelectedItem.ToString();
                if (key.StartsWith(NativeLoader.ResolveString(43438))) key = key.Substring(1);
                ae.LoginName = key;
-               ae.AccessToken = (string)ae.FindStoredValue(key);
-               ae.TokenExpiry = (string)ae.FindStoredValue(key + NativeLoader.ResolveString(43444));
-               ae.RefreshToken = (string)ae.FindStoredValue(key + NativeLoader.ResolveString(43464));
-               string selection = (string)ae.FindStoredValue(key + NativeLoader.ResolveString(43494));
+               ae.AccessToken = ae.FindStoredValue(key);
+               ae.TokenExpiry = ae.FindStoredValue(key + NativeLoader.ResolveString(43444));
+               ae.RefreshToken = ae.FindStoredValue(key + NativeLoader.ResolveString(43464));
+               string selection = ae.FindStoredValue(key + NativeLoader.ResolveString(43494));
                if (string.IsNullOrEmpty(selection)) selection = NativeLoader.ResolveString(43528);
                // The saved selection holds the account, property and view ids joined by dots. They are
                // read as ids[0], ids[1] and ids[2] in the matching steps below.
