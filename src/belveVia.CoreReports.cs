@@ -355,8 +355,7 @@ namespace belveVia {
 
       CloseForm(progress);
       // The merged table is returned as an object array.
-      object[] resultRows = (object[])GetObjects(result);
-      return resultRows;
+      return GetObjects(result);
     }
   }
 }

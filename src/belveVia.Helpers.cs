@@ -111,7 +111,6 @@ namespace belveVia
         {
             return ((DataClient)b).JsonDecode((string)c, (string)e, (string)o);
         }
-        #region decl
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int GetArrayLength(object b, int c)
         {
@@ -229,7 +228,6 @@ namespace belveVia
         {
             ((List<HitParameters>)b).RemoveAt(c);
         }
-        #endregion
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void WriteText(object b, object c)
         {

@@ -443,8 +443,7 @@ namespace belveVia
             // The progress window is closed on every path that leaves the loop normally.
             CloseForm(progress);
 
-            object[] resultValues = (object[])GetObjects(result);
-            return resultValues;
+            return GetObjects(result);
         }
     }
 }

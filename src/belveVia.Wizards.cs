@@ -47,8 +47,7 @@ namespace belveVia
                 // return null.
                 if (res == DialogResult.OK)
                 {
-                    Object result = wizard.GetFunction();
-                    return result;
+                    return wizard.GetFunction();
                 }
             }
             catch (Exception e)
@@ -72,8 +71,7 @@ namespace belveVia
                 wizard.Dispose();
                 if (res == DialogResult.OK)
                 {
-                    Object result = wizard.GetFunction();
-                    return result;
+                    return wizard.GetFunction();
                 }
             }
             catch (Exception e)
@@ -97,8 +95,7 @@ namespace belveVia
                 wizard.Dispose();
                 if (res == DialogResult.OK)
                 {
-                    Object result = wizard.GetFunction();
-                    return result;
+                    return wizard.GetFunction();
                 }
             }
             catch (Exception e)
@@ -116,8 +113,7 @@ namespace belveVia
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public Object RunFunctionAccounts(String function)
         {
-            String value = default(String);
-            value = GetVariableValue(NativeLoader.ResolveString(3110));
+            String value = GetVariableValue(NativeLoader.ResolveString(3110));
 
             // An empty value, or one equal to the resolved marker text, falls back to the last
             // stored token.
