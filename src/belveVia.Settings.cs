@@ -141,9 +141,9 @@ namespace belveVia
         /// Sends the request to the address in url; a non-empty body goes as form parameters.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object SendRequest(object b, object c, object e, object o)
+        internal static object SendRequest(object method, object url, object headers, object body)
         {
-            return ExecuteRequest(b, c.ToString(), e, HttpUtility.ParseQueryString(o.ToString()));
+            return ExecuteRequest(method, url.ToString(), headers, HttpUtility.ParseQueryString(body.ToString()));
         }
 
         /// <summary>
@@ -164,18 +164,18 @@ namespace belveVia
         /// Turns an interaction type such as RICH_MEDIA into Rich Media.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static string FormatInteractionType(string b)
+        internal static string FormatInteractionType(string type)
         {
-            return CultureInfo.InvariantCulture.TextInfo.ToTitleCase(b.Replace('_', ' ').ToLowerInvariant());
+            return CultureInfo.InvariantCulture.TextInfo.ToTitleCase(type.Replace('_', ' ').ToLowerInvariant());
         }
 
         /// <summary>
         /// Objects become Hashtable, arrays ArrayList, numbers double; strings and booleans stay.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object ParseJson(object b)
+        internal static object ParseJson(object json)
         {
-            return ToPlainValue(JsonConvert.DeserializeObject<JToken>((string)b, new JsonSerializerSettings { DateParseHandling = DateParseHandling.None }));
+            return ToPlainValue(JsonConvert.DeserializeObject<JToken>((string)json, new JsonSerializerSettings { DateParseHandling = DateParseHandling.None }));
         }
 
         internal static object ToPlainValue(JToken token)
@@ -201,122 +201,122 @@ namespace belveVia
 
         #region helpers
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool TextValueEquals(object b, object c)
+        internal static bool TextValueEquals(object text, object other)
         {
             // Static comparison, so a null on either side gives false instead of throwing.
-            return string.Equals((string)b, (string)c);
+            return string.Equals((string)text, (string)other);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool TextEquals(object b, object c)
+        internal static bool TextEquals(object text, object other)
         {
             // A null text throws NullReferenceException.
-            return ((string)b).Equals((string)c);
+            return ((string)text).Equals((string)other);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool TextNotEquals(object b, object c)
+        internal static bool TextNotEquals(object text, object other)
         {
-            return !string.Equals((string)b, (string)c);
+            return !string.Equals((string)text, (string)other);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool TextContains(object b, object c)
+        internal static bool TextContains(object text, object value)
         {
-            return ((string)b).Contains((string)c);
+            return ((string)text).Contains((string)value);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool TextStartsWith(object b, object c)
+        internal static bool TextStartsWith(object text, object prefix)
         {
-            return ((string)b).StartsWith((string)c, StringComparison.Ordinal);
+            return ((string)text).StartsWith((string)prefix, StringComparison.Ordinal);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool IsEmptyText(object b)
+        internal static bool IsEmptyText(object text)
         {
-            return string.IsNullOrEmpty((string)b);
+            return string.IsNullOrEmpty((string)text);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int GetTextLength(object b)
+        internal static int GetTextLength(object text)
         {
-            return ((string)b).Length;
+            return ((string)text).Length;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int IndexOfText(object b, object c)
+        internal static int IndexOfText(object text, object value)
         {
-            return ((string)b).IndexOf((string)c, StringComparison.Ordinal);
+            return ((string)text).IndexOf((string)value, StringComparison.Ordinal);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object SubstringFrom(object b, int c)
+        internal static object SubstringFrom(object text, int start)
         {
-            return ((string)b).Substring(c);
+            return ((string)text).Substring(start);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object SubstringRange(object b, int c, int e)
+        internal static object SubstringRange(object text, int start, int length)
         {
-            return ((string)b).Substring(c, e);
+            return ((string)text).Substring(start, length);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object ReplaceText(object b, object c, object e)
+        internal static object ReplaceText(object text, object oldValue, object newValue)
         {
-            return ((string)b).Replace((string)c, (string)e);
+            return ((string)text).Replace((string)oldValue, (string)newValue);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object SplitText(object b, char[] c)
+        internal static object SplitText(object text, char[] separators)
         {
-            return ((string)b).Split(c);
+            return ((string)text).Split(separators);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object ConcatTwo(object b, object c)
+        internal static object ConcatTwo(object first, object second)
         {
-            return string.Concat(b, c);
+            return string.Concat(first, second);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object ConcatThree(object b, object c, object e)
+        internal static object ConcatThree(object first, object second, object third)
         {
-            return string.Concat(b, c, e);
+            return string.Concat(first, second, third);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object ConcatFour(object b, object c, object e, object o)
+        internal static object ConcatFour(object first, object second, object third, object fourth)
         {
-            return string.Concat(b, c, e, o);
+            return string.Concat(first, second, third, fourth);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static string UrlEncodeValue(object b)
+        internal static string UrlEncodeValue(object text)
         {
-            return WebRequestHelper.UrlEncode(b);
+            return WebRequestHelper.UrlEncode(text);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int ToInt(double b)
+        internal static int ToInt(double value)
         {
             // Truncates, so 2.5 pages gives 2.
-            return (int)b;
+            return (int)value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int GetBuilderLength(object b)
+        internal static int GetBuilderLength(object builder)
         {
-            return ((StringBuilder)b).Length;
+            return ((StringBuilder)builder).Length;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object AppendObject(object b, object c)
+        internal static object AppendObject(object builder, object value)
         {
-            return ((StringBuilder)b).Append(c);
+            return ((StringBuilder)builder).Append(value);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int GetStringListCount(object b)
+        internal static int GetStringListCount(object list)
         {
-            return ((List<string>)b).Count;
+            return ((List<string>)list).Count;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool TypesEqual(object b, object c)
+        internal static bool TypesEqual(object type, object other)
         {
-            return (Type)b == (Type)c;
+            return (Type)type == (Type)other;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetTypeOfHandle(object b)
+        internal static object GetTypeOfHandle(object handle)
         {
-            return Type.GetTypeFromHandle((RuntimeTypeHandle)b);
+            return Type.GetTypeFromHandle((RuntimeTypeHandle)handle);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ShowMessage(object b, object c)
+        internal static void ShowMessage(object text, object caption)
         {
-            MessageBox.Show((string)b, (string)c);
+            MessageBox.Show((string)text, (string)caption);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static DateTime GetToday()
@@ -334,116 +334,116 @@ namespace belveVia
             return AppDomain.CurrentDomain;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetBaseDirectory(object b)
+        internal static object GetBaseDirectory(object domain)
         {
-            return ((AppDomain)b).BaseDirectory;
+            return ((AppDomain)domain).BaseDirectory;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool FileExists(object b)
+        internal static bool FileExists(object path)
         {
-            return File.Exists((string)b);
+            return File.Exists((string)path);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetHashValue(object b, object c)
+        internal static object GetHashValue(object table, object key)
         {
             // A missing key gives null, which the callers' casts turn into an exception for value
             // types.
-            return ((Hashtable)b)[c];
+            return ((Hashtable)table)[key];
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetArrayItem(object b, int c)
+        internal static object GetArrayItem(object list, int index)
         {
-            return ((ArrayList)b)[c];
+            return ((ArrayList)list)[index];
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int GetArrayListCount(object b)
+        internal static int GetArrayListCount(object list)
         {
-            return ((ArrayList)b).Count;
+            return ((ArrayList)list).Count;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetArrayValue(object b, int c, int e)
+        internal static object GetArrayValue(object grid, int row, int column)
         {
-            return ((object[,])b)[c, e];
+            return ((object[,])grid)[row, column];
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void AddNameValue(object b, object c, object e)
+        internal static void AddNameValue(object collection, object name, object value)
         {
-            ((NameValueCollection)b).Add((string)c, (string)e);
+            ((NameValueCollection)collection).Add((string)name, (string)value);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void AddStringColumn(object b, object c, object e)
+        internal static void AddStringColumn(object table, object values, object name)
         {
-            ((ColumnTable)b).addColumn((string[])c, (string)e);
+            ((ColumnTable)table).addColumn((string[])values, (string)name);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void AddNumberColumn(object b, object c, object e)
+        internal static void AddNumberColumn(object table, object values, object name)
         {
-            ((ColumnTable)b).addColumn((double?[])c, (string)e);
+            ((ColumnTable)table).addColumn((double?[])values, (string)name);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void AddDateColumn(object b, object c, object e)
+        internal static void AddDateColumn(object table, object values, object name)
         {
-            ((ColumnTable)b).addColumn((DateTime?[])c, (string)e);
+            ((ColumnTable)table).addColumn((DateTime?[])values, (string)name);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetObjects(object b)
+        internal static object GetObjects(object table)
         {
-            return ((ColumnTable)b).objects();
+            return ((ColumnTable)table).objects();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetNumberColumn(object b, int c, object e)
+        internal static void SetNumberColumn(object table, int column, object values)
         {
-            ((ColumnTable)b).ReplaceNumericColumn(c, (double?[])e);
+            ((ColumnTable)table).ReplaceNumericColumn(column, (double?[])values);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetDateColumn(object b, int c, object e)
+        internal static void SetDateColumn(object table, int column, object values)
         {
-            ((ColumnTable)b).ReplaceDateColumn(c, (DateTime?[])e);
+            ((ColumnTable)table).ReplaceDateColumn(column, (DateTime?[])values);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetNumericColumn(object b, int c)
+        internal static object GetNumericColumn(object table, int column)
         {
-            return ((ColumnTable)b).GetNumericColumn(c);
+            return ((ColumnTable)table).GetNumericColumn(column);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetPercentColumn(object b, int c)
+        internal static object GetPercentColumn(object table, int column)
         {
-            return ((ColumnTable)b).GetPercentColumn(c);
+            return ((ColumnTable)table).GetPercentColumn(column);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetDateColumnWithFormat(object b, int c, object e)
+        internal static object GetDateColumnWithFormat(object table, int column, object format)
         {
-            return ((ColumnTable)b).GetDateColumnWithFormat(c, (string)e);
+            return ((ColumnTable)table).GetDateColumnWithFormat(column, (string)format);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetFieldName(object b)
+        internal static object GetFieldName(object field)
         {
-            return ((HitParameters)b).Name;
+            return ((HitParameters)field).Name;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetFieldStatus(object b)
+        internal static object GetFieldStatus(object field)
         {
-            return ((HitParameters)b).Status;
+            return ((HitParameters)field).Status;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ShowForm(object b)
+        internal static void ShowForm(object form)
         {
-            ((Form)b).Show();
+            ((Form)form).Show();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void CloseForm(object b)
+        internal static void CloseForm(object form)
         {
-            ((Form)b).Close();
+            ((Form)form).Close();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetPageLine(object b, object c)
+        internal static void SetPageLine(object progress, object text)
         {
-            ((EntryList)b).PageLine.Text = (string)c;
+            ((EntryList)progress).PageLine.Text = (string)text;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetRowsLine(object b, object c)
+        internal static void SetRowsLine(object progress, object text)
         {
-            ((EntryList)b).RowsLine.Text = (string)c;
+            ((EntryList)progress).RowsLine.Text = (string)text;
         }
         #endregion
     }
