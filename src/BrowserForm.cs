@@ -14,7 +14,7 @@ namespace belveVia
         private IContainer components;
         private WebBrowser axWebBrowser1;
 
-        internal BrowserForm(string url, string file)
+        internal BrowserForm(string url, string keyword)
         {
             InitializeComponent();
 
@@ -24,13 +24,13 @@ namespace belveVia
                 return;
 
             // without a keyword the overview report is opened, otherwise it drills down by that keyword
-            if (string.IsNullOrEmpty(file))
+            if (string.IsNullOrEmpty(keyword))
                 this.url += url.ToLower() + "#report/visitors-overview/a60303994w177911370p185482337/";
             else
-                this.url += url.ToLower() + "#report/visitors-overview/a60303994w177911370p185482337/_u.dateOption=custom&_u.activeCharts=TRAFFIC&_r.drilldown=analytics.keyword:" + file;
+                this.url += url.ToLower() + "#report/visitors-overview/a60303994w177911370p185482337/_u.dateOption=custom&_u.activeCharts=TRAFFIC&_r.drilldown=analytics.keyword:" + keyword;
         }
 
-        private void Form1_Load(object o, EventArgs e)
+        private void BrowserForm_Load(object sender, EventArgs e)
         {
             this.Text = "BROWSE: ";
             // Navigate only starts loading and returns at once, so the title set next can appear
@@ -72,7 +72,7 @@ namespace belveVia
             this.Margin = new Padding(4);
             this.Name = "ScreenShotDemo";
             this.Text = "BROWSE";
-            this.Load += new EventHandler(this.Form1_Load);
+            this.Load += new EventHandler(this.BrowserForm_Load);
             this.ResumeLayout(false);
         }
     }
